@@ -1,0 +1,35 @@
+namespace Shared.Sydero.Android {
+    
+    
+    public partial class Resource {
+        
+        public partial class Style {
+            
+            static Style() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Style() {
+            }
+        }
+        
+        public partial class Xml {
+            
+            // aapt resource value: 0x7f070000
+            public const int keyboard = 2131165184;
+            
+            // aapt resource value: 0x7f070001
+            public const int provider_paths = 2131165185;
+            
+            // aapt resource value: 0x7f070002
+            public const int widget_community = 2131165186;
+            
+            static Xml() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Xml() {
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Shared.Sydero;
+
+namespace Shared.Sydero
+{
+    public class ConnectionConfig
+    {
+    }
+}
