@@ -7,7 +7,6 @@ using Android.Content;
 using Newtonsoft.Json;
 using Shared.Sydero.BusinessMailModel;
 using Shared.Sydero.Dashboard;
-using Shared.Sydero.Utilities;
 
 namespace Shared.Sydero
 {

@@ -124,7 +124,9 @@ namespace Shared.Sydero
     public enum EmailType
     {
         Number,
-        Email
+        Email,
+        FUNCTION,
+        TS
     }
 
     public enum GType
@@ -276,7 +278,8 @@ namespace Shared.Sydero
         Flight = 7,
         Bank=8,
         Credit=9,
-        Personal=10
+        Personal=10,
+        None = 0
     }
 
     /// <summary>

@@ -1,4 +1,3 @@
-using SMail;
 using System.Collections.Generic;
 using System.Linq;
 using Android.Widget;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Extensions;
 using Android.Content;
 using MimeKit;
 using MailKit;

@@ -2472,7 +2472,7 @@ HtmlUtilities.RemoveWhitespace(foldername).ToLower());
         }
 
 
-        public List<Business_Generic> GetBusinessDetailsByBusiness_Type(string path, GType[] gType)
+        public List<Business_Generic> GetBusinessDetailsByBusiness_Type(string path, params GType[] gType)
         {
             try
             {

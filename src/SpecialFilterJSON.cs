@@ -36,7 +36,7 @@ namespace Shared.Sydero
         public List<DisplayLogic> DisplayContent { get; set; }
         public List<BusinessMessageSMS> DisplayingMessage { get; set; }
         public bool IsSecured { get; set; }
-        public int DisplayType { get; set; }
+        public DisplayType DisplayType { get; set; }
     }
 
     public class DisplayLogic

@@ -1,7 +1,31 @@
+[assembly: global::Android.Runtime.ResourceDesignerAttribute("Shared.Sydero.Android.Resource", IsApplication = true)]
+
 namespace Shared.Sydero.Android {
     
     
     public partial class Resource {
+        
+        public partial class Color {
+            
+            // aapt resource value: 0x7f0c0000
+            public const int colorPrimary = 2131492864;
+            
+            // aapt resource value: 0x7f0c0001
+            public const int colorPrimaryDark = 2131492865;
+            
+            // aapt resource value: 0x7f0c0002
+            public const int whiteBackground = 2131492866;
+            
+            // aapt resource value: 0x7f0c0003
+            public const int white_pink = 2131492867;
+            
+            static Color() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Color() {
+            }
+        }
         
         public partial class Style {
             

@@ -1,0 +1,325 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.Graphics;
+using Android.OS;
+using Android.Support.Design.Widget;
+using Android.Support.V4.Widget;
+using Android.Support.V7.App;
+using Android.Views;
+using Android.Views.InputMethods;
+using Android.Widget;
+using Shared.Sydero.Android.Utilities;
+using Toolbar = Android.Support.V7.Widget.Toolbar;
+
+namespace Shared.Sydero.Android
+{
+    /// <summary>
+    /// The launcher: signs the user in or shows the home screen with its tabs, hosts every other
+    /// screen as a fragment, and routes the intents that reach the app.
+    /// </summary>
+    [Activity(Label = "Wondermail", MainLauncher = true, Theme = "@style/Theme.AppCompat.Light.NoActionBar.FullScreen", ScreenOrientation = ScreenOrientation.Portrait, LaunchMode = LaunchMode.SingleTop)]
+    public class MainActivity : AppCompatActivity, BackHandlerInterface
+    {
+        DrawerLayout drawer;
+        Toolbar toolbar;
+        TabLayout tabs;
+        Snackbar snackbar;
+        LockScreenHelper lockScreenHelper;
+        bool menuVisible = true;
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            SetContentView(Resource.Layout.Activity_Main);
+
+            drawer = FindViewById<DrawerLayout>(Resource.Id.drawer_layout);
+            toolbar = FindViewById<Toolbar>(Resource.Id.toolbar);
+            tabs = FindViewById<TabLayout>(Resource.Id.tabs);
+            SetSupportActionBar(toolbar);
+
+            Folder.Init_DB_Common(this);
+            LanguageConstants.GetLabels(Utility.GetSavedReference(this, "Language_Key", LanguageConstants.Language_English));
+            App.InitLogin();
+
+            foreach (HomeTabs tab in Enum.GetValues(typeof(HomeTabs)))
+            {
+                var view = LayoutInflater.Inflate(tab == HomeTabs.Home ? Resource.Layout.tab_home_icon : Resource.Layout.tab_business_icon, null);
+                tabs.AddTab(tabs.NewTab().SetText(tab.ToString()).SetTag(tab.ToString()).SetCustomView(view), false);
+            }
+            tabs.TabSelected += (sender, e) =>
+            {
+                var tab = (HomeTabs)Enum.Parse(typeof(HomeTabs), e.Tab.Tag.ToString());
+                if (GetFragmentByTag<BaseFragment>(tab) == null)
+                    ReplaceTabFragment(tab, null, tab != HomeTabs.Home);
+            };
+
+            Route(Intent);
+        }
+
+        protected override void OnNewIntent(Intent intent)
+        {
+            base.OnNewIntent(intent);
+            Intent = intent;
+            Route(intent);
+        }
+
+        /// <summary>
+        /// With no signed-in user, or when another number is being added, the sign-in screen shows;
+        /// otherwise the home screen.
+        /// </summary>
+        void Route(Intent intent)
+        {
+            if (Mail.CurrentUser == null || intent.HasExtra("AddAccount"))
+            {
+                ShowLogin();
+                return;
+            }
+            if (!(SupportFragmentManager.FindFragmentById(Resource.Id.frame_container) is BaseFragment) || SupportFragmentManager.FindFragmentById(Resource.Id.frame_container) is Fragment_Login)
+                SetHomeFragment();
+            UpdateMenu();
+        }
+
+        void ShowLogin()
+        {
+            toolbar.Visibility = ViewStates.Gone;
+            tabs.Visibility = ViewStates.Gone;
+            drawer.SetDrawerLockMode(DrawerLayout.LockModeLockedClosed);
+            ClearBackStack();
+            SupportFragmentManager.BeginTransaction().Replace(Resource.Id.frame_container, new Fragment_Login(), nameof(Fragment_Login)).Commit();
+        }
+
+        public override void OnBackPressed()
+        {
+            if (drawer.IsDrawerOpen((int)GravityFlags.Start))
+            {
+                drawer.CloseDrawers();
+                return;
+            }
+            // The current screen handles Back first; one that does not leaves the app.
+            var current = SupportFragmentManager.FindFragmentById(Resource.Id.frame_container) as BaseFragment;
+            if (current != null && current.OnBackPressed())
+                return;
+            Finish();
+        }
+
+        protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+            base.OnActivityResult(requestCode, resultCode, data);
+            // The lock screen's result goes to the screen that asked for it.
+            if (requestCode == LockScreenHelper.LockScreenRequestId)
+            {
+                var current = SupportFragmentManager.FindFragmentById(Resource.Id.frame_container);
+                var target = current?.ChildFragmentManager.Fragments.FirstOrDefault(f => f.IsResumed) ?? current;
+                target?.OnActivityResult(requestCode, (int)resultCode, data);
+            }
+        }
+
+        public void ReplaceTabFragment(HomeTabs tabs, IDictionary<string, object> keyValuePairs = null, bool addtobackstack = true)
+        {
+            BaseFragment fragment;
+            switch (tabs)
+            {
+                case HomeTabs.Home:
+                    fragment = new Fragment_Home();
+                    break;
+                default:
+                    return;
+            }
+            ShowHome();
+            var transaction = SupportFragmentManager.BeginTransaction().Replace(Resource.Id.frame_container, GetFragment(fragment, keyValuePairs), tabs.ToString());
+            if (addtobackstack)
+                transaction.AddToBackStack(tabs.ToString());
+            transaction.Commit();
+            var tab = this.tabs.GetTabAt((int)tabs);
+            if (!tab.IsSelected)
+                tab.Select();
+            SetTitle(fragment.GetTitle());
+        }
+
+        void ShowHome()
+        {
+            toolbar.Visibility = ViewStates.Visible;
+            tabs.Visibility = ViewStates.Visible;
+            drawer.SetDrawerLockMode(DrawerLayout.LockModeUnlocked);
+        }
+
+        public void ReplaceFragment(string Title, global::Android.Support.V4.App.Fragment fragment, bool addtobackstack = true)
+        {
+            var transaction = SupportFragmentManager.BeginTransaction().Replace(Resource.Id.frame_container, fragment, (fragment as BaseFragment)?.GetTag());
+            if (addtobackstack)
+                transaction.AddToBackStack(Title);
+            transaction.Commit();
+            SetTitle(Title);
+        }
+
+        /// <summary>
+        /// Go to Home Screen: the back stack is cleared and the Home tab shows.
+        /// </summary>
+        public void SetHomeFragment()
+        {
+            ClearBackStack();
+            ReplaceTabFragment(HomeTabs.Home, null, false);
+        }
+
+        public void PopBackStack()
+        {
+            SupportFragmentManager.PopBackStackImmediate();
+            var current = SupportFragmentManager.FindFragmentById(Resource.Id.frame_container) as BaseFragment;
+            if (current != null)
+            {
+                SetTitle(current.GetTitle());
+                var tab = tabs.GetTabAt((int)TabOf(current));
+                if (tab != null && !tab.IsSelected)
+                    tab.Select();
+            }
+        }
+
+        static HomeTabs TabOf(BaseFragment fragment)
+        {
+            HomeTabs tab;
+            return Enum.TryParse(fragment.Tag, out tab) ? tab : HomeTabs.Home;
+        }
+
+        public void SetTitle(string title)
+        {
+            if (SupportActionBar != null)
+                SupportActionBar.Title = title;
+        }
+
+        /// <summary>
+        /// Passes the values to the fragment as its arguments and returns the same fragment.
+        /// </summary>
+        public BaseFragment GetFragment(BaseFragment fragment, IDictionary<string, object> keyValuePairs)
+        {
+            var bundle = new Bundle();
+            if (keyValuePairs != null)
+            {
+                foreach (var pair in keyValuePairs)
+                {
+                    if (pair.Value is string)
+                        bundle.PutString(pair.Key, (string)pair.Value);
+                    else if (pair.Value is bool)
+                        bundle.PutBoolean(pair.Key, (bool)pair.Value);
+                    else if (pair.Value is long)
+                        bundle.PutLong(pair.Key, (long)pair.Value);
+                    else if (pair.Value is int)
+                        bundle.PutInt(pair.Key, (int)pair.Value);
+                    else if (pair.Value is IList<string>)
+                        bundle.PutStringArrayList(pair.Key, (IList<string>)pair.Value);
+                    else if (pair.Value != null)
+                        bundle.PutString(pair.Key, pair.Value.ToString());
+                }
+            }
+            fragment.Arguments = bundle;
+            return fragment;
+        }
+
+        public void DisplayMenu(BaseFragment fragment, bool show)
+        {
+            menuVisible = show;
+            InvalidateOptionsMenu();
+        }
+
+        public void ClearBackStack()
+        {
+            while (SupportFragmentManager.BackStackEntryCount > 0)
+                SupportFragmentManager.PopBackStackImmediate();
+        }
+
+        public void SetLabels()
+        {
+            var current = SupportFragmentManager.FindFragmentById(Resource.Id.frame_container) as BaseFragment;
+            if (current != null)
+            {
+                current.SetLabels();
+                if (!(current is Fragment_Login))
+                    SetTitle(current.GetTitle());
+            }
+            UpdateMenu();
+        }
+
+        public View SnackParent()
+        {
+            return FindViewById(Resource.Id.frame_container);
+        }
+
+        public void ShowHideKeyBoard(bool show)
+        {
+            var imm = (InputMethodManager)GetSystemService(InputMethodService);
+            if (show)
+                imm.ShowSoftInput(CurrentFocus ?? SnackParent(), ShowFlags.Implicit);
+            else
+                imm.HideSoftInputFromWindow(SnackParent().WindowToken, HideSoftInputFlags.None);
+        }
+
+        public void ShowSnack(string input, int length, string action, Action<View> handler)
+        {
+            snackbar = Snackbar.Make(SnackParent(), input, length);
+            if (!string.IsNullOrEmpty(action))
+                snackbar.SetAction(action, handler);
+            snackbar.Show();
+        }
+
+        public void HideSnack()
+        {
+            snackbar?.Dismiss();
+        }
+
+        public LockScreenHelper GetLockScreen()
+        {
+            return lockScreenHelper ?? (lockScreenHelper = new LockScreenHelper(this));
+        }
+
+        /// <summary>
+        /// Clears the brand colour when null, app-wide.
+        /// </summary>
+        public void ChangeAppColor(string color)
+        {
+            ChangeAppColor(string.IsNullOrEmpty(color) ? Resources.GetColor(Resource.Color.colorPrimary) : Color.ParseColor(color));
+        }
+
+        public void ChangeAppColor(Color color)
+        {
+            toolbar.SetBackgroundColor(color);
+            tabs.SetBackgroundColor(color);
+        }
+
+        public void OpenDrawer()
+        {
+            drawer.OpenDrawer((int)GravityFlags.Start);
+        }
+
+        /// <summary>
+        /// Shows the signed-in account's name and number at the top of the drawer.
+        /// </summary>
+        public void UpdateMenu()
+        {
+            if (Mail.CurrentUser == null)
+                return;
+            FindViewById<TextView>(Resource.Id.profile_name).Text = Mail.CurrentUser.Name;
+            FindViewById<TextView>(Resource.Id.profile_phone).Text = Mail.CurrentUser.Address;
+        }
+
+        public T GetFragmentByTag<T>(HomeTabs tab) where T : global::Android.Support.V4.App.Fragment
+        {
+            return SupportFragmentManager.FindFragmentByTag(tab.ToString()) as T;
+        }
+
+        /// <summary>
+        /// Shows the count on the tab's badge; zero hides it.
+        /// </summary>
+        public void SetTabCount(int tabIndex, int count)
+        {
+            var badge = tabs.GetTabAt(tabIndex)?.CustomView?.FindViewById<TextView>(Resource.Id.tab_count);
+            if (badge != null)
+            {
+                badge.Text = count.ToString();
+                badge.Visibility = count > 0 ? ViewStates.Visible : ViewStates.Gone;
+            }
+        }
+    }
+}

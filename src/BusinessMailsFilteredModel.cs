@@ -1,0 +1,10 @@
+using SQLite;
+
+namespace Shared.Sydero
+{
+    public class BusinessMailsFilteredModel
+    {
+        [PrimaryKey]
+        public string Uuid { get; set; }
+    }
+}

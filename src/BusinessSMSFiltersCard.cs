@@ -1,0 +1,6 @@
+namespace Shared.Sydero
+{
+    public class BusinessSMSFiltersCard
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared.Sydero
+{
+    public enum EmailBoxType
+    {
+        wondermail,
+        gmail,
+        hotmail
+    }
+}

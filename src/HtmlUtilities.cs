@@ -1,0 +1,135 @@
+using System;
+using System.Linq;
+using System.Net;
+using MimeKit;
+
+namespace Shared.Sydero
+{
+    /// <summary>
+    /// Text helpers for addresses, folder names and the HTML of mail headers.
+    /// </summary>
+    public static class HtmlUtilities
+    {
+        /// <summary>
+        /// Removes every whitespace character: "Sent Items" gives "SentItems". Null stays null.
+        /// </summary>
+        public static string RemoveWhitespace(this string input)
+        {
+            if (input == null)
+                return null;
+            return new string(input.Where(c => !char.IsWhiteSpace(c)).ToArray());
+        }
+
+        /// <summary>
+        /// Lower case without culture rules; null gives an empty string.
+        /// </summary>
+        public static string ToLower(string input)
+        {
+            return input == null ? string.Empty : input.ToLowerInvariant();
+        }
+
+        /// <summary>
+        /// The local part of an address, the mobile number for the app's own accounts:
+        /// "9876543210@mailapp.example" gives "9876543210". Text without '@' comes back as it is.
+        /// </summary>
+        public static string GetNumber(this string email)
+        {
+            if (string.IsNullOrEmpty(email))
+                return email;
+            int at = email.IndexOf('@');
+            return at >= 0 ? email.Substring(0, at) : email;
+        }
+
+        /// <summary>
+        /// A display name for an address without one: its local part.
+        /// </summary>
+        public static string GetNameFromEmail(string address)
+        {
+            return GetNumber(address);
+        }
+
+        public static string AddAtTheRate(string domain)
+        {
+            return "@" + domain;
+        }
+
+        /// <summary>
+        /// The addresses of a From/To/CC value as HTML: each one a mailto: link, after its
+        /// encoded display name, for the quoted headers of replies and forwards.
+        /// </summary>
+        public static string LinkfyTos(string addresses)
+        {
+            if (string.IsNullOrWhiteSpace(addresses))
+                return string.Empty;
+            InternetAddressList list;
+            if (!InternetAddressList.TryParse(addresses, out list) || list.Mailboxes.Count() == 0)
+                return WebUtility.HtmlEncode(addresses);
+            return string.Join(", ", list.Mailboxes.Select(m =>
+            {
+                var link = string.Format("<a href=\"mailto:{0}\">{1}</a>", WebUtility.HtmlEncode(m.Address), WebUtility.HtmlEncode(m.Address));
+                return string.IsNullOrEmpty(m.Name) ? link : string.Format("{0} &lt;{1}&gt;", WebUtility.HtmlEncode(m.Name), link);
+            }));
+        }
+
+        /// <summary>
+        /// The sender of the read-mail page as one chip: a mailto: link showing the name, or the
+        /// address when there is no name.
+        /// </summary>
+        public static string LinkfyFromFull(string from)
+        {
+            return LinkfyTosFull(from);
+        }
+
+        /// <summary>
+        /// The recipients of the read-mail page, one chip (a mailto: link) each.
+        /// </summary>
+        public static string LinkfyTosFull(string addresses)
+        {
+            if (string.IsNullOrWhiteSpace(addresses))
+                return string.Empty;
+            InternetAddressList list;
+            if (!InternetAddressList.TryParse(addresses, out list) || list.Mailboxes.Count() == 0)
+                return WebUtility.HtmlEncode(addresses);
+            return string.Join(" ", list.Mailboxes.Select(m => string.Format("<a class='chip' href='mailto:{0}'>{1}</a>",
+                WebUtility.HtmlEncode(m.Address),
+                WebUtility.HtmlEncode(!string.IsNullOrEmpty(m.Name) ? m.Name : m.Address))));
+        }
+
+        /// <summary>
+        /// A readable size: 512 gives "512 B", 2048 gives "2 KB", 1572864 gives "1.5 MB".
+        /// </summary>
+        public static string filesize(this double bytes)
+        {
+            string[] units = { "B", "KB", "MB", "GB", "TB" };
+            int unit = 0;
+            while (bytes >= 1024 && unit < units.Length - 1)
+            {
+                bytes /= 1024;
+                unit++;
+            }
+            return string.Format("{0} {1}", Math.Round(bytes, 1), units[unit]);
+        }
+
+        public static string filesize(this uint bytes)
+        {
+            return filesize((double)bytes);
+        }
+
+        /// <summary>
+        /// A file-name stem from a Content-ID: "&lt;img001@host&gt;" gives "img001". A missing id
+        /// gives "attachment".
+        /// </summary>
+        public static string GetFileNameWithoutSign(this string contentId)
+        {
+            if (string.IsNullOrWhiteSpace(contentId))
+                return "attachment";
+            var name = contentId.Trim().Trim('<', '>');
+            int at = name.IndexOf('@');
+            if (at > 0)
+                name = name.Substring(0, at);
+            foreach (var c in System.IO.Path.GetInvalidFileNameChars())
+                name = name.Replace(c.ToString(), string.Empty);
+            return string.IsNullOrEmpty(name) ? "attachment" : name;
+        }
+    }
+}

@@ -1,0 +1,282 @@
+// The device: starts the app's [Application] and its launcher activity on the stand-in's UI thread,
+// carries out typed commands as a user would, and prints the screen.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using Android.App;
+using Android.Content;
+using Android.Views;
+using Android.Widget;
+using StandIn;
+
+namespace Device
+{
+    public class Phone
+    {
+        readonly Assembly app;
+        int toastsShown, notificationsShown;
+
+        public Phone(string dataDir)
+        {
+            Directory.CreateDirectory(dataDir);
+            DeviceState.DataDir = Path.GetFullPath(dataDir);
+            app = Assembly.Load("Shared.Sydero.Android");
+            DeviceState.AppAssembly = app;
+            DeviceState.PackageName = ManifestPackage(app);
+            DeviceState.SystemServices = Services;
+            DeviceState.OpenUrl = url => Browser.Add(url);
+        }
+
+        /// <summary>The package name the app's embedded manifest gives.</summary>
+        static string ManifestPackage(Assembly app)
+        {
+            var name = app.GetManifestResourceNames().First(n => n.EndsWith("AndroidManifest.xml"));
+            using var stream = app.GetManifestResourceStream(name);
+            return (string)System.Xml.Linq.XDocument.Load(stream).Root.Attribute("package");
+        }
+
+        public List<string> Browser { get; } = new List<string>();
+        static Android.OS.Looper Ui { get { return Android.OS.Looper.MainLooper; } }
+
+        static Java.Lang.Object Services(Context context, string name)
+        {
+            switch (name)
+            {
+                case Context.NotificationService: return new NotificationManager();
+                case Context.ConnectivityService: return new Android.Net.ConnectivityManager();
+                case Context.TelephonyService: return new Android.Telephony.TelephonyManager();
+                case Context.InputMethodService: return new Android.Views.InputMethods.InputMethodManager();
+                case Context.LayoutInflaterService: return new LayoutInflater(context);
+                default: return null;
+            }
+        }
+
+        /// <summary>Creates the application, calls OnCreate and starts the launcher activity.</summary>
+        public string Start()
+        {
+            var appType = app.GetTypes().First(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
+            var launcher = app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+            Ui.Invoke(() =>
+            {
+                var application = (Application)Activator.CreateInstance(appType, IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+                DeviceState.Application = application;
+                application.OnCreate();
+                var intent = new Intent(application, launcher).SetAction(Intent.ActionMain).AddCategory(Intent.CategoryLauncher);
+                intent.AddFlags(ActivityFlags.NewTask);
+                application.StartActivity(intent);
+            });
+            Wait();
+            return Screen();
+        }
+
+        public void Wait() { Ui.WaitIdle(60000); }
+
+        /// <summary>Carries out one command line and returns the screen after it.</summary>
+        public string Run(string line)
+        {
+            line = line.Trim();
+            if (line.Length == 0) return "";
+            var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            string error = null;
+            try
+            {
+                switch (parts[0])
+                {
+                    case "screen": break;
+                    case "wait": break;
+                    case "tap": OnUi(() => Tap(parts, false)); break;
+                    case "longtap": OnUi(() => Tap(parts, true)); break;
+                    case "type": OnUi(() => Type(parts[1], parts.Length > 2 ? parts[2] : "")); break;
+                    case "back": OnUi(Back); break;
+                    case "menu": OnUi(() => Menu(parts[1])); break;
+                    case "notification": OnUi(() => Notification(int.Parse(parts[1]))); break;
+                    case "open": OnUi(() => Open(line.Substring(5).Trim())); break;
+                    default: error = "unknown command: " + parts[0]; break;
+                }
+            }
+            catch (Exception e) { error = (e is AggregateException a ? a.InnerException : e).Message; }
+            Wait();
+            return (error != null ? "! " + error + "\n" : "") + Screen();
+        }
+
+        static void OnUi(Action a) { Ui.Invoke(a); }
+
+        static View Root
+        {
+            get
+            {
+                var dialog = DeviceState.Dialogs.LastOrDefault(d => d.IsShowing && d.ContentView != null);
+                return dialog != null ? dialog.ContentView : DeviceState.Top?.ContentView;
+            }
+        }
+
+        static List<View> Find(string idName)
+        {
+            var roots = new List<View>();
+            var dialog = DeviceState.Dialogs.LastOrDefault(d => d.IsShowing && d.ContentView != null);
+            if (dialog != null) roots.Add(dialog.ContentView);
+            else if (DeviceState.Top?.ContentView != null) roots.Add(DeviceState.Top.ContentView);
+            return roots.SelectMany(ViewTree.All).Where(v => v.IsShown && ViewTree.IdName(v.Id) == idName).ToList();
+        }
+
+        static void Tap(string[] parts, bool longTap)
+        {
+            var id = parts[1];
+            int n = parts.Length > 2 ? int.Parse(parts[2]) : 1;
+            var alert = DeviceState.Dialogs.LastOrDefault(d => d.IsShowing) as Android.Support.V7.App.AlertDialog;
+            if (alert != null && alert.ContentView == null)
+            {
+                if (id == "positive") { alert.Press(-1); return; }
+                if (id == "negative") { alert.Press(-2); return; }
+                if (id == "neutral") { alert.Press(-3); return; }
+                if (id == "item") { alert.ChooseItem(n - 1); return; }
+            }
+            if (id == "snackbar" && DeviceState.Snack != null) { DeviceState.Snack.PressAction(); return; }
+            var matches = Find(id);
+            if (matches.Count < n) throw new InvalidOperationException("no view #" + id + (n > 1 ? " " + n : "") + " on the screen");
+            var view = matches[n - 1];
+            if (longTap) { for (var v = view; v != null; v = v.Parent as View) if (v.PerformLongClick()) return; return; }
+            for (var v = view; v != null; v = v.Parent as View)
+                if (v.HasOnClickListeners || v is CompoundButton || v is TabView) { v.PerformClick(); return; }
+            view.PerformClick();
+        }
+
+        static void Type(string id, string text)
+        {
+            var view = Find(id).OfType<TextView>().FirstOrDefault() ?? throw new InvalidOperationException("no text field #" + id + " on the screen");
+            view.RequestFocus();
+            view.Text = text;
+        }
+
+        static void Back()
+        {
+            var dialog = DeviceState.Dialogs.LastOrDefault(d => d.IsShowing);
+            if (dialog != null) { dialog.OnBackPressed(); return; }
+            if (DeviceState.OpenMenu != null) { DeviceState.OpenMenu = null; return; }
+            var drawer = ViewTree.All(Root).OfType<Android.Support.V4.Widget.DrawerLayout>().FirstOrDefault(d => d.Open);
+            if (drawer != null) { drawer.CloseDrawers(); return; }
+            DeviceState.Top?.OnBackPressed();
+        }
+
+        static void Menu(string id)
+        {
+            var open = DeviceState.OpenMenu;
+            if (open != null)
+            {
+                var item = ((StandIn.Menu)open.Value.menu).Items.FirstOrDefault(i => ViewTree.IdName(i.ItemId) == id || i.Title == id) ?? throw new InvalidOperationException("no menu item " + id);
+                DeviceState.OpenMenu = null;
+                open.Value.choose(item);
+                return;
+            }
+            var top = DeviceState.Top ?? throw new InvalidOperationException("no activity");
+            var menu = new StandIn.Menu();
+            Options(top, menu);
+            var chosen = menu.Items.FirstOrDefault(i => ViewTree.IdName(i.ItemId) == id || i.Title == id) ?? throw new InvalidOperationException("no menu item " + id);
+            Select(top, chosen);
+        }
+
+        static void Options(Activity top, StandIn.Menu menu)
+        {
+            typeof(Activity).GetMethod("PerformCreateOptionsMenu", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(top, new object[] { menu });
+            if (top is Android.Support.V4.App.FragmentActivity fa)
+                foreach (var f in Fragments(fa.SupportFragmentManager).Where(f => f.HasOptionsMenu && f.IsResumed))
+                    f.OnCreateOptionsMenu(menu, new MenuInflater(top));
+        }
+
+        static void Select(Activity top, IMenuItem item)
+        {
+            if ((bool)typeof(Activity).GetMethod("PerformOptionsItemSelected", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(top, new object[] { item })) return;
+            if (top is Android.Support.V4.App.FragmentActivity fa)
+                foreach (var f in Fragments(fa.SupportFragmentManager).Where(f => f.HasOptionsMenu && f.IsResumed))
+                    if (f.OnOptionsItemSelected(item)) return;
+        }
+
+        static IEnumerable<Android.Support.V4.App.Fragment> Fragments(Android.Support.V4.App.FragmentManager fm)
+        {
+            foreach (var f in fm.Fragments)
+            {
+                yield return f;
+                foreach (var c in Fragments(f.ChildFragmentManager)) yield return c;
+            }
+        }
+
+        static void Notification(int n)
+        {
+            Notification note;
+            lock (DeviceState.Notifications) note = DeviceState.Notifications.ElementAtOrDefault(n - 1);
+            if (note == null) throw new InvalidOperationException("no notification " + n);
+            if ((note.Flags & NotificationFlags.AutoCancel) != 0) lock (DeviceState.Notifications) DeviceState.Notifications.Remove(note);
+            note.ContentIntent?.Send();
+        }
+
+        /// <summary>A link opened from outside the app goes to the activity whose filter takes it.</summary>
+        static void Open(string url)
+        {
+            var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(url)).AddCategory(Intent.CategoryBrowsable);
+            if (DeviceState.Resolve(intent) == null) throw new InvalidOperationException("no activity takes " + url);
+            DeviceState.StartActivity(DeviceState.Application, intent, -1);
+        }
+
+        /// <summary>The screen: activity, fragments, open dialogs, view tree, new toasts and notifications.</summary>
+        public string Screen()
+        {
+            var sb = new StringBuilder();
+            Ui.Invoke(() =>
+            {
+                var top = DeviceState.Top;
+                if (top == null) sb.AppendLine("(no activity: the app is closed)");
+                else
+                {
+                    sb.Append("[").Append(top.GetType().Name).Append("]");
+                    if (top is Android.Support.V7.App.AppCompatActivity compat && compat.SupportActionBar?.Title != null) sb.Append(" \"").Append(compat.SupportActionBar.Title).Append('"');
+                    if (top is Android.Support.V4.App.FragmentActivity fa)
+                    {
+                        var names = Fragments(fa.SupportFragmentManager).Where(f => f.IsResumed && !f.IsHidden).Select(f => f.GetType().Name).ToList();
+                        if (names.Count > 0) sb.Append(" fragments: ").Append(string.Join(", ", names));
+                    }
+                    sb.AppendLine();
+                    ViewTree.Print(sb, top.ContentView, 1);
+                }
+                foreach (var d in DeviceState.Dialogs.Where(d => d.IsShowing))
+                {
+                    sb.Append("[dialog ").Append(d.GetType().Name).Append("]");
+                    if (d.Title != null) sb.Append(" \"").Append(d.Title).Append('"');
+                    sb.AppendLine();
+                    if (d is Android.Support.V7.App.AlertDialog a)
+                    {
+                        if (a.Message != null) sb.AppendLine("  \"" + a.Message + "\"");
+                        if (a.Items != null) for (int i = 0; i < a.Items.Length; i++) sb.AppendLine("  item " + (i + 1) + ": " + a.Items[i]);
+                        foreach (var b in a.Buttons) sb.AppendLine("  " + (b.Key == -1 ? "positive" : b.Key == -2 ? "negative" : "neutral") + ": " + b.Value.text);
+                    }
+                    ViewTree.Print(sb, d.ContentView, 1);
+                }
+                if (DeviceState.Snack != null) sb.AppendLine("[snackbar] \"" + DeviceState.Snack.Text + "\"" + (DeviceState.Snack.ActionText != null ? " action: " + DeviceState.Snack.ActionText : ""));
+                if (DeviceState.OpenMenu != null)
+                    foreach (var i in ((StandIn.Menu)DeviceState.OpenMenu.Value.menu).Items) sb.AppendLine("[menu] " + (ViewTree.IdName(i.ItemId) ?? "") + " \"" + i.Title + "\"");
+                lock (DeviceState.Gate)
+                {
+                    foreach (var t in DeviceState.Toasts.Skip(toastsShown)) sb.AppendLine("[toast] \"" + t + "\"");
+                    toastsShown = DeviceState.Toasts.Count;
+                }
+                lock (DeviceState.Notifications)
+                {
+                    int i = 0;
+                    foreach (var n in DeviceState.Notifications)
+                    {
+                        i++;
+                        if (i <= notificationsShown) continue;
+                        sb.AppendLine("[notification " + i + "] \"" + n.ContentTitle + "\" \"" + (n.BigText ?? n.ContentText) + "\"");
+                    }
+                    notificationsShown = DeviceState.Notifications.Count;
+                }
+                foreach (var url in Browser) sb.AppendLine("[browser] " + url);
+                Browser.Clear();
+                if (Android.OS.Looper.LastError != null) { sb.AppendLine("[error] " + Android.OS.Looper.LastError.GetType().Name + ": " + Android.OS.Looper.LastError.Message); Android.OS.Looper.LastError = null; }
+            });
+            return sb.ToString();
+        }
+    }
+}

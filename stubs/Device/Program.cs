@@ -1,0 +1,41 @@
+// The device's command line: `dotnet run --project stubs/Device -- [--data DIR]`, then one command a line.
+using System;
+using System.IO;
+
+namespace Device
+{
+    public static class Program
+    {
+        public const string Help = @"screen                  print the screen again
+tap ID [N]              click the view with that id (the N-th match, e.g. the N-th list row)
+longtap ID [N]          long click
+type ID TEXT            set the text of an EditText (raises its text-changed handlers)
+back                    the Back key
+menu ID                 choose an options/popup/drawer menu item
+notification N          tap the N-th notification (its PendingIntent)
+open URL                a link opened from outside (deep links, OAuth redirects) goes to the matching activity
+wait                    wait until idle
+quit";
+
+        public static int Main(string[] args)
+        {
+            string data = Path.Combine(Directory.GetCurrentDirectory(), "device-data");
+            for (int i = 0; i < args.Length; i++)
+                if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
+            var phone = new Phone(data);
+            Console.Out.Write(phone.Start());
+            Console.Out.WriteLine("=====");
+            string line;
+            while ((line = Console.In.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line == "quit") break;
+                if (line == "help") Console.Out.WriteLine(Help);
+                else Console.Out.Write(phone.Run(line));
+                Console.Out.WriteLine("=====");
+                Console.Out.Flush();
+            }
+            return 0;
+        }
+    }
+}
