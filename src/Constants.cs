@@ -107,6 +107,7 @@ namespace Shared.Sydero
         public const string NewUsers = "NewUsers";     
         public const string NewNews = "NewNews";
         public const string NewBusiness = "NewBusiness";
+        public const string Message_Empty_Business_SMS = "No SMS found from this business";
 
         public const string Background = "Background";
         public const string StartBackground = "StartBackground";

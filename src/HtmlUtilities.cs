@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Text.RegularExpressions;
 using MimeKit;
 
 namespace Shared.Sydero
@@ -93,6 +95,86 @@ namespace Shared.Sydero
             return string.Join(" ", list.Mailboxes.Select(m => string.Format("<a class='chip' href='mailto:{0}'>{1}</a>",
                 WebUtility.HtmlEncode(m.Address),
                 WebUtility.HtmlEncode(!string.IsNullOrEmpty(m.Name) ? m.Name : m.Address))));
+        }
+
+        /// <summary>
+        /// The first character in upper case: "ravi" gives "Ravi". Null and "" come back as they are.
+        /// </summary>
+        public static string UppercaseFirst(string input)
+        {
+            if (string.IsNullOrEmpty(input))
+                return input;
+            return char.ToUpper(input[0]) + input.Substring(1);
+        }
+
+        /// <summary>
+        /// The sender's display name from a From value: "Ravi &lt;ravi@x.example&gt;" gives "Ravi";
+        /// without a name, the address; text that is no address comes back as it is.
+        /// </summary>
+        public static string ExtractNameFromEmailFrom(string from)
+        {
+            if (string.IsNullOrWhiteSpace(from))
+                return string.Empty;
+            InternetAddressList list;
+            if (!InternetAddressList.TryParse(from, out list) || list.Mailboxes.Count() == 0)
+                return from.Trim();
+            var mailbox = list.Mailboxes.First();
+            return !string.IsNullOrWhiteSpace(mailbox.Name) ? mailbox.Name.Trim() : mailbox.Address;
+        }
+
+        /// <summary>
+        /// The recipients of a To value by name (the address where there is none), comma-separated.
+        /// </summary>
+        public static string NamifyTosFull(string tos)
+        {
+            if (string.IsNullOrWhiteSpace(tos))
+                return string.Empty;
+            InternetAddressList list;
+            if (!InternetAddressList.TryParse(tos, out list) || list.Mailboxes.Count() == 0)
+                return tos.Trim();
+            return string.Join(", ", list.Mailboxes.Select(m => !string.IsNullOrWhiteSpace(m.Name) ? m.Name.Trim() : m.Address));
+        }
+
+        /// <summary>
+        /// The first count letters or digits in upper case, for an avatar: "ravi kumar" with 1 gives
+        /// "R". Null or text without any gives "".
+        /// </summary>
+        public static string GetFirstLetters(string input, int count)
+        {
+            if (string.IsNullOrEmpty(input))
+                return string.Empty;
+            return new string(input.Where(char.IsLetterOrDigit).Take(count).ToArray()).ToUpper();
+        }
+
+        /// <summary>
+        /// Every e-mail address in the text, in order, each once.
+        /// </summary>
+        public static List<string> FindEmails(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+                return new List<string>();
+            return Regex.Matches(text, @"[A-Za-z0-9._%+\-]+@[A-Za-z0-9.\-]+\.[A-Za-z]{2,}")
+                .Cast<Match>()
+                .Select(m => m.Value)
+                .Distinct(StringComparer.OrdinalIgnoreCase)
+                .ToList();
+        }
+
+        /// <summary>
+        /// The text a reader sees in the HTML: scripts and styles dropped, line and paragraph breaks
+        /// kept as new lines, entities decoded.
+        /// </summary>
+        public static string HtmlToPlainText(string html)
+        {
+            if (string.IsNullOrEmpty(html))
+                return string.Empty;
+            var text = Regex.Replace(html, @"<(script|style)[^>]*>.*?</\1\s*>", string.Empty, RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            text = Regex.Replace(text, @"<br\s*/?>|</p\s*>|</div\s*>|</tr\s*>|</li\s*>", "\n", RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, "<[^>]+>", string.Empty);
+            text = WebUtility.HtmlDecode(text);
+            text = Regex.Replace(text, @"[ \t]+", " ");
+            text = Regex.Replace(text, @"\s*\n\s*", "\n");
+            return text.Trim();
         }
 
         /// <summary>

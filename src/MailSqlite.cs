@@ -2445,7 +2445,7 @@ HtmlUtilities.RemoveWhitespace(foldername).ToLower());
             {
                 using (SQLiteConnectionWithLock conn = new SQLiteConnectionWithLock(GetConnectionString(path), SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create))
                 {
-                    var item = conn.ExecuteScalar<BusinessMail>("select * from BusinessMail where [OrgId] = ?", Orgid);
+                    var item = conn.Query<BusinessMail>("select * from BusinessMail where [OrgId] = ?", Orgid).FirstOrDefault();
                     return item;
                 }
             }
@@ -3225,7 +3225,7 @@ HtmlUtilities.RemoveWhitespace(foldername).ToLower());
                 var count = type.Length + 2;
                 using (SQLiteConnectionWithLock conn = new SQLiteConnectionWithLock(GetConnectionString(path), SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create))
                 {
-                    var item = conn.ExecuteScalar<BusinessMessage>(string.Format("select *, max(substr(Uid, {0}) * 1) from BusinessMessage where [OrgId] = ?;", count), org);
+                    var item = conn.Query<BusinessMessage>(string.Format("select *, max(substr(Uid, {0}) * 1) from BusinessMessage where [OrgId] = ?;", count), org).FirstOrDefault();
                     return item;
                 }
             }
@@ -3867,7 +3867,7 @@ HtmlUtilities.RemoveWhitespace(foldername).ToLower());
                 using (SQLiteConnectionWithLock conn = new SQLiteConnectionWithLock(GetConnectionString(path), SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create))
                 {
                     var SMSCompare = BConstants.GetBuzzMsgType(BMSGType.SMS);
-                    var detail = conn.Table<BusinessMessage>().Count(x => x.OrgId == filter || x.Type == SMSCompare);
+                    var detail = conn.Table<BusinessMessage>().Count(x => x.OrgId == filter && x.Type == SMSCompare);
                     return detail;
                 }
             }

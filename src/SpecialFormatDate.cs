@@ -112,6 +112,22 @@ namespace Shared.Sydero
         }
 
         /// <summary>
+        /// A date text for display: "Today", or the day and date ("Monday, 05 January", with the
+        /// year when a year or more away). Mode 0 shows the date only; mode 1 adds the time when
+        /// the text has one. Text with no readable date comes back unchanged.
+        /// </summary>
+        public static string GetDateTimeRaw(this string input, int mode = 1)
+        {
+            var date = GetDate(input);
+            if (date == null)
+                return input;
+            var text = date.Value.GetTimeFormattedRaw();
+            if (mode == 1 && date.Value.TimeOfDay != TimeSpan.Zero)
+                text += ", " + date.Value.ToString("HH:mm", CultureInfo.InvariantCulture);
+            return text;
+        }
+
+        /// <summary>
         /// The file time of the date in a validity or due-date text, compared in SQL with today's
         /// file time; 0 when no date can be read.
         /// </summary>

@@ -11,6 +11,8 @@ namespace Shared.Sydero
 
         public TraceEvent Event_Mail_Refresh_Foreground { get { return Stamp("Event_Mail_Refresh_Foreground"); } }
 
+        public TraceEvent Event_Mail_Refresh_Background { get { return Stamp("Event_Mail_Refresh_Background"); } }
+
         public TraceEvent Event_Mail_Refresh_Background_Gmail { get { return Stamp("Event_Mail_Refresh_Background_Gmail"); } }
 
         public TraceEvent Event_Mail_Refresh_Background_Outlook { get { return Stamp("Event_Mail_Refresh_Background_Outlook"); } }

@@ -339,10 +339,10 @@ namespace Shared.Sydero.Android
                     ImageIcon = Resource.Drawable.ic_notifications_active_black_24dp,
                     Uid = "3",
                     Icon = FontAwesomeManager.Awesomify(FontAwesomeIcon.Push_cloud),
-                    Title = LanguageConstants.Settings_Notifications_Wondermail,
+                    Title = LanguageConstants.Settings_Notifications_Galvevel,
                     Value = push,
                     Category = "Settings_Category_Type_Toggle",
-                    Category_Icon = FontAwesomeManager.Awesomify(bool.Parse(push) ? FontAwesomeIcon.Toggle_on_outline : FontAwesomeIcon.Toggle_off_outline),
+                    Category_Icon = FontAwesomeManager.Awesomify(bool.Parse(push) ? FontAwesomeIcon.Toggle_On : FontAwesomeIcon.Toggle_Off),
                     Category_Icon_Color = bool.Parse(push) ? ColorHelper.Color_Green : "#CCCCCC",
                     Category_Icon_Size = "28"
                 };
@@ -373,7 +373,7 @@ namespace Shared.Sydero.Android
                     Title = LanguageConstants.Settings_Notifications_Gmail,
                     Value = pushgmail,
                     Category = "Settings_Category_Type_Toggle",
-                    Category_Icon = FontAwesomeManager.Awesomify(bool.Parse(pushgmail) ? FontAwesomeIcon.Toggle_on_outline : FontAwesomeIcon.Toggle_off_outline),
+                    Category_Icon = FontAwesomeManager.Awesomify(bool.Parse(pushgmail) ? FontAwesomeIcon.Toggle_On : FontAwesomeIcon.Toggle_Off),
                     Category_Icon_Color = bool.Parse(pushgmail) ? ColorHelper.Color_Green : "#CCCCCC",
                     Category_Icon_Size = "28"
                 };
@@ -387,7 +387,7 @@ namespace Shared.Sydero.Android
                     Title = LanguageConstants.Settings_Notifications_Hotmail,
                     Value = pushhotmail,
                     Category = "Settings_Category_Type_Toggle",
-                    Category_Icon = FontAwesomeManager.Awesomify(bool.Parse(pushhotmail) ? FontAwesomeIcon.Toggle_on_outline : FontAwesomeIcon.Toggle_off_outline),
+                    Category_Icon = FontAwesomeManager.Awesomify(bool.Parse(pushhotmail) ? FontAwesomeIcon.Toggle_On : FontAwesomeIcon.Toggle_Off),
                     Category_Icon_Color = bool.Parse(pushhotmail) ? ColorHelper.Color_Green : "#CCCCCC",
                     Category_Icon_Size = "28"
                 };
@@ -403,7 +403,7 @@ namespace Shared.Sydero.Android
                     Title = LanguageConstants.Settings_AskSms,
                     Value = sms,
                     Category = "Settings_Category_Type_Toggle",
-                    Category_Icon = FontAwesomeManager.Awesomify(bool.Parse(sms) ? FontAwesomeIcon.Toggle_on_outline : FontAwesomeIcon.Toggle_off_outline),
+                    Category_Icon = FontAwesomeManager.Awesomify(bool.Parse(sms) ? FontAwesomeIcon.Toggle_On : FontAwesomeIcon.Toggle_Off),
                     Category_Icon_Color = bool.Parse(sms) ? ColorHelper.Color_Green : "#CCCCCC",
                     Category_Icon_Size = "28"
                 };
@@ -419,7 +419,7 @@ namespace Shared.Sydero.Android
                     Title = LanguageConstants.Settings_AskBank,
                     Value = bankask,
                     Category = "Settings_Category_Type_Toggle",
-                    Category_Icon = FontAwesomeManager.Awesomify(bool.Parse(bankask) ? FontAwesomeIcon.Toggle_on : FontAwesomeIcon.Toggle_off),
+                    Category_Icon = FontAwesomeManager.Awesomify(bool.Parse(bankask) ? FontAwesomeIcon.Toggle_On : FontAwesomeIcon.Toggle_Off),
                     Category_Icon_Color = bool.Parse(bankask) ? ColorHelper.Color_Green : "#CCCCCC",
                     Category_Icon_Size = "28"
                 };
@@ -614,7 +614,7 @@ namespace Shared.Sydero.Android
 
 
             var mylistsms =
-                BusinessMailModel.BusinessHolderData.WondermailAppData.SpecialFilteredJson
+                BusinessMailModel.BusinessHolderData.GalvevelAppData.SpecialFilteredJson
                 .Where(x => x.DisplayingMessage.Count() != 0 && x.OrgID.ToLower() == filterkeyword.ToLower())
                 .Select(x => x.DisplayingMessage).FirstOrDefault();
 

@@ -19,8 +19,6 @@ using HockeyApp.Android;
 using Java.Lang;
 using Java.Util;
 using Newtonsoft.Json;
-using Shared.Sydero.Android.Adapters;
-using Shared.Sydero.Android.Events;
 using Shared.Sydero.Android.Fragments;
 using Shared.Sydero.Android.Utilities;
 using System;

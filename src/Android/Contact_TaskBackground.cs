@@ -1,12 +1,9 @@
 using Android.Content;
 using Android.OS;
 using Android.Widget;
-using CynoRa;
-using CynoRa.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Shared.Sydero.Android.DataBase;
 using Android.Support.V7.App;
 
 namespace Shared.Sydero.Android

@@ -2,8 +2,6 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Widget;
-using Shared.Sydero.Android.DataBase;
-using CynoRa.Helpers;
 using System.Linq;
 
 namespace Shared.Sydero.Android

@@ -11,13 +11,11 @@ using Java.IO;
 using System.Linq;
 using MimeKit;
 using MimeKit.Utils;
-using CynoRa.Helpers;
 using System.Collections.Generic;
 using MailKit;
 using MailKit.Search;
 using Android.Support.V4.App;
 using Android.Support.V4.Content;
-using Shared.Sydero.Android.DataBase;
 using static Android.Support.V4.App.NotificationCompat;
 using Android.Net;
 
@@ -109,7 +107,7 @@ namespace Shared.Sydero.Android
                 intent.SetAction(Intent.ActionView);
                 intent.AddFlags(ActivityFlags.GrantReadUriPermission | ActivityFlags.GrantWriteUriPermission);
 
-                var file = new Java.IO.File(CynoRa.Helpers.Folder.GetExternal(CynoRa.Helpers.Folder.Folders.downloaded), filename);
+                var file = new Java.IO.File(Shared.Sydero.Android.Folder.GetExternal(Shared.Sydero.Android.Folder.Folders.downloaded), filename);
                 MimeTypeMap mimeTypeMap = MimeTypeMap.Singleton;
                 // The extension is the text after the last dot, e.g. "report.pdf" gives "pdf";
                 // with no dot, LastIndexOf is -1 and the whole name is used.

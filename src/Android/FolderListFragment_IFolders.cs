@@ -11,11 +11,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.Support.V4.App;
 using Android.Content;
-using JaldeTra.Interfaces;
 using Java.Util;
 using Android.Support.V7.Widget.Helper;
-using GALDELIX.Android.Ezmail;
-using zentera;
 
 namespace Shared.Sydero.Android
 {
@@ -73,12 +70,12 @@ namespace Shared.Sydero.Android
                 {
                     GetFolder();
                     Init();
-                    GALDELIX.Android.Ezmail.Utility.UpdateHockey("IFolder Page View", GALDELIX.Android.Ezmail.Mail.CurrentUser.Address, true);
+                    Shared.Sydero.Android.Utility.UpdateHockey("IFolder Page View", Shared.Sydero.Mail.CurrentUser.Address, true);
                 }
                 catch (Exception ex)
                 {
                     Toast.MakeText(CompatActivity, ex.Message, ToastLength.Short).Show();
-                    GALDELIX.Android.Ezmail.Utility.UpdateHockey("InitError", new Dictionary<string, string>() { { "Screen", "Fragment_IFolders" },{ "User",GALDELIX.Android.Ezmail.Mail.CurrentUser!=null?GALDELIX.Android.Ezmail.Mail.CurrentUser.Address:"Null" },{ "Error",ex.Message  } }, true);
+                    Shared.Sydero.Android.Utility.UpdateHockey("InitError", new Dictionary<string, string>() { { "Screen", "Fragment_IFolders" },{ "User",Shared.Sydero.Mail.CurrentUser!=null?Shared.Sydero.Mail.CurrentUser.Address:"Null" },{ "Error",ex.Message  } }, true);
                 }
             }
             return View;
@@ -110,7 +107,7 @@ namespace Shared.Sydero.Android
             // Needed before the database path is built, because the path depends on the account's
             // email.
             email = email ?? Mail.CurrentUser.Address;
-            var dbPath = GALDELIX.Android.Ezmail.Folder.DataBasePath_Current_User(email);
+            var dbPath = Shared.Sydero.Android.Folder.DataBasePath_Current_User(email);
             fab.Click += headadd_Click;
             SetLabels();
 			swipeRefreshLayout.Refresh += SwipeRefreshLayout_Refresh; 
@@ -118,7 +115,7 @@ namespace Shared.Sydero.Android
             listview.AddOnScrollListener(new IFScrollListener(this));
             // The view model and the local refresh task must exist before getlocalmails runs,
             // since both are read there.
-            model_inbox = new InboxPageViewModel(CurrentFolder, GALDELIX.Android.Ezmail.Folder.DataBasePath_Accounts_User(), dbPath , string.Empty,string.Empty);
+            model_inbox = new InboxPageViewModel(CurrentFolder, Shared.Sydero.Android.Folder.DataBasePath_Accounts_User(), dbPath , string.Empty,string.Empty);
             rtlocal = new RefreshTaskLocal(this, this, model_inbox);
             getlocalmails();
             // Pull-to-refresh starts disabled; the scroll listener turns it on only once the list
@@ -578,7 +575,7 @@ namespace Shared.Sydero.Android
             }
             catch (Exception ex)
             {
-                GALDELIX.Android.Ezmail.Utility.UpdateHockey("LoadMoreException", new Dictionary<string, string>() {{ "User", GALDELIX.Android.Ezmail.Mail.CurrentUser != null ? GALDELIX.Android.Ezmail.Mail.CurrentUser.Address : "Null" },{"Message",ex.Message } }, true);
+                Shared.Sydero.Android.Utility.UpdateHockey("LoadMoreException", new Dictionary<string, string>() {{ "User", Shared.Sydero.Mail.CurrentUser != null ? Shared.Sydero.Mail.CurrentUser.Address : "Null" },{"Message",ex.Message } }, true);
             
             }
         }

@@ -314,7 +314,7 @@ namespace Shared.Sydero.Android
                 get_accounts = result.ToList();
 
                 adapter = new AccountsRecAdapter(CompatActivity, get_accounts);
-                ScrollingLinearLayoutManager mLayoutManager = new ScrollingLinearLayoutManager(CompatActivity, LinearLayoutManager.Vertical, false);
+                ScrollingLinearLayoutManager mLayoutManager = new ScrollingLinearLayoutManager(CompatActivity, LinearLayoutManager.Vertical, false, 1000);
 
                 list_accounts.SetLayoutManager(mLayoutManager);
                 adapter.ItemClick += Adapter_ItemClick;

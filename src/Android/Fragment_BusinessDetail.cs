@@ -17,7 +17,7 @@ using Android.Widget;
 using MimeKit;
 using Newtonsoft.Json;
 using Com.Nostra13.Universalimageloader.Core;
-using static Shared.Sydero.Android.BConstants;
+using static Shared.Sydero.BConstants;
 
 namespace Shared.Sydero.Android
 {

@@ -203,7 +203,7 @@ namespace Shared.Sydero.Android
                 // file.
                 var path = Folder.DataBasePath_Current_User(email);
 
-                var mails = sqlite.GetList_MailsOrDocsBusiness(path, "Inbox");
+                var mails = sqlite.GetList_MailsOrDocsBusiness(path, "Inbox", null, false);
 
                 // The address goes in first as a header row, ahead of the mails, and
                 // Adapter_ItemClick relies on this order.

@@ -238,7 +238,7 @@ namespace Shared.Sydero.Android
             // SetMail replaces the page.
             web.LoadData(LanguageConstants.Toast_Loading_General, "text/html", "utf-8");
 
-            model_mail = new MailPageViewModel(new HockeyIHelper(), email, path, uid(), Folder.GetExternal(Folder.Folders.downloaded), Folder.Folder_Inline_File, Folder.DataBasePath_Accounts_User());
+            model_mail = new MailPageViewModel(new HockeyIHelper(), email, path, uid(), Folder.GetExternal(Folder.Folders.downloaded), Folder.Folder_Inline_File, Folder.DataBasePath_Accounts_User(), false);
 
             TaskHelper.StartAsyncTaskinParallel(new RefreshTaskSingleLocal(this), CompatActivity);
 

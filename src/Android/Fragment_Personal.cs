@@ -13,9 +13,6 @@ using Android.Net;
 using Android.Support.Design.Widget;
 using Android.Support.V4.View;
 using Android.Graphics;
-using GALDELIX.Android.Ezmail;
-using JaldeTra.Interfaces;
-using zentera;
 using Android.Media;
 using System.Threading.Tasks;
 
@@ -83,7 +80,7 @@ namespace Shared.Sydero.Android
                 catch (Exception ex)
                 {
                     Toast.MakeText(CompatActivity, ex.Message, ToastLength.Short).Show();
-                    GALDELIX.Android.Ezmail.Utility.UpdateHockey("InitError", new Dictionary<string, string>() { { "Screen", "Fragment_Personal" },{ "User",GALDELIX.Android.Ezmail.Mail.CurrentUser!=null?GALDELIX.Android.Ezmail.Mail.CurrentUser.Address:"Null"},{ "Error",ex.Message } }, true);
+                    Shared.Sydero.Android.Utility.UpdateHockey("InitError", new Dictionary<string, string>() { { "Screen", "Fragment_Personal" },{ "User",Shared.Sydero.Mail.CurrentUser!=null?Shared.Sydero.Mail.CurrentUser.Address:"Null"},{ "Error",ex.Message } }, true);
                 }
             }
             return View;
@@ -140,7 +137,7 @@ namespace Shared.Sydero.Android
                 // logged.
                 Task.Factory.StartNew(() =>
                 {
-                    return sqlite.GetPersonalRaw(GALDELIX.Android.Ezmail.Folder.DataBasePath_Accounts_User(), Address);
+                    return sqlite.GetPersonalRaw(Shared.Sydero.Android.Folder.DataBasePath_Accounts_User(), Address);
                 }).ContinueWith(x =>
                 {
                     Activity.RunOnUiThread(() =>
@@ -158,7 +155,7 @@ namespace Shared.Sydero.Android
                             listview.SetAdapter(new EmptyViewAdapter(Activity, LanguageConstants.Label_EmptyData));
                             if (x.Exception != null)
                             {
-                                GALDELIX.Android.Ezmail.Utility.UpdateHockey("PersonalSMSError", new Dictionary<string, string>() { { "Method", "SetData" }, { "Screen", "Fragment_Personal" }, { "User", GALDELIX.Android.Ezmail.Mail.CurrentUser != null ? GALDELIX.Android.Ezmail.Mail.CurrentUser.Address : "" }, { "Error", x.Exception.Message } }, true);
+                                Shared.Sydero.Android.Utility.UpdateHockey("PersonalSMSError", new Dictionary<string, string>() { { "Method", "SetData" }, { "Screen", "Fragment_Personal" }, { "User", Shared.Sydero.Mail.CurrentUser != null ? Shared.Sydero.Mail.CurrentUser.Address : "" }, { "Error", x.Exception.Message } }, true);
                             }
                         }
                     });
@@ -166,7 +163,7 @@ namespace Shared.Sydero.Android
             }
             catch(Exception ex)
             {
-                GALDELIX.Android.Ezmail.Utility.UpdateHockey("PersonalSMSError", new Dictionary<string, string>() { { "Method", "SetData" }, { "Screen", "Fragment_Personal" }, { "User", GALDELIX.Android.Ezmail.Mail.CurrentUser != null ? GALDELIX.Android.Ezmail.Mail.CurrentUser.Address : "" }, { "Error", ex.Message } }, true);
+                Shared.Sydero.Android.Utility.UpdateHockey("PersonalSMSError", new Dictionary<string, string>() { { "Method", "SetData" }, { "Screen", "Fragment_Personal" }, { "User", Shared.Sydero.Mail.CurrentUser != null ? Shared.Sydero.Mail.CurrentUser.Address : "" }, { "Error", ex.Message } }, true);
 
             }
         }

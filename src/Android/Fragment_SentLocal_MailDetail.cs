@@ -11,7 +11,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Runtime;
-using Shared.Sydero.Core;
 using System.Web;
 using Android.Net;
 using Android.Runtime;

@@ -1,4 +1,3 @@
-using CynoRa.Helpers;
 using System;
 using Android.App;
 using Android.Content;

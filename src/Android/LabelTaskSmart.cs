@@ -14,7 +14,6 @@ using Java.Lang;
 using Java.Util;
 using Newtonsoft.Json;
 using Shared.Sydero.Android.Utilities;
-using Shared.Sydero.Android.UtilitiesPCL;
 using System;
 using TabLayout = Android.Support.Design.Widget.TabLayout;
 

@@ -253,7 +253,7 @@ namespace Shared.Sydero.Android
         public static string CreateChannel(global::Android.App.NotificationManager notificationManager, NChannelType type)
         {
             var channelIdtype = type.ToString();
-            var channelId = $"{global::Android.App.Application.Context.PackageName}_{channelIdtype}";
+            var channelId = $"{(global::Android.App.Application.Context.PackageName)}_{channelIdtype}";
 
             if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {

@@ -12,6 +12,8 @@ using Android.Support.V7.App;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
+using Com.Nostra13.Universalimageloader.Core;
+using Newtonsoft.Json;
 using Shared.Sydero.Android.Utilities;
 using Toolbar = Android.Support.V7.Widget.Toolbar;
 
@@ -29,6 +31,7 @@ namespace Shared.Sydero.Android
         TabLayout tabs;
         Snackbar snackbar;
         LockScreenHelper lockScreenHelper;
+        SmsNotificationReceiver smsReceiver;
         bool menuVisible = true;
 
         protected override void OnCreate(Bundle savedInstanceState)
@@ -44,6 +47,13 @@ namespace Shared.Sydero.Android
             Folder.Init_DB_Common(this);
             LanguageConstants.GetLabels(Utility.GetSavedReference(this, "Language_Key", LanguageConstants.Language_English));
             App.InitLogin();
+            new InternalDBOperations(this).PerformOSSpecific(Folder.OldVersion_Common);
+
+            var filter = new IntentFilter();
+            foreach (var action in new[] { "SmsConfirm", "SmsCancel", Constants.SmsNotificationRunTask, Constants.SmsNotificationAsk, Constants.RefreshTask_Status, Constants.SendTask_Status,
+                Constants.SmsNotificationOnline, Constants.SmsNotificationReceiver, Constants.SmsNotificationAction_Cancel, Constants.SmsNotificationAction_Send })
+                filter.AddAction(action);
+            RegisterReceiver(smsReceiver = new SmsNotificationReceiver(this), filter);
 
             foreach (HomeTabs tab in Enum.GetValues(typeof(HomeTabs)))
             {
@@ -58,6 +68,13 @@ namespace Shared.Sydero.Android
             };
 
             Route(Intent);
+        }
+
+        protected override void OnDestroy()
+        {
+            if (smsReceiver != null)
+                UnregisterReceiver(smsReceiver);
+            base.OnDestroy();
         }
 
         protected override void OnNewIntent(Intent intent)
@@ -78,9 +95,131 @@ namespace Shared.Sydero.Android
                 ShowLogin();
                 return;
             }
-            if (!(SupportFragmentManager.FindFragmentById(Resource.Id.frame_container) is BaseFragment) || SupportFragmentManager.FindFragmentById(Resource.Id.frame_container) is Fragment_Login)
+            bool started = !(SupportFragmentManager.FindFragmentById(Resource.Id.frame_container) is BaseFragment) || SupportFragmentManager.FindFragmentById(Resource.Id.frame_container) is Fragment_Login;
+            if (started)
+            {
                 SetHomeFragment();
+                Utility.InitServ(this, false);
+                // A return from sending keeps the screen as it is without another refresh.
+                if (intent.GetStringExtra("sendmail") != "norefresh")
+                    TaskHelper.RunBackgroundTasks(this);
+            }
             UpdateMenu();
+
+            if (intent.Data != null)
+            {
+                // A link's first path segment names the screen, e.g. /compose.
+                ActNamesRefer.PerformAction(intent.Data.PathSegments.FirstOrDefault(), this);
+            }
+            else if (intent.HasExtra("NotificationData"))
+            {
+                ShowNotificationDialog(JsonConvert.DeserializeObject<NotificationContent>(intent.GetStringExtra("NotificationData")));
+            }
+            else if (intent.GetStringExtra("Screen") == "Fragment_BusinessInbox")
+            {
+                ReplaceFragment(LanguageConstants.Label_BusinessMails, GetFragment(new Fragment_BusinessInbox(), new Dictionary<string, object> { { "email", intent.GetStringExtra("email") } }));
+            }
+            else if (intent.GetStringExtra("Screen") == "Fragment_BusinessMailDetail")
+            {
+                ReplaceFragment(LanguageConstants.Label_ReadMail, GetFragment(new Fragment_BusinessMailDetail(), new Dictionary<string, object>
+                {
+                    { "email", intent.GetStringExtra("email") },
+                    { "inbox", true },
+                    { "Body", intent.GetStringExtra("Body") }
+                }));
+            }
+            else if (intent.HasExtra(Constants.OtherAccountAdded))
+            {
+                // A newly linked account loads its mail at once.
+                App.InitLoginChanged();
+                TaskHelper.Run_RefreshTaskOthers(this);
+            }
+        }
+
+        /// <summary>
+        /// The pop-up of a tapped push notification, by its type.
+        /// </summary>
+        void ShowNotificationDialog(NotificationContent content)
+        {
+            if (content == null)
+                return;
+            switch (content.type)
+            {
+                case "RPush_Url":
+                    new RichDialogs(this).Createdialogue_Link(content);
+                    break;
+                case "RPush_Img":
+                    new RichDialogs(this).Createdialogue_Img(content);
+                    break;
+                case "RPush_ITxt":
+                    new RichDialogs(this).Createdialogue_TImg(content);
+                    break;
+                case "Tips1":
+                    new TipsDialog(this).Createdialogue1(content);
+                    break;
+                case "Tips2":
+                    new TipsDialog(this).Createdialogue2(content, ImageLoader.Instance.LoadImageSync(content.url));
+                    break;
+                case "BigPicture":
+                    new TipsDialog(this).Createdialogue4(content);
+                    break;
+                case "ActWindow_New":
+                    new TipsDialog(this).Createdialogue3(content);
+                    break;
+                default:
+                    new TipsDialog(this).Createdialogue(content);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Sorts the device's SMS in the background, then analyses them for the screens.
+        /// </summary>
+        public void FilterSMS(bool showdialog, bool issilent, BuzzHolderHelper.StoreBuzzType type)
+        {
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                BuzzHolderHelper.StoreBusinessUi(this, "FilterSMS", type);
+                RunOnUiThread(() =>
+                {
+                    if (!IsDestroyed)
+                        TaskHelper.Run_AnalyzeSMSTask(this, issilent, AnalyzeSmsTask.Screen_All);
+                });
+            });
+        }
+
+        /// <summary>
+        /// The broadcasts of the send and refresh tasks and the SMS notifications, while the
+        /// activity runs.
+        /// </summary>
+        public void HandleBroadcastSMS(Intent intent, string action)
+        {
+            switch (action)
+            {
+                case Constants.RefreshTask_Status:
+                    ShowStatus(intent.GetStringExtra(Constants.RefreshTask_Message), Constants.RefreshTask_Status_Dismiss);
+                    break;
+                case Constants.SendTask_Status:
+                    ShowStatus(intent.GetStringExtra(Constants.SendTask_Message), Constants.SendTask_Status_Dismiss);
+                    break;
+                case Constants.SmsNotificationRunTask:
+                    TaskHelper.Run_SendTask(this, true);
+                    break;
+                case Constants.SmsNotificationAsk:
+                    new SmsAskDialog(this).Createdialogue((sender, e) => TaskHelper.Run_SendTask(this, true), 0);
+                    break;
+                case Constants.SmsNotificationOnline:
+                    ((App)Application).SetConnection();
+                    break;
+            }
+        }
+
+        void ShowStatus(string message, string dismiss)
+        {
+            if (string.IsNullOrEmpty(message) || message == dismiss)
+                HideSnack();
+            else if (!message.StartsWith(Constants.SendTask_Status))
+                ShowSnack(message, Snackbar.LengthShort, null, null);
         }
 
         void ShowLogin()
@@ -126,8 +265,12 @@ namespace Shared.Sydero.Android
                 case HomeTabs.Home:
                     fragment = new Fragment_Home();
                     break;
+                case HomeTabs.Dashboard:
+                    fragment = new Fragment_Dashboard();
+                    break;
                 default:
-                    return;
+                    fragment = new Fragment_MySMS();
+                    break;
             }
             ShowHome();
             var transaction = SupportFragmentManager.BeginTransaction().Replace(Resource.Id.frame_container, GetFragment(fragment, keyValuePairs), tabs.ToString());

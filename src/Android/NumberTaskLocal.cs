@@ -1,7 +1,6 @@
 using Android.Widget;
 using Java.IO;
 using MailKit;
-using Shared.Sydero.Android.UtilitiesPCL;
 using System;
 using System.Collections.Generic;
 using System.IO;

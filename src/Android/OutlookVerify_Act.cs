@@ -179,7 +179,7 @@ namespace Shared.Sydero.Android
             // The fields are read at the moment of the tap and handed to the task. Each tap on the
             // last step starts a new task and replaces the reference to the previous one.
             task = new OutlookLoginTask(this, input_name.Text, input_email.Text, input_pass.Text);
-            task.StartAsyncTaskinParallel(this);
+            TaskHelper.StartAsyncTaskinParallel(task, this);
         }
     }
 }

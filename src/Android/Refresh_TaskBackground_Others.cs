@@ -10,7 +10,6 @@ using Java.Lang;
 using Java.Util;
 using Newtonsoft.Json;
 using Shared.Sydero.Android.Utilities;
-using Shared.Sydero.Android.UtilitiesPCL;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -205,7 +204,7 @@ namespace Shared.Sydero.Android
             {
                 try
                 {
-                    App.InitLogin(refresh: false);
+                    App.InitLogin(wondermailonly: false);
 
 
                     string dbpath = Folder.DataBasePath_Accounts_User();

@@ -26,6 +26,7 @@ namespace Android.App
         public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
         public Android.Views.SoftInput WindowSoftInputMode { get; set; }
         public bool AlwaysRetainTaskState { get; set; }
+        public bool HardwareAccelerated { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly)]
@@ -191,6 +192,7 @@ namespace Android.App
         public virtual void Show()
         {
             if (IsShowing) return;
+            if (!created) { created = true; OnCreate(null); }
             IsShowing = true;
             StandIn.DeviceState.Dialogs.Add(this);
             ShowEvent?.Invoke(this, EventArgs.Empty);
@@ -202,6 +204,9 @@ namespace Android.App
             StandIn.DeviceState.Dialogs.Remove(this);
             DismissEvent?.Invoke(this, EventArgs.Empty);
         }
+        bool created;
+        /// <summary>Runs once, on the first Show, as on Android.</summary>
+        protected virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual void Cancel() { CancelEvent?.Invoke(this, EventArgs.Empty); Dismiss(); }
         public void Hide() { Dismiss(); }
         /// <summary>Back on a dialog cancels it when it is cancelable.</summary>
@@ -246,4 +251,73 @@ namespace Android.Views
     [Flags] public enum WindowManagerFlags { Fullscreen = 1024, KeepScreenOn = 128, DrawsSystemBarBackgrounds = unchecked((int)0x80000000), TranslucentStatus = 67108864, DimBehind = 2, LayoutNoLimits = 512 }
     [Flags] public enum SoftInput { AdjustResize = 16, AdjustPan = 32, StateHidden = 2, StateAlwaysHidden = 3, StateVisible = 4, AdjustNothing = 48, StateAlwaysVisible = 5 }
     public enum WindowFeatures { NoTitle = 1, ActionBar = 8 }
+}
+
+namespace Android.App
+{
+    /// <summary>A dialog with a spinner and a message; its content is built when it is first shown.</summary>
+    public partial class ProgressDialog : Dialog
+    {
+        public ProgressDialog(Context context) : base(context) { }
+        public ProgressDialog(Context context, int theme) : base(context, theme) { }
+        string message;
+        Android.Widget.TextView messageView;
+        public bool Indeterminate { get; set; } = true;
+        public int Max { get; set; } = 100;
+        public int Progress { get; set; }
+        public void SetMessage(string text) { message = text; if (messageView != null) messageView.Text = text; }
+        public void SetMessage(Java.Lang.ICharSequence text) { SetMessage(text?.ToString()); }
+        public void SetProgressStyle(ProgressDialogStyle style) { }
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            var layout = new Android.Widget.LinearLayout(Context);
+            layout.AddView(new Android.Widget.ProgressBar(Context) { Indeterminate = Indeterminate });
+            layout.AddView(messageView = new Android.Widget.TextView(Context) { Text = message });
+            SetContentView(layout);
+        }
+        public static ProgressDialog Show(Context context, string title, string message, bool indeterminate = true, bool cancelable = false)
+        {
+            var d = new ProgressDialog(context) { Indeterminate = indeterminate };
+            d.SetTitle(title); d.SetMessage(message); d.SetCancelable(cancelable); d.Show();
+            return d;
+        }
+    }
+    public enum ProgressDialogStyle { Spinner = 0, Horizontal = 1 }
+
+    public partial class ActivityManager : Java.Lang.Object { }
+}
+
+namespace Android.Appwidget
+{
+    /// <summary>A home-screen widget's receiver: APPWIDGET_UPDATE/ENABLED/DISABLED go to OnUpdate/OnEnabled/OnDisabled.</summary>
+    public partial class AppWidgetProvider : BroadcastReceiver
+    {
+        public const string ActionAppwidgetUpdate = "android.appwidget.action.APPWIDGET_UPDATE";
+        public override void OnReceive(Context context, Intent intent)
+        {
+            switch (intent.Action)
+            {
+                case ActionAppwidgetUpdate: OnUpdate(context, AppWidgetManager.GetInstance(context), AppWidgetManager.Ids(intent)); break;
+                case "android.appwidget.action.APPWIDGET_ENABLED": OnEnabled(context); break;
+                case "android.appwidget.action.APPWIDGET_DISABLED": OnDisabled(context); break;
+            }
+        }
+        public virtual void OnUpdate(Context context, AppWidgetManager appWidgetManager, int[] appWidgetIds) { }
+        public virtual void OnEnabled(Context context) { }
+        public virtual void OnDisabled(Context context) { }
+    }
+
+    /// <summary>The device's home-screen widgets: the views each widget id was last given.</summary>
+    public partial class AppWidgetManager : Java.Lang.Object
+    {
+        public const string ExtraAppwidgetIds = "appWidgetIds";
+        static readonly AppWidgetManager instance = new AppWidgetManager();
+        public readonly Dictionary<int, Android.Widget.RemoteViews> Widgets = new Dictionary<int, Android.Widget.RemoteViews>();
+        public static AppWidgetManager GetInstance(Context context) { return instance; }
+        internal static int[] Ids(Intent intent) { return intent.Extras?.Get(ExtraAppwidgetIds) as int[] ?? new int[0]; }
+        public void UpdateAppWidget(int appWidgetId, Android.Widget.RemoteViews views) { lock (Widgets) Widgets[appWidgetId] = views; }
+        public void UpdateAppWidget(int[] appWidgetIds, Android.Widget.RemoteViews views) { foreach (var id in appWidgetIds) UpdateAppWidget(id, views); }
+        public void UpdateAppWidget(ComponentName provider, Android.Widget.RemoteViews views) { lock (Widgets) foreach (var id in new List<int>(Widgets.Keys)) Widgets[id] = views; }
+        public int[] GetAppWidgetIds(ComponentName provider) { lock (Widgets) return new List<int>(Widgets.Keys).ToArray(); }
+    }
 }

@@ -152,6 +152,7 @@ namespace Android.Content
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent SetPackage(string package) { return this; }
+        public Intent SetClassName(string package, string className) { Component = new ComponentName(package, className); return this; }
         public Intent AddCategory(string category) { categories.Add(category); return this; }
 
         Android.OS.Bundle E { get { return extras ?? (extras = new Android.OS.Bundle()); } }
@@ -342,6 +343,7 @@ namespace Android.Net
         Uri(string text) { this.text = text; }
         public static Uri Parse(string text) { return new Uri(text); }
         public static Uri FromFile(Java.IO.File file) { return new Uri("file://" + file.AbsolutePath); }
+        public static Uri FromParts(string scheme, string ssp, string fragment) { return new Uri(scheme + ":" + ssp + (fragment != null ? "#" + fragment : "")); }
         System.Uri Sys { get { System.Uri.TryCreate(text, UriKind.Absolute, out var u); return u; } }
         public string Scheme { get { var i = text.IndexOf(':'); return i > 0 ? text.Substring(0, i) : null; } }
         public string Host { get { return Sys?.Host; } }
@@ -372,5 +374,19 @@ namespace StandIn
     {
         public ParcelList(IList<Android.OS.IParcelable> items) { Items = items; }
         public IList<Android.OS.IParcelable> Items { get; }
+    }
+}
+
+namespace Android.Content
+{
+    public partial class ActivityNotFoundException : Java.Lang.Exception { public ActivityNotFoundException(string message) : base(message) { } }
+}
+
+namespace Android.Support.V4.Content
+{
+    public static partial class ContextCompat
+    {
+        public static int GetColor(Android.Content.Context context, int id) { return context.Resources.GetColor(id).ToArgb(); }
+        public static Android.Graphics.Drawables.Drawable GetDrawable(Android.Content.Context context, int id) { return context.Resources.GetDrawable(id); }
     }
 }

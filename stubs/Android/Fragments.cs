@@ -384,6 +384,7 @@ namespace Android.Support.V7.App
             public Builder SetView(int layoutResId) { dialog.SetContentView(layoutResId); return this; }
             public Builder SetCancelable(bool b) { dialog.SetCancelable(b); return this; }
             public Builder SetIcon(int resId) { return this; }
+            public Builder SetIcon(Android.Graphics.Drawables.Drawable icon) { return this; }
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.Buttons[-1] = (text, h); return this; }
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.Buttons[-2] = (text, h); return this; }
             public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.Buttons[-3] = (text, h); return this; }
@@ -399,4 +400,10 @@ namespace Android.Content
 {
     public partial interface IDialogInterfaceOnDismissListener { void OnDismiss(Android.App.IDialogInterface dialog); }
     public static partial class DialogInterface { public const int ButtonPositive = -1, ButtonNegative = -2, ButtonNeutral = -3; }
+}
+
+namespace Android.Support.V4.App
+{
+    public partial class ActivityCompat : Java.Lang.Object { }
+    public partial class TaskStackBuilder : Java.Lang.Object { }
 }

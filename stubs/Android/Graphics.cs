@@ -78,10 +78,11 @@ namespace Android.Graphics
 
     public partial class Typeface : Java.Lang.Object
     {
+        public TypefaceStyle Style { get; private set; }
         public static readonly Typeface Default = new Typeface(), DefaultBold = new Typeface(), Monospace = new Typeface(), SansSerif = new Typeface(), Serif = new Typeface();
         public static Typeface CreateFromAsset(Android.Content.Res.AssetManager mgr, string path) { return new Typeface(); }
-        public static Typeface Create(Typeface family, TypefaceStyle style) { return new Typeface(); }
-        public static Typeface Create(string family, TypefaceStyle style) { return new Typeface(); }
+        public static Typeface Create(Typeface family, TypefaceStyle style) { return new Typeface { Style = style }; }
+        public static Typeface Create(string family, TypefaceStyle style) { return new Typeface { Style = style }; }
     }
     public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2, BoldItalic = 3 }
 
@@ -94,6 +95,8 @@ namespace Android.Graphics
         public float TextSize { get; set; }
         public void SetStyle(Style s) { }
         public void SetTypeface(Typeface t) { }
+        public Shader Shader { get; private set; }
+        public Shader SetShader(Shader s) { Shader = s; return s; }
         public float MeasureText(string s) { return (s?.Length ?? 0) * 10f; }
         [Flags] public enum PaintFlags { AntiAlias = 1, UnderlineText = 8, StrikeThruText = 16, FakeBoldText = 32 }
         public partial class Style : Java.Lang.Object { public static readonly Style Fill = new Style(), Stroke = new Style(), FillAndStroke = new Style(); }
@@ -130,6 +133,7 @@ namespace Android.Graphics
         public float Left { get; set; } public float Top { get; set; } public float Right { get; set; } public float Bottom { get; set; }
     }
     public partial class Point : Java.Lang.Object { public int X { get; set; } public int Y { get; set; } }
+    public partial class PointF : Java.Lang.Object { public PointF() { } public PointF(float x, float y) { X = x; Y = y; } public float X { get; set; } public float Y { get; set; } }
 
     public partial class PorterDuff : Java.Lang.Object
     {
@@ -174,4 +178,31 @@ namespace Android.Graphics.Drawables
     }
     public enum ShapeType { Rectangle = 0, Oval = 1 }
     public partial class AnimationDrawable : Drawable { public void Start() { } public void Stop() { } }
+}
+
+namespace Android.Renderscripts
+{
+    public partial class ScriptIntrinsicBLAS : Java.Lang.Object { }
+}
+
+namespace Android.Graphics
+{
+    public partial class Shader : Java.Lang.Object
+    {
+        public enum TileMode { Clamp = 0, Repeat = 1, Mirror = 2 }
+    }
+    public partial class LinearGradient : Shader
+    {
+        public LinearGradient(float x0, float y0, float x1, float y1, int[] colors, float[] positions, TileMode tile) { Colors = colors; }
+        public LinearGradient(float x0, float y0, float x1, float y1, int color0, int color1, TileMode tile) { Colors = new[] { color0, color1 }; }
+        public int[] Colors { get; }
+    }
+}
+
+namespace Android.Support.V4.Content.Res
+{
+    public static partial class ResourcesCompat
+    {
+        public static Android.Graphics.Typeface GetFont(Android.Content.Context context, int id) { return new Android.Graphics.Typeface(); }
+    }
 }

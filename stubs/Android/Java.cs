@@ -9,7 +9,8 @@ namespace Java.Lang
         public Object() { }
         public Object(IntPtr handle, Android.Runtime.JniHandleOwnership transfer) { Handle = handle; }
         public IntPtr Handle { get; protected set; }
-        public virtual void Dispose() { }
+        public virtual void Dispose() { Dispose(true); }
+        protected virtual void Dispose(bool disposing) { }
         public override string ToString() { return base.ToString(); }
         public static implicit operator Object(string s) { return s == null ? null : new String(s); }
         public static implicit operator Object(int i) { return new Integer(i); }
@@ -22,6 +23,7 @@ namespace Java.Lang
         /// <summary>Wraps a managed value the way Mono.Android's JavaObject wrapper does.</summary>
         public static Object FromManaged(object value) { return value as Object ?? new Wrapper(value); }
         public object ToManaged() { return this is Wrapper w ? w.Value : this; }
+        public Class Class { get { return Class.FromType(GetType()); } }
     }
 
     public class Wrapper : Object
@@ -47,6 +49,9 @@ namespace Java.Lang
         public Integer(int v) { Value = v; }
         public int Value { get; }
         public int IntValue() { return Value; }
+        public const int MaxValue = int.MaxValue, MinValue = int.MinValue;
+        /// <summary>Parses a decimal int; anything else throws NumberFormatException, as in Java.</summary>
+        public static int ParseInt(string s) { if (int.TryParse(s, System.Globalization.NumberStyles.AllowLeadingSign, System.Globalization.CultureInfo.InvariantCulture, out var i)) return i; throw new NumberFormatException("For input string: \"" + s + "\""); }
         public override string ToString() { return Value.ToString(); }
     }
 
@@ -104,6 +109,7 @@ namespace Java.IO
         public string AbsolutePath { get; }
         public string Path { get { return AbsolutePath; } }
         public string Name { get { return System.IO.Path.GetFileName(AbsolutePath); } }
+        public File AbsoluteFile { get { return new File(System.IO.Path.GetFullPath(AbsolutePath)); } }
         public bool Exists() { return System.IO.File.Exists(AbsolutePath) || System.IO.Directory.Exists(AbsolutePath); }
         public bool Mkdirs() { System.IO.Directory.CreateDirectory(AbsolutePath); return true; }
         public bool Delete() { if (System.IO.File.Exists(AbsolutePath)) System.IO.File.Delete(AbsolutePath); return true; }
@@ -169,5 +175,45 @@ namespace Java.Interop
     {
         public ExportAttribute() { }
         public ExportAttribute(string name) { }
+    }
+}
+
+namespace Java.Lang
+{
+    /// <summary>A class object: the managed type it names.</summary>
+    public sealed partial class Class : Object
+    {
+        Class(System.Type type) { Type = type; }
+        public System.Type Type { get; }
+        public string Name { get { return Type.FullName; } }
+        public string SimpleName { get { return Type.Name; } }
+        public static Class FromType(System.Type type) { return new Class(type); }
+    }
+}
+
+namespace Android.Runtime
+{
+    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
+    public sealed class GeneratedEnumAttribute : Attribute { }
+}
+
+namespace Android.Annotation
+{
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class TargetApiAttribute : Attribute { public int Value { get; set; } }
+}
+
+namespace Java.Lang
+{
+    public partial class NumberFormatException : Exception { public NumberFormatException(string message) : base(message) { } }
+}
+
+namespace Java.Util
+{
+    /// <summary>A point in time, now when taken from Instance.</summary>
+    public partial class Calendar : Java.Lang.Object
+    {
+        public static Calendar Instance { get { return new Calendar { TimeInMillis = Java.Lang.JavaSystem.CurrentTimeMillis() }; } }
+        public long TimeInMillis { get; set; }
     }
 }

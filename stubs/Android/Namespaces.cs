@@ -61,6 +61,8 @@ namespace HockeyApp { static class Namespace { } }
 namespace HockeyApp.Android { static class Namespace { } }
 namespace HockeyApp.Android.Metrics { static class Namespace { } }
 namespace HockeyApp.Android.Utils { static class Namespace { } }
+namespace Microsoft.HockeyApp { static class Namespace { } }
+namespace UniversalImageLoader.Core { static class Namespace { } }
 namespace Java.IO { static class Namespace { } }
 namespace Java.Interop { static class Namespace { } }
 namespace Java.Lang { static class Namespace { } }

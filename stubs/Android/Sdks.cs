@@ -195,6 +195,15 @@ namespace Com.Nostra13.Universalimageloader.Core
         public void DisplayImage(string uri, Android.Widget.ImageView view, DisplayImageOptions options) { DisplayImage(uri, view); }
         public Android.Graphics.Bitmap LoadImageSync(string uri) { return new Android.Graphics.Bitmap(); }
         public Android.Graphics.Bitmap LoadImageSync(string uri, DisplayImageOptions options) { return new Android.Graphics.Bitmap(); }
+        public Android.Graphics.Bitmap LoadImageSync(string uri, Assist.ImageSize size, DisplayImageOptions options) { return new Android.Graphics.Bitmap { Width = size.Width, Height = size.Height }; }
+        public bool SlowNetwork { get; private set; }
+        public void HandleSlowNetwork(bool handle) { SlowNetwork = handle; }
+        /// <summary>Loads on a worker and tells the listener on the UI thread.</summary>
+        public void LoadImage(string uri, DisplayImageOptions options, Listener.IImageLoadingListener listener)
+        {
+            listener?.OnLoadingStarted(uri, null);
+            Android.OS.Looper.StartWork(() => { var b = LoadImageSync(uri, options); Android.OS.Looper.MainLooper.Post(() => listener?.OnLoadingComplete(uri, null, b)); });
+        }
     }
     public partial class ImageLoaderConfiguration : Java.Lang.Object
     {
@@ -229,6 +238,149 @@ namespace Android.Provider
             {
                 public const string SmsReceivedAction = "android.provider.Telephony.SMS_RECEIVED";
             }
+            /// <summary>The device's default SMS app; the app itself unless the device says otherwise.</summary>
+            public static string DefaultSmsPackage { get; set; }
+            public static string GetDefaultSmsPackage(Context context) { return DefaultSmsPackage ?? context.PackageName; }
         }
+    }
+}
+
+namespace Android.Locations
+{
+    public partial class Location : Java.Lang.Object
+    {
+        public Location(string provider) { Provider = provider; }
+        public string Provider { get; }
+        public double Latitude { get; set; }
+        public double Longitude { get; set; }
+        public float Accuracy { get; set; }
+        public long Time { get; set; }
+    }
+}
+
+namespace Android.Gms.Location
+{
+    /// <summary>Fused location: the last location and updates are the device's location setting (null: no fix).</summary>
+    public partial class FusedLocationProviderClient : Java.Lang.Object
+    {
+        /// <summary>Where the device is; null when it has no fix.</summary>
+        public static Android.Locations.Location DeviceLocation { get; set; }
+        readonly List<LocationCallbackBase> callbacks = new List<LocationCallbackBase>();
+        public System.Threading.Tasks.Task<Android.Locations.Location> GetLastLocationAsync() { return System.Threading.Tasks.Task.FromResult(DeviceLocation); }
+        /// <summary>Each request delivers the device's location to the callback on the UI thread.</summary>
+        public System.Threading.Tasks.Task RequestLocationUpdatesAsync(LocationRequest request, LocationCallbackBase callback) { RequestLocationUpdates(request, callback, null); return System.Threading.Tasks.Task.CompletedTask; }
+        public void RequestLocationUpdates(LocationRequest request, LocationCallbackBase callback, Android.OS.Looper looper)
+        {
+            lock (callbacks) callbacks.Add(callback);
+            Android.OS.Looper.MainLooper.Post(() =>
+            {
+                lock (callbacks) if (!callbacks.Contains(callback)) return;
+                var here = DeviceLocation;
+                callback.OnLocationAvailability(new LocationAvailability(here != null));
+                callback.OnLocationResult(here == null ? null : new LocationResult(new List<Android.Locations.Location> { here }));
+            });
+        }
+        public System.Threading.Tasks.Task RemoveLocationUpdatesAsync(LocationCallbackBase callback) { RemoveLocationUpdates(callback); return System.Threading.Tasks.Task.CompletedTask; }
+        public void RemoveLocationUpdates(LocationCallbackBase callback) { lock (callbacks) callbacks.Remove(callback); }
+    }
+    public static partial class LocationServices
+    {
+        public static FusedLocationProviderClient GetFusedLocationProviderClient(Context context) { return new FusedLocationProviderClient(); }
+    }
+    public abstract partial class LocationCallbackBase : Java.Lang.Object
+    {
+        public virtual void OnLocationAvailability(LocationAvailability locationAvailability) { }
+        public virtual void OnLocationResult(LocationResult result) { }
+    }
+    public partial class LocationCallback : LocationCallbackBase { }
+    public partial class LocationAvailability : Java.Lang.Object
+    {
+        public LocationAvailability(bool available) { IsLocationAvailable = available; }
+        public bool IsLocationAvailable { get; }
+    }
+    public partial class LocationResult : Java.Lang.Object
+    {
+        public LocationResult(IList<Android.Locations.Location> locations) { Locations = locations; }
+        public IList<Android.Locations.Location> Locations { get; }
+        public Android.Locations.Location LastLocation { get { return Locations.Count == 0 ? null : Locations[Locations.Count - 1]; } }
+    }
+}
+
+namespace Android.Provider
+{
+    public static partial class Settings
+    {
+        /// <summary>The device's secure settings; a missing one throws, as on Android.</summary>
+        public static partial class Secure
+        {
+            public const string LocationMode = "location_mode", AndroidId = "android_id";
+            public static readonly Dictionary<string, string> Values = new Dictionary<string, string> { { LocationMode, "3" }, { AndroidId, "0000000000000000" } };
+            public static int GetInt(ContentResolver resolver, string name)
+            {
+                lock (Values) if (Values.TryGetValue(name, out var v) && int.TryParse(v, out var i)) return i;
+                throw new SettingNotFoundException(name);
+            }
+            public static string GetString(ContentResolver resolver, string name) { lock (Values) return Values.TryGetValue(name, out var v) ? v : null; }
+        }
+        public class SettingNotFoundException : Java.Lang.Exception { public SettingNotFoundException(string name) : base(name) { } }
+    }
+}
+
+namespace Firebase.Messaging
+{
+    /// <summary>A push message: its data map.</summary>
+    public partial class RemoteMessage : Java.Lang.Object
+    {
+        public RemoteMessage(IDictionary<string, string> data, string from = null) { Data = data; From = from; }
+        public IDictionary<string, string> Data { get; }
+        public string From { get; }
+        public string MessageId { get; set; }
+    }
+
+    /// <summary>The app's push receiver; the device delivers messages through Deliver.</summary>
+    public abstract partial class FirebaseMessagingService : Android.App.Service
+    {
+        public virtual void OnMessageReceived(RemoteMessage message) { }
+        public virtual void OnNewToken(string token) { }
+        /// <summary>Creates the app's messaging service and hands it the message on a worker, as Firebase does.</summary>
+        public static void Deliver(Type serviceType, RemoteMessage message)
+        {
+            Android.OS.Looper.StartWork(() => { var s = (FirebaseMessagingService)Activator.CreateInstance(serviceType); s.OnCreate(); s.OnMessageReceived(message); });
+        }
+    }
+}
+
+namespace Firebase.Iid
+{
+    /// <summary>The device's push token; setting a new one tells the app's token service.</summary>
+    public partial class FirebaseInstanceId : Java.Lang.Object
+    {
+        public static FirebaseInstanceId Instance { get; } = new FirebaseInstanceId();
+        public string Token { get; set; }
+        public string Id { get; } = Guid.NewGuid().ToString("N").Substring(0, 11);
+        public void DeleteInstanceId() { Token = null; }
+    }
+    public abstract partial class FirebaseInstanceIdService : Android.App.Service
+    {
+        public virtual void OnTokenRefresh() { }
+    }
+}
+
+namespace Com.Nostra13.Universalimageloader.Core.Assist
+{
+    public partial class ImageSize : Java.Lang.Object { public ImageSize(int width, int height) { Width = width; Height = height; } public int Width { get; } public int Height { get; } }
+}
+
+namespace Com.Nostra13.Universalimageloader.Core.Listener
+{
+    public partial interface IImageLoadingListener
+    {
+        void OnLoadingStarted(string imageUri, Android.Views.View view);
+        void OnLoadingComplete(string imageUri, Android.Views.View view, Android.Graphics.Bitmap loadedImage);
+    }
+    public partial class SimpleImageLoadingListener : Java.Lang.Object, IImageLoadingListener
+    {
+        public virtual void OnLoadingStarted(string imageUri, Android.Views.View view) { }
+        public virtual void OnLoadingComplete(string imageUri, Android.Views.View view, Android.Graphics.Bitmap loadedImage) { }
     }
 }

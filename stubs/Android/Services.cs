@@ -17,8 +17,15 @@ namespace Android.Content.PM
     {
         public static readonly PackageManager Instance = new PackageManager();
         public const string FeatureTelephony = "android.hardware.telephony";
-        public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) { return new PackageInfo(); }
-        public PackageInfo GetPackageInfo(string packageName, int flags) { return new PackageInfo(); }
+        /// <summary>The packages installed besides the app; the device can add some.</summary>
+        public static readonly HashSet<string> Installed = new HashSet<string>();
+        public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) { return GetPackageInfo(packageName, (int)flags); }
+        public PackageInfo GetPackageInfo(string packageName, int flags)
+        {
+            lock (Installed) if (packageName != StandIn.DeviceState.PackageName && !Installed.Contains(packageName)) throw new NameNotFoundException(packageName);
+            return new PackageInfo();
+        }
+        public partial class NameNotFoundException : Java.Lang.Exception { public NameNotFoundException(string name) : base(name) { } }
         public bool HasSystemFeature(string name) { return true; }
         public Intent GetLaunchIntentForPackage(string package) { return null; }
         public IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) { return new List<ResolveInfo>(); }
@@ -288,5 +295,123 @@ namespace StandIn
         };
         public static string Of(string ext) { return ext != null && map.TryGetValue(ext, out var m) ? m : null; }
         public static string ExtensionOf(string mime) { foreach (var kv in map) if (kv.Value == mime) return kv.Key; return null; }
+    }
+}
+
+namespace Android.Support.V4.App
+{
+    /// <summary>Builds the Notification the notification manager records: title, text, styles, actions.</summary>
+    public static partial class NotificationCompat
+    {
+        public const int PriorityDefault = 0, PriorityHigh = 1, PriorityLow = -1, PriorityMax = 2, PriorityMin = -2;
+        public const string CategoryMessage = "msg";
+        public partial class Builder : Java.Lang.Object
+        {
+            readonly Android.App.Notification n = new Android.App.Notification();
+            public Builder(Context context) { }
+            public Builder(Context context, string channelId) { n.ChannelId = channelId; }
+            public int SmallIcon { get; private set; }
+            public int Priority { get; private set; }
+            public Android.Net.Uri Sound { get; private set; }
+            public (int max, int progress, bool indeterminate) Progress { get; private set; }
+            public Builder SetContentTitle(string title) { n.ContentTitle = title; return this; }
+            public Builder SetContentTitle(Java.Lang.ICharSequence title) { return SetContentTitle(title?.ToString()); }
+            public Builder SetContentText(string text) { n.ContentText = text; return this; }
+            public Builder SetContentText(Java.Lang.ICharSequence text) { return SetContentText(text?.ToString()); }
+            public Builder SetContentIntent(Android.App.PendingIntent intent) { n.ContentIntent = intent; return this; }
+            public Builder SetAutoCancel(bool b) { n.Flags = b ? n.Flags | Android.App.NotificationFlags.AutoCancel : n.Flags & ~Android.App.NotificationFlags.AutoCancel; return this; }
+            public Builder SetOngoing(bool b) { n.Flags = b ? n.Flags | Android.App.NotificationFlags.OngoingEvent : n.Flags & ~Android.App.NotificationFlags.OngoingEvent; return this; }
+            public Builder SetSmallIcon(int icon) { SmallIcon = icon; return this; }
+            public Builder SetSmallIcon(int icon, int level) { SmallIcon = icon; return this; }
+            public Builder SetLargeIcon(Android.Graphics.Bitmap icon) { return this; }
+            public Builder SetSound(Android.Net.Uri sound) { Sound = sound; return this; }
+            public Builder SetPriority(int priority) { Priority = priority; return this; }
+            public Builder SetProgress(int max, int progress, bool indeterminate) { Progress = (max, progress, indeterminate); return this; }
+            public Builder SetChannelId(string id) { n.ChannelId = id; return this; }
+            public Builder SetColor(int argb) { return this; }
+            public Builder SetVibrate(long[] pattern) { return this; }
+            public Builder SetDefaults(int defaults) { return this; }
+            public Builder SetCategory(string category) { return this; }
+            public Builder SetStyle(Style style) { style?.Apply(n); return this; }
+            public Builder AddAction(int icon, string title, Android.App.PendingIntent intent) { n.Actions.Add((title, intent)); return this; }
+            public Builder AddAction(int icon, Java.Lang.ICharSequence title, Android.App.PendingIntent intent) { return AddAction(icon, title?.ToString(), intent); }
+            public Android.App.Notification Build() { return n; }
+        }
+        public abstract partial class Style : Java.Lang.Object
+        {
+            protected string BigTitle, Summary;
+            internal virtual void Apply(Android.App.Notification n) { if (BigTitle != null) n.ContentTitle = BigTitle; }
+        }
+        public partial class BigTextStyle : Style
+        {
+            string text;
+            public BigTextStyle BigText(string t) { text = t; return this; }
+            public BigTextStyle BigText(Java.Lang.ICharSequence t) { return BigText(t?.ToString()); }
+            public BigTextStyle SetBigContentTitle(string t) { BigTitle = t; return this; }
+            public BigTextStyle SetSummaryText(string t) { Summary = t; return this; }
+            internal override void Apply(Android.App.Notification n) { n.BigText = text; }
+        }
+        public partial class InboxStyle : Style
+        {
+            readonly List<string> lines = new List<string>();
+            public InboxStyle AddLine(string line) { lines.Add(line); return this; }
+            public InboxStyle AddLine(Java.Lang.ICharSequence line) { return AddLine(line?.ToString()); }
+            public InboxStyle SetBigContentTitle(string t) { BigTitle = t; return this; }
+            public InboxStyle SetSummaryText(string t) { Summary = t; return this; }
+            internal override void Apply(Android.App.Notification n) { n.BigText = string.Join("\n", lines); }
+        }
+        public partial class BigPictureStyle : Style
+        {
+            public BigPictureStyle BigPicture(Android.Graphics.Bitmap b) { return this; }
+            public BigPictureStyle SetBigContentTitle(string t) { BigTitle = t; return this; }
+            public BigPictureStyle SetSummaryText(string t) { Summary = t; return this; }
+            internal override void Apply(Android.App.Notification n) { n.HasPicture = true; }
+        }
+    }
+}
+
+namespace Android.Media
+{
+    public enum RingtoneType { Ringtone = 1, Notification = 2, Alarm = 4, All = 7 }
+    public static partial class RingtoneManager
+    {
+        public static Android.Net.Uri GetDefaultUri(RingtoneType type) { return Android.Net.Uri.Parse("content://settings/system/" + type.ToString().ToLowerInvariant() + "_sound"); }
+    }
+}
+
+namespace Android
+{
+    /// <summary>The framework's own resources (android.R).</summary>
+    public static partial class Resource
+    {
+        public static partial class Drawable
+        {
+            public const int IcMenuSend = 0x0108004a, IcMenuCloseClearCancel = 0x01080038;
+        }
+    }
+}
+
+namespace Android.Webkit
+{
+    public partial class SslErrorHandler : Java.Lang.Object
+    {
+        public bool Proceeded { get; private set; }
+        public bool Cancelled { get; private set; }
+        public void Proceed() { Proceeded = true; }
+        public void Cancel() { Cancelled = true; }
+    }
+    public partial class WebViewClient
+    {
+        public virtual void OnReceivedSslError(WebView view, SslErrorHandler handler, Android.Net.Http.SslError error) { handler.Cancel(); }
+    }
+}
+
+namespace Android.Net.Http
+{
+    public partial class SslError : Java.Lang.Object
+    {
+        public SslError(int error, string url) { PrimaryError = error; Url = url; }
+        public int PrimaryError { get; }
+        public string Url { get; }
     }
 }

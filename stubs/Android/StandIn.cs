@@ -180,7 +180,7 @@ namespace StandIn
         public static readonly List<Android.App.Notification> Notifications = new List<Android.App.Notification>();
     }
 
-    public class ActivityNotFoundException : Exception { public ActivityNotFoundException(string m) : base(m) { } }
+    public class ActivityNotFoundException : Android.Content.ActivityNotFoundException { public ActivityNotFoundException(string m) : base(m) { } }
 
     /// <summary>Resource values from the app's embedded values/*.xml, found by the names of the
     /// constants in the app's Resource class.</summary>
@@ -288,7 +288,9 @@ namespace StandIn
         {
             var name = Values.NameOf(resId);
             var asm = DeviceState.AppAssembly;
-            var res = name == null ? null : asm.GetManifestResourceNames().FirstOrDefault(r =>
+            // An exact match first: two layouts may differ only in case.
+            var res = name == null ? null : asm.GetManifestResourceNames().FirstOrDefault(r => r.EndsWith("." + folder + "." + name + ".axml") || r.EndsWith("." + folder + "." + name + ".xml"))
+                ?? asm.GetManifestResourceNames().FirstOrDefault(r =>
                 r.EndsWith("." + folder + "." + name + ".axml", StringComparison.OrdinalIgnoreCase) || r.EndsWith("." + folder + "." + name + ".xml", StringComparison.OrdinalIgnoreCase));
             if (res == null) throw new InvalidOperationException("No " + folder + " file for resource " + (name ?? resId.ToString()));
             using var s = asm.GetManifestResourceStream(res);

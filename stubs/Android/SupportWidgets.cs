@@ -70,6 +70,8 @@ namespace Android.Support.V7.Widget
         public void ScrollToPosition(int position) { layout?.ScrollTo(position); }
         public void SmoothScrollToPosition(int position) { ScrollToPosition(position); }
         public void SmoothScrollBy(int dx, int dy) { Scroll(dy); }
+        public int GetChildLayoutPosition(View child) { return GetChildAdapterPosition(child); }
+        public void SwapAdapter(Adapter a, bool removeAndRecycleExistingViews) { SetAdapter(a); }
         public int GetChildAdapterPosition(View child) { var h = Holders.FirstOrDefault(x => x.ItemView == child); return h?.AdapterPosition ?? -1; }
         public ViewHolder FindViewHolderForAdapterPosition(int position) { return Holders.FirstOrDefault(x => x.AdapterPosition == position); }
         public ViewHolder GetChildViewHolder(View child) { return Holders.FirstOrDefault(x => x.ItemView == child); }
@@ -79,7 +81,10 @@ namespace Android.Support.V7.Widget
         public void Scroll(int dy)
         {
             layout?.ScrollTo(dy > 0 ? (adapter?.ItemCount ?? 1) - 1 : 0);
-            foreach (var l in scrollListeners.ToArray()) { l.OnScrollStateChanged(this, ScrollStateDragging); l.OnScrolled(this, 0, dy); l.OnScrollStateChanged(this, ScrollStateIdle); }
+            ScrollState = ScrollStateDragging;
+            foreach (var l in scrollListeners.ToArray()) { l.OnScrollStateChanged(this, ScrollStateDragging); l.OnScrolled(this, 0, dy); }
+            ScrollState = ScrollStateIdle;
+            foreach (var l in scrollListeners.ToArray()) l.OnScrollStateChanged(this, ScrollStateIdle);
         }
         public const int ScrollStateIdle = 0, ScrollStateDragging = 1, ScrollStateSettling = 2;
 
@@ -167,12 +172,34 @@ namespace Android.Support.V7.Widget
             public virtual void OnLayoutChildren(Recycler recycler, State state) { }
             public virtual void SmoothScrollToPosition(RecyclerView recyclerView, State state, int position) { ScrollTo(position); }
             public virtual bool SupportsPredictiveItemAnimations() { return false; }
-            public void StartSmoothScroll(SmoothScroller s) { }
+            public void StartSmoothScroll(SmoothScroller s) { s.LayoutManager = this; ScrollTo(s.TargetPosition); }
             public virtual int ScrollVerticallyBy(int dy, Recycler recycler, State state) { return dy; }
+            public virtual void OnMeasure(Recycler recycler, State state, int widthSpec, int heightSpec) { }
+            public void SetMeasuredDimension(int widthSize, int heightSize) { if (Recycler != null) { Recycler.Width = widthSize; Recycler.Height = heightSize; } }
+            public int PaddingLeft { get { return Recycler?.PaddingLeft ?? 0; } }
+            public int PaddingRight { get { return Recycler?.PaddingRight ?? 0; } }
+            public int PaddingTop { get { return Recycler?.PaddingTop ?? 0; } }
+            public int PaddingBottom { get { return Recycler?.PaddingBottom ?? 0; } }
         }
-        public partial class Recycler : Java.Lang.Object { }
+        /// <summary>Gives the layout manager bound item views of its list.</summary>
+        public partial class Recycler : Java.Lang.Object
+        {
+            internal RecyclerView Owner;
+            public View GetViewForPosition(int position)
+            {
+                var a = Owner.adapter;
+                var holder = a.CreateHolder(Owner, a.GetItemViewType(position));
+                if (holder.ItemView.LayoutParameters == null) holder.ItemView.LayoutParameters = new LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
+                BindViewToPosition(holder.ItemView, position, holder);
+                return holder.ItemView;
+            }
+            public void BindViewToPosition(View view, int position) { }
+            void BindViewToPosition(View view, int position, ViewHolder holder) { holder.position = position; Owner.adapter.OnBindViewHolder(holder, position, new List<Java.Lang.Object>()); }
+            public void RecycleView(View view) { }
+        }
+        public new partial class LayoutParams : ViewGroup.MarginLayoutParams { public LayoutParams(int w, int h) : base(w, h) { } public LayoutParams(ViewGroup.LayoutParams p) : base(p) { } }
         public partial class State : Java.Lang.Object { public int ItemCount { get; set; } }
-        public abstract partial class SmoothScroller : Java.Lang.Object { public int TargetPosition { get; set; } }
+        public abstract partial class SmoothScroller : Java.Lang.Object { public int TargetPosition { get; set; } public LayoutManager LayoutManager { get; internal set; } }
         public abstract partial class OnScrollListener : Java.Lang.Object
         {
             public virtual void OnScrolled(RecyclerView recyclerView, int dx, int dy) { }
@@ -216,7 +243,14 @@ namespace Android.Support.V7.Widget
         public const int Vertical = 1, Horizontal = 0;
     }
     public partial class DefaultItemAnimator : RecyclerView.ItemAnimator { }
-    public partial class DividerItemDecoration : RecyclerView.ItemDecoration { public DividerItemDecoration(Context c, int orientation) { } public const int Vertical = 1; }
+    public partial class DividerItemDecoration : RecyclerView.ItemDecoration
+    {
+        public DividerItemDecoration(Context c, int orientation) { Orientation = orientation; }
+        public const int Vertical = 1, Horizontal = 0;
+        public int Orientation { get; }
+        public Android.Graphics.Drawables.Drawable Drawable { get; private set; }
+        public void SetDrawable(Android.Graphics.Drawables.Drawable d) { Drawable = d; }
+    }
     public partial class LinearSnapHelper : Java.Lang.Object { public void AttachToRecyclerView(RecyclerView r) { } }
     public partial class SearchView : LinearLayout { public SearchView(Context c) : base(c) { } public SearchView(Context c, Android.Util.IAttributeSet a) : base(c) { } }
     public partial class PopupMenu : Java.Lang.Object
@@ -248,6 +282,7 @@ namespace Android.Support.V4.View
         public virtual int GetItemPosition(Java.Lang.Object obj) { return PositionUnchanged; }
         public virtual float GetPageWidth(int position) { return 1f; }
         public virtual void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object obj) { }
+        public virtual Android.OS.IParcelable SaveState() { return null; }
         public virtual void FinishUpdate(ViewGroup container) { }
         public virtual void StartUpdate(ViewGroup container) { }
         public const int PositionUnchanged = -1, PositionNone = -2;
@@ -315,6 +350,7 @@ namespace Android.Support.V4.View
         public static void SetAlpha(Android.Views.View v, float a) { v.Alpha = a; }
         public static bool CanScrollVertically(Android.Views.View v, int direction) { return false; }
         public static int GenerateViewId() { return Android.Views.View.GenerateViewId(); }
+        public static void SetNestedScrollingEnabled(Android.Views.View v, bool enabled) { if (v is Android.Support.V7.Widget.RecyclerView r) r.NestedScrollingEnabled = enabled; }
     }
 }
 
@@ -387,6 +423,7 @@ namespace Android.Support.V4.Widget
     public partial class NestedScrollView : FrameLayout
     {
         public NestedScrollView(Context c) : base(c) { } public NestedScrollView(Context c, Android.Util.IAttributeSet a) : base(c) { }
+        public bool SmoothScrollingEnabled { get; set; } = true;
         public event EventHandler<ScrollChangeEventArgs> ScrollChange;
         public partial class ScrollChangeEventArgs : EventArgs { }
     }
@@ -395,8 +432,36 @@ namespace Android.Support.V4.Widget
 namespace Android.Support.Design.Widget
 {
     public partial class CoordinatorLayout : FrameLayout { public CoordinatorLayout(Context c) : base(c) { } public CoordinatorLayout(Context c, Android.Util.IAttributeSet a) : base(c) { } }
-    public partial class AppBarLayout : LinearLayout { public AppBarLayout(Context c) : base(c) { } public AppBarLayout(Context c, Android.Util.IAttributeSet a) : base(c) { } public void SetExpanded(bool e) { } }
-    public partial class CollapsingToolbarLayout : FrameLayout { public CollapsingToolbarLayout(Context c) : base(c) { } public CollapsingToolbarLayout(Context c, Android.Util.IAttributeSet a) : base(c) { } public string Title { get; set; } }
+    /// <summary>The collapsing app bar: SetExpanded moves it and OffsetChanged handlers see the offset (0 = expanded).</summary>
+    public partial class AppBarLayout : LinearLayout
+    {
+        public AppBarLayout(Context c) : base(c) { } public AppBarLayout(Context c, Android.Util.IAttributeSet a) : base(c) { }
+        public int VerticalOffset { get; private set; }
+        public int TotalScrollRange { get { return Height; } }
+        public event EventHandler<OffsetChangedEventArgs> OffsetChanged;
+        public void SetExpanded(bool e) { SetExpanded(e, true); }
+        public void SetExpanded(bool e, bool animate)
+        {
+            int offset = e ? 0 : -TotalScrollRange;
+            if (offset == VerticalOffset) return;
+            VerticalOffset = offset;
+            OffsetChanged?.Invoke(this, new OffsetChangedEventArgs(this, offset));
+        }
+        public partial class OffsetChangedEventArgs : EventArgs
+        {
+            public OffsetChangedEventArgs(AppBarLayout appBarLayout, int verticalOffset) { AppBarLayout = appBarLayout; VerticalOffset = verticalOffset; }
+            public AppBarLayout AppBarLayout { get; } public int VerticalOffset { get; }
+        }
+    }
+    public partial class CollapsingToolbarLayout : FrameLayout
+    {
+        public CollapsingToolbarLayout(Context c) : base(c) { } public CollapsingToolbarLayout(Context c, Android.Util.IAttributeSet a) : base(c) { }
+        public string Title { get; set; }
+        public Android.Graphics.Color ExpandedTitleColor { get; private set; }
+        public Android.Graphics.Color CollapsedTitleTextColor { get; private set; }
+        public void SetExpandedTitleColor(Android.Graphics.Color c) { ExpandedTitleColor = c; }
+        public void SetCollapsedTitleTextColor(Android.Graphics.Color c) { CollapsedTitleTextColor = c; }
+    }
     public partial class FloatingActionButton : ImageButton
     {
         public FloatingActionButton(Context c) : base(c) { } public FloatingActionButton(Context c, Android.Util.IAttributeSet a) : base(c) { }
@@ -489,10 +554,14 @@ namespace Android.Support.Design.Widget
     public partial class Snackbar : Java.Lang.Object
     {
         public const int LengthShort = -1, LengthLong = 0, LengthIndefinite = -2;
-        public string Text { get; private set; }
-        public string ActionText { get; private set; }
+        /// <summary>The bar's view: its message and action views under the design library's ids.</summary>
+        readonly TextView textView = new TextView(null) { Id = Android.Support.Design.Resource.Id.snackbar_text };
+        readonly Button actionView = new Button(null) { Id = Android.Support.Design.Resource.Id.snackbar_action };
+        public string Text { get { return textView.Text; } private set { textView.Text = value; } }
+        public string ActionText { get { return actionView.Text; } private set { actionView.Text = value; } }
         Action<Android.Views.View> action;
-        public Android.Views.View View { get; } = new FrameLayout(null);
+        public Android.Views.View View { get; }
+        public Snackbar() { var bar = new FrameLayout(null); bar.AddView(textView); bar.AddView(actionView); View = bar; }
         public bool IsShown { get; private set; }
         public static Snackbar Make(Android.Views.View view, string text, int duration) { return new Snackbar { Text = text }; }
         public static Snackbar Make(Android.Views.View view, Java.Lang.ICharSequence text, int duration) { return Make(view, text?.ToString(), duration); }
@@ -509,9 +578,37 @@ namespace Android.Support.Design.Widget
     public partial class BottomSheetBehavior : Java.Lang.Object
     {
         public const int StateExpanded = 3, StateCollapsed = 4, StateHidden = 5;
-        public int State { get; set; } = StateCollapsed;
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Android.Views.View, BottomSheetBehavior> behaviors = new System.Runtime.CompilerServices.ConditionalWeakTable<Android.Views.View, BottomSheetBehavior>();
+        Android.Views.View sheet;
+        BottomSheetCallback callback;
+        int state = StateCollapsed;
+        /// <summary>Setting the state moves the sheet and tells the callback.</summary>
+        public int State
+        {
+            get { return state; }
+            set
+            {
+                if (state == value) return;
+                state = value;
+                if (sheet != null) sheet.Visibility = value == StateHidden ? ViewStates.Gone : ViewStates.Visible;
+                callback?.OnStateChanged(sheet, value);
+            }
+        }
         public int PeekHeight { get; set; }
-        public static BottomSheetBehavior From(Android.Views.View v) { return new BottomSheetBehavior(); }
+        public bool Hideable { get; set; }
+        public static BottomSheetBehavior From(Android.Views.View v) { return behaviors.GetValue(v, x => new BottomSheetBehavior { sheet = x }); }
+        public void SetBottomSheetCallback(BottomSheetCallback c) { callback = c; }
+        public abstract partial class BottomSheetCallback : Java.Lang.Object
+        {
+            public abstract void OnSlide(Android.Views.View bottomSheet, float slideOffset);
+            public abstract void OnStateChanged(Android.Views.View bottomSheet, int newState);
+        }
+    }
+
+    public partial class BottomSheetDialog : Android.Support.V7.App.AppCompatDialog
+    {
+        public BottomSheetDialog(Context context) : base(context) { }
+        public BottomSheetDialog(Context context, int theme) : base(context, theme) { }
     }
 }
 
@@ -520,5 +617,57 @@ namespace Android.Content.Res
     public partial class ColorStateList : Java.Lang.Object
     {
         public static ColorStateList ValueOf(Android.Graphics.Color c) { return new ColorStateList(); }
+    }
+}
+
+namespace Android.Support.V7.Widget
+{
+    public partial class RecyclerView
+    {
+        public int ScrollState { get; private set; }
+        public override bool CanScrollVertically(int direction)
+        {
+            var lm = layout as LinearLayoutManager;
+            if (lm == null || adapter == null) return false;
+            return direction < 0 ? lm.FindFirstVisibleItemPosition() > 0 : lm.FindLastVisibleItemPosition() < adapter.ItemCount - 1;
+        }
+    }
+
+    /// <summary>Scrolls a linear list to its target: the vector points towards it, time grows with distance.</summary>
+    public partial class LinearSmoothScroller : RecyclerView.SmoothScroller
+    {
+        public LinearSmoothScroller(Context context) { }
+        public const int SnapToStart = -1, SnapToEnd = 1, SnapToAny = 0;
+        public virtual Android.Graphics.PointF ComputeScrollVectorForPosition(int targetPosition)
+        {
+            var lm = LayoutManager as LinearLayoutManager;
+            if (lm == null || lm.ChildCount == 0) return null;
+            int direction = targetPosition < lm.FindFirstVisibleItemPosition() ? -1 : 1;
+            return lm.Orientation == LinearLayoutManager.Horizontal ? new Android.Graphics.PointF(direction, 0) : new Android.Graphics.PointF(0, direction);
+        }
+        protected virtual float CalculateSpeedPerPixel(Android.Util.DisplayMetrics displayMetrics) { return 25f / displayMetrics.DensityDpi; }
+        protected virtual int CalculateTimeForScrolling(int dx) { return (int)Math.Ceiling(Math.Abs(dx) * CalculateSpeedPerPixel(Android.Content.Res.Resources.Instance.DisplayMetrics)); }
+        protected virtual int VerticalSnapPreference { get { return SnapToAny; } }
+        protected virtual int HorizontalSnapPreference { get { return SnapToAny; } }
+    }
+}
+
+namespace Android.Support.V7.Widget.Helper
+{
+    public partial interface IItemTouchUIUtil
+    {
+        void ClearView(Android.Views.View view);
+        void OnDraw(Android.Graphics.Canvas c, RecyclerView recyclerView, Android.Views.View view, float dX, float dY, int actionState, bool isCurrentlyActive);
+        void OnDrawOver(Android.Graphics.Canvas c, RecyclerView recyclerView, Android.Views.View view, float dX, float dY, int actionState, bool isCurrentlyActive);
+        void OnSelected(Android.Views.View view);
+    }
+}
+
+namespace Android.Support.Design
+{
+    /// <summary>The design library's own resource ids.</summary>
+    public static partial class Resource
+    {
+        public static partial class Id { public const int snackbar_text = 0x7f0a0300, snackbar_action = 0x7f0a0301; }
     }
 }

@@ -228,7 +228,12 @@ namespace Android.Views
         public static int Generate() { return ++generated; }
         static int generated = 0x00100000;
         public static int GenerateViewId() { return Generate(); }
-        public partial class MeasureSpec { public static int MakeMeasureSpec(int size, MeasureSpecMode mode) { return size; } public static int GetSize(int spec) { return spec; } }
+        public partial class MeasureSpec
+        {
+            public static int MakeMeasureSpec(int size, MeasureSpecMode mode) { return (size & 0x3FFFFFFF) | (int)mode; }
+            public static int GetSize(int spec) { return spec & 0x3FFFFFFF; }
+            public static MeasureSpecMode GetMode(int spec) { return (MeasureSpecMode)(spec & unchecked((int)0xC0000000)); }
+        }
     }
     public enum MeasureSpecMode { Unspecified = 0, Exactly = 1073741824, AtMost = -2147483648 }
     public enum LayerType { None = 0, Software = 1, Hardware = 2 }
@@ -262,10 +267,19 @@ namespace Android.Views
         public void Start() { end?.Invoke(); end = null; }
     }
 
-    public partial interface IViewParent { }
+    public partial interface IViewParent { void RequestDisallowInterceptTouchEvent(bool disallowIntercept); }
 
     public partial class ViewGroup : View, IViewParent
     {
+        /// <summary>A child's measure spec from its parent's spec, the padding and the child's wanted size.</summary>
+        public static int GetChildMeasureSpec(int spec, int padding, int childDimension)
+        {
+            int size = Math.Max(0, View.MeasureSpec.GetSize(spec) - padding);
+            var mode = View.MeasureSpec.GetMode(spec);
+            if (childDimension >= 0) return View.MeasureSpec.MakeMeasureSpec(childDimension, MeasureSpecMode.Exactly);
+            if (childDimension == LayoutParams.MatchParent) return View.MeasureSpec.MakeMeasureSpec(size, mode);
+            return View.MeasureSpec.MakeMeasureSpec(size, mode == MeasureSpecMode.Unspecified ? MeasureSpecMode.Unspecified : MeasureSpecMode.AtMost);
+        }
         public ViewGroup(Context context) : base(context) { }
         public ViewGroup(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public ViewGroup(Context context, Android.Util.IAttributeSet attrs, int defStyle) : base(context) { }
@@ -300,6 +314,8 @@ namespace Android.Views
             return null;
         }
         public bool ClipChildren { get; set; }
+        public bool DisallowIntercept { get; private set; }
+        public virtual void RequestDisallowInterceptTouchEvent(bool disallowIntercept) { DisallowIntercept = disallowIntercept; Parent?.RequestDisallowInterceptTouchEvent(disallowIntercept); }
         public void SetClipToPadding(bool b) { }
         public void SetClipChildren(bool b) { }
         public Android.Animation.LayoutTransition LayoutTransition { get; set; }
@@ -516,4 +532,120 @@ namespace Java.Util
 namespace Android.Animation
 {
     public partial class LayoutTransition : Java.Lang.Object { }
+}
+
+namespace Android.Views
+{
+    public partial class MotionEvent
+    {
+        /// <summary>When the event happened, in milliseconds; a gesture's events carry increasing times.</summary>
+        public long EventTime { get; set; }
+    }
+
+    public partial class View
+    {
+        public event EventHandler<ScrollChangeEventArgs> ScrollChange;
+        /// <summary>Scrolls the view's content as a finger would; ScrollChange handlers see the movement.</summary>
+        public void ScrollContent(int dx, int dy)
+        {
+            int ox = ScrollX, oy = ScrollY;
+            ScrollTo(ox + dx, oy + dy);
+            ScrollChange?.Invoke(this, new ScrollChangeEventArgs(this, ScrollX, ScrollY, ox, oy));
+        }
+        public virtual bool CanScrollVertically(int direction) { return direction < 0 ? ScrollY > 0 : false; }
+        protected virtual void DispatchDraw(Android.Graphics.Canvas canvas) { }
+        public partial interface IOnTouchListener : Android.Views.IOnTouchListener { }
+        public partial class ScrollChangeEventArgs : EventArgs
+        {
+            public ScrollChangeEventArgs(View v, int scrollX, int scrollY, int oldScrollX, int oldScrollY) { V = v; ScrollX = scrollX; ScrollY = scrollY; OldScrollX = oldScrollX; OldScrollY = oldScrollY; }
+            public View V { get; } public int ScrollX { get; } public int ScrollY { get; } public int OldScrollX { get; } public int OldScrollY { get; }
+        }
+    }
+
+    /// <summary>Turns a touch sequence into gestures: down, single tap, long press, scroll and fling
+    /// (velocity from the events' distance over their time; an untimed sequence counts as 100 ms).</summary>
+    public partial class GestureDetector : Java.Lang.Object
+    {
+        readonly IOnGestureListener listener;
+        MotionEvent down, last;
+        const float TouchSlop = 24f;
+        public GestureDetector(Context context, IOnGestureListener listener) { this.listener = listener; }
+        public GestureDetector(IOnGestureListener listener) { this.listener = listener; }
+        public bool IsLongpressEnabled { get; set; } = true;
+        public virtual bool OnTouchEvent(MotionEvent e)
+        {
+            switch (e.Action)
+            {
+                case MotionEventActions.Down: down = last = e; return listener.OnDown(e);
+                case MotionEventActions.Move:
+                    if (down == null) return false;
+                    var r = listener.OnScroll(down, e, last.GetX() - e.GetX(), last.GetY() - e.GetY());
+                    last = e; return r;
+                case MotionEventActions.Up:
+                    if (down == null) return false;
+                    var start = down; down = null;
+                    float dx = e.GetX() - start.GetX(), dy = e.GetY() - start.GetY();
+                    if (Math.Abs(dx) < TouchSlop && Math.Abs(dy) < TouchSlop)
+                    {
+                        var tapped = listener.OnSingleTapUp(e);
+                        if (listener is IOnDoubleTapListener d) tapped |= d.OnSingleTapConfirmed(e);
+                        return tapped;
+                    }
+                    float seconds = e.EventTime > start.EventTime ? (e.EventTime - start.EventTime) / 1000f : 0.1f;
+                    return listener.OnFling(start, e, dx / seconds, dy / seconds);
+                default: down = null; return false;
+            }
+        }
+        public partial interface IOnGestureListener
+        {
+            bool OnDown(MotionEvent e);
+            bool OnFling(MotionEvent e1, MotionEvent e2, float velocityX, float velocityY);
+            void OnLongPress(MotionEvent e);
+            bool OnScroll(MotionEvent e1, MotionEvent e2, float distanceX, float distanceY);
+            void OnShowPress(MotionEvent e);
+            bool OnSingleTapUp(MotionEvent e);
+        }
+        public partial interface IOnDoubleTapListener
+        {
+            bool OnDoubleTap(MotionEvent e);
+            bool OnDoubleTapEvent(MotionEvent e);
+            bool OnSingleTapConfirmed(MotionEvent e);
+        }
+        public partial class SimpleOnGestureListener : Java.Lang.Object, IOnGestureListener, IOnDoubleTapListener
+        {
+            public virtual bool OnDown(MotionEvent e) { return false; }
+            public virtual bool OnFling(MotionEvent e1, MotionEvent e2, float velocityX, float velocityY) { return false; }
+            public virtual void OnLongPress(MotionEvent e) { }
+            public virtual bool OnScroll(MotionEvent e1, MotionEvent e2, float distanceX, float distanceY) { return false; }
+            public virtual void OnShowPress(MotionEvent e) { }
+            public virtual bool OnSingleTapUp(MotionEvent e) { return false; }
+            public virtual bool OnDoubleTap(MotionEvent e) { return false; }
+            public virtual bool OnDoubleTapEvent(MotionEvent e) { return false; }
+            public virtual bool OnSingleTapConfirmed(MotionEvent e) { return false; }
+        }
+    }
+}
+
+namespace Android.Views
+{
+    public partial class View
+    {
+        public float GetY() { return Top + TranslationY; }
+        public float GetX() { return Left + TranslationX; }
+        public bool SaveFromParentEnabled { get; set; } = true;
+    }
+
+    public partial class ContextThemeWrapper : Android.Content.ContextWrapper
+    {
+        public ContextThemeWrapper(Context baseContext, int themeResId) : base(baseContext) { ThemeResId = themeResId; }
+        public int ThemeResId { get; }
+    }
+}
+
+namespace Android.App
+{
+    public partial class ActionBar : Java.Lang.Object
+    {
+        public new partial class LayoutParams : Android.Views.ViewGroup.MarginLayoutParams { public LayoutParams(int w, int h) : base(w, h) { } }
+    }
 }

@@ -22,7 +22,6 @@ using System.Web;
 using Android.Telephony;
 using Android.Net;
 using Mail = Shared.Sydero.Mail;
-using UIL;
 using static Taldabex.Controls.MultiAutoCompleteTextView;
 using Taldabex.Controls;
 using Shared.Sydero.Dashboard;

@@ -2,8 +2,6 @@ using Android.Content;
 using Android.OS;
 using Android.Support.Design.Widget;
 using Android.Views;
-using CynoRa;
-using CynoRa.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,14 +4,12 @@ using Android.Text.Style;
 using Android.Views;
 using Android.Widget;
 using Java.Lang;
-using CynoRa.Helpers;
 using static Android.Support.V7.Widget.RecyclerView;
 using System.Web;
 using Android.Text;
 using Android.OS;
 using Android.Support.Customtabs;
 using Android.Graphics;
-using CynoRa.CustomViews;
 using System;
 
 namespace Shared.Sydero.Android.Utilities
