@@ -294,6 +294,22 @@ namespace Shared.Sydero.Android {
         
         public partial class Id {
             
+            // aapt resource value: 0x7f0d03e9
+            public const int agrp_middle = 2131559401;
+            
+            // aapt resource value: 0x7f0d03ea
+            public const int agrp_senior = 2131559402;
+            
+            // aapt resource value: 0x7f0d03eb
+            public const int agrp_young = 2131559403;
+            
+            // aapt resource value: 0x7f0d03ec
+            public const int gender_female = 2131559404;
+            
+            // aapt resource value: 0x7f0d03ed
+            public const int gender_male = 2131559405;
+            
+            
             // aapt resource value: 0x7f0d0313
             public const int Account = 2131559187;
             

@@ -103,6 +103,10 @@ namespace Android.OS
         public bool IsIdle(int horizonMs)
         {
             if (Volatile.Read(ref pending) > 0 || Volatile.Read(ref working) > 0) return false;
+            // Work the app started on .NET's own thread pool (Task.Run and the like) counts too.
+            ThreadPool.GetAvailableThreads(out int available, out _);
+            ThreadPool.GetMaxThreads(out int max, out _);
+            if (max - available > 0 || ThreadPool.PendingWorkItemCount > 0) return false;
             lock (delayed)
                 foreach (var d in delayed)
                     if (d.due <= DateTime.UtcNow.AddMilliseconds(horizonMs)) return false;

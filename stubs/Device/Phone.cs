@@ -94,6 +94,11 @@ namespace Device
                     case "menu": OnUi(() => Menu(parts[1])); break;
                     case "notification": OnUi(() => Notification(int.Parse(parts[1]))); break;
                     case "open": OnUi(() => Open(line.Substring(5).Trim())); break;
+                    case "sms": Sms(parts[1], parts.Length > 2 ? parts[2] : ""); break;
+                    case "push": Push(line.Substring(4).Trim()); break;
+                    case "token": Token(); break;
+                    case "job": Job(); break;
+                    case "net": Android.Net.ConnectivityManager.SetOnline(parts[1] == "on"); break;
                     default: error = "unknown command: " + parts[0]; break;
                 }
             }
@@ -210,6 +215,52 @@ namespace Device
             if (note == null) throw new InvalidOperationException("no notification " + n);
             if ((note.Flags & NotificationFlags.AutoCancel) != 0) lock (DeviceState.Notifications) DeviceState.Notifications.Remove(note);
             note.ContentIntent?.Send();
+        }
+
+        /// <summary>An incoming SMS: stored in the inbox, then broadcast as SMS_RECEIVED.</summary>
+        static void Sms(string from, string text)
+        {
+            StandIn.SmsStore.Receive(from, text);
+            var intent = new Intent(Android.Provider.Telephony.Sms.Intents.SmsReceivedAction);
+            intent.PutExtra("address", from);
+            intent.PutExtra("body", text);
+            DeviceState.SendBroadcast(DeviceState.Application, intent);
+        }
+
+        /// <summary>A Firebase data message for the app's messaging service.</summary>
+        void Push(string json)
+        {
+            var data = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, string>>(json);
+            var service = app.GetTypes().First(t => typeof(Firebase.Messaging.FirebaseMessagingService).IsAssignableFrom(t) && !t.IsAbstract);
+            Firebase.Messaging.FirebaseMessagingService.Deliver(service, new Firebase.Messaging.RemoteMessage(data, "push"));
+        }
+
+        /// <summary>Firebase issues a new push token and tells the app's token service.</summary>
+        void Token()
+        {
+            Firebase.Iid.FirebaseInstanceId.Instance.Token = Guid.NewGuid().ToString("N");
+            var service = app.GetTypes().First(t => typeof(Firebase.Iid.FirebaseInstanceIdService).IsAssignableFrom(t) && !t.IsAbstract);
+            Android.OS.Looper.StartWork(() =>
+            {
+                var s = (Firebase.Iid.FirebaseInstanceIdService)Activator.CreateInstance(service);
+                s.OnCreate();
+                s.OnTokenRefresh();
+            });
+        }
+
+        /// <summary>Runs each scheduled job once, as the job dispatcher does when its window comes.</summary>
+        void Job()
+        {
+            List<Firebase.JobDispatcher.Job> jobs;
+            lock (Firebase.JobDispatcher.FirebaseJobDispatcher.Scheduled) jobs = Firebase.JobDispatcher.FirebaseJobDispatcher.Scheduled.Values.ToList();
+            if (jobs.Count == 0) throw new InvalidOperationException("no job is scheduled");
+            foreach (var job in jobs)
+            {
+                var service = (Firebase.JobDispatcher.JobService)Activator.CreateInstance(job.Service);
+                OnUi(() => { service.OnCreate(); service.OnStartJob(job); });
+                Wait();
+                OnUi(service.OnDestroy);
+            }
         }
 
         /// <summary>A link opened from outside the app goes to the activity whose filter takes it.</summary>

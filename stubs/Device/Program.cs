@@ -14,6 +14,11 @@ back                    the Back key
 menu ID                 choose an options/popup/drawer menu item
 notification N          tap the N-th notification (its PendingIntent)
 open URL                a link opened from outside (deep links, OAuth redirects) goes to the matching activity
+sms FROM TEXT           an incoming SMS (stored and broadcast as SMS_RECEIVED)
+push JSON               a Firebase data message
+token                   Firebase issues a new push token
+job                     run the scheduled background job
+net on|off              switch the network on or off
 wait                    wait until idle
 quit";
 
