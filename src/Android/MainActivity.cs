@@ -281,6 +281,7 @@ namespace Shared.Sydero.Android
             if (!tab.IsSelected)
                 tab.Select();
             SetTitle(fragment.GetTitle());
+            InvalidateOptionsMenu();
         }
 
         void ShowHome()
@@ -292,11 +293,29 @@ namespace Shared.Sydero.Android
 
         public void ReplaceFragment(string Title, global::Android.Support.V4.App.Fragment fragment, bool addtobackstack = true)
         {
-            var transaction = SupportFragmentManager.BeginTransaction().Replace(Resource.Id.frame_container, fragment, (fragment as BaseFragment)?.GetTag());
+            var transaction = SupportFragmentManager.BeginTransaction().Replace(Resource.Id.frame_container, fragment);
             if (addtobackstack)
                 transaction.AddToBackStack(Title);
             transaction.Commit();
             SetTitle(Title);
+            InvalidateOptionsMenu();
+        }
+
+        /// <summary>
+        /// The menu is the current screen's, unless that screen has hidden it.
+        /// </summary>
+        public override bool OnCreateOptionsMenu(IMenu menu)
+        {
+            var current = SupportFragmentManager.FindFragmentById(Resource.Id.frame_container);
+            if (menuVisible && current != null)
+                current.OnCreateOptionsMenu(menu, MenuInflater);
+            return true;
+        }
+
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            var current = SupportFragmentManager.FindFragmentById(Resource.Id.frame_container);
+            return (current != null && current.OnOptionsItemSelected(item)) || base.OnOptionsItemSelected(item);
         }
 
         /// <summary>
@@ -319,6 +338,7 @@ namespace Shared.Sydero.Android
                 if (tab != null && !tab.IsSelected)
                     tab.Select();
             }
+            InvalidateOptionsMenu();
         }
 
         static HomeTabs TabOf(BaseFragment fragment)

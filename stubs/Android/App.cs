@@ -140,12 +140,21 @@ namespace Android.App
         public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) { return false; }
         public virtual void OnWindowFocusChanged(bool hasFocus) { }
         public virtual MenuInflater MenuInflater { get { return new MenuInflater(this); } }
-        public void InvalidateOptionsMenu() { }
+        /// <summary>The options menu as the activity (and its fragments) built it last.</summary>
+        public StandIn.Menu OptionsMenu { get; } = new StandIn.Menu();
+        public void InvalidateOptionsMenu() { Looper.MainLooper.Post(RebuildOptionsMenu); }
+        internal virtual void RebuildOptionsMenu()
+        {
+            if (IsDestroyed) return;
+            OptionsMenu.Clear();
+            OnCreateOptionsMenu(OptionsMenu);
+        }
 
         // Lifecycle entry points the device calls, in Android's order.
         internal void PerformCreate(Bundle state) { OnCreate(state); }
         internal void PerformStart() { OnStart(); }
-        internal void PerformResume() { OnResume(); OnPostResume(); IsResumed = true; }
+        internal void PerformResume() { bool first = !resumedOnce; resumedOnce = true; OnResume(); OnPostResume(); IsResumed = true; if (first) RebuildOptionsMenu(); }
+        bool resumedOnce;
         internal void PerformPause() { IsResumed = false; OnPause(); }
         internal void PerformStop() { OnStop(); }
         internal void PerformRestart() { OnRestart(); }

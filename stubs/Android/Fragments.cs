@@ -165,6 +165,13 @@ namespace Android.Support.V4.App
             else Finish();
         }
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults) { }
+        /// <summary>Fragments that have an options menu add their items after the activity's.</summary>
+        internal override void RebuildOptionsMenu()
+        {
+            base.RebuildOptionsMenu();
+            foreach (var f in SupportFragmentManager.Fragments.Where(f => f.HasOptionsMenu && f.IsResumed))
+                f.OnCreateOptionsMenu(OptionsMenu, MenuInflater);
+        }
     }
 
     public partial class FragmentManager : Java.Lang.Object
@@ -322,7 +329,7 @@ namespace Android.Support.V7.App
         public ActionBar SupportActionBar { get { return actionBar; } }
         public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar) { actionBar = new ActionBar(toolbar); }
         public virtual bool OnSupportNavigateUp() { return false; }
-        public void SupportInvalidateOptionsMenu() { }
+        public void SupportInvalidateOptionsMenu() { InvalidateOptionsMenu(); }
     }
 
     public partial class ActionBar : Java.Lang.Object

@@ -554,14 +554,26 @@ namespace Android.Support.Design.Widget
     public partial class Snackbar : Java.Lang.Object
     {
         public const int LengthShort = -1, LengthLong = 0, LengthIndefinite = -2;
-        /// <summary>The bar's view: its message and action views under the design library's ids.</summary>
-        readonly TextView textView = new TextView(null) { Id = Android.Support.Design.Resource.Id.snackbar_text };
-        readonly Button actionView = new Button(null) { Id = Android.Support.Design.Resource.Id.snackbar_action };
+        /// <summary>The bar's view: its message and action views under the ids the app's own Resource
+        /// class gives the design library's views (as Xamarin maps them at run time).</summary>
+        readonly TextView textView = new TextView(null) { Id = StandIn.Values.IdOf("Id", "snackbar_text") };
+        readonly Button actionView = new Button(null) { Id = StandIn.Values.IdOf("Id", "snackbar_action") };
         public string Text { get { return textView.Text; } private set { textView.Text = value; } }
         public string ActionText { get { return actionView.Text; } private set { actionView.Text = value; } }
         Action<Android.Views.View> action;
         public Android.Views.View View { get; }
-        public Snackbar() { var bar = new FrameLayout(null); bar.AddView(textView); bar.AddView(actionView); View = bar; }
+        public Snackbar() { var bar = new SnackbarLayout(); bar.AddView(textView); bar.AddView(actionView); View = bar; }
+        /// <summary>Finds the message and action under the library's ids as well as the app's.</summary>
+        class SnackbarLayout : FrameLayout
+        {
+            public SnackbarLayout() : base(null) { }
+            public override Android.Views.View FindViewById(int id)
+            {
+                if (id == Android.Support.Design.Resource.Id.snackbar_text) id = StandIn.Values.IdOf("Id", "snackbar_text");
+                else if (id == Android.Support.Design.Resource.Id.snackbar_action) id = StandIn.Values.IdOf("Id", "snackbar_action");
+                return base.FindViewById(id);
+            }
+        }
         public bool IsShown { get; private set; }
         public static Snackbar Make(Android.Views.View view, string text, int duration) { return new Snackbar { Text = text }; }
         public static Snackbar Make(Android.Views.View view, Java.Lang.ICharSequence text, int duration) { return Make(view, text?.ToString(), duration); }

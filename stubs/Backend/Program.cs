@@ -4,8 +4,12 @@
 // default <state>/mail/passwd), WONDERMAIL_TLS_CERT/KEY (PEM, default <state>/tls/server.crt/.key),
 // WONDERMAIL_CA_CRL (the local CA's revocation list, DER, default <state>/tls/ca.crl, served at
 // http://s.mailhost.example/w-app-backend/ca.crl as the server certificate says), WONDERMAIL_HTTPS_PORT (443),
-// WONDERMAIL_HTTP_PORT (80; 0 = none). Listens on 127.0.0.1 only.
-// Each area is one file with a Map(RouteGroupBuilder) method: Otp.cs, Users.cs.
+// WONDERMAIL_HTTP_PORT (80; 0 = none), WONDERMAIL_MAILBOXES (Dovecot's mail homes, default <state>/mailboxes),
+// WONDERMAIL_BUSINESSES / WONDERMAIL_LINKS (directory and links feed, default businesses.json / links.json next to
+// the program, copied there from this folder). Listens on 127.0.0.1 only, for every host name of stubs/hosts (one
+// certificate), and routes by path: the app's backend under /w-app-backend/api, the push backend under
+// /push-backend/api, Google sign-in at its own paths (Google.cs), the SMS mail links at /inbox/{key}.
+// Each area is one file with a static Map method: Otp.cs, Users.cs, MailSend.cs, Businesses.cs, Links.cs, Push.cs, Google.cs.
 using System.Net;
 using System.Security.Cryptography.X509Certificates;
 using System.Text.Encodings.Web;
@@ -17,7 +21,8 @@ var dataArg = Array.IndexOf(args, "--data") is var i && i >= 0 && i + 1 < args.L
 var settings = new Settings(
     DataFile: dataArg ?? Env("WONDERMAIL_BACKEND_DATA", Path.Combine(state, "backend.json")),
     PasswdFile: Env("WONDERMAIL_PASSWD_FILE", Path.Combine(state, "mail", "passwd")),
-    MailDomain: "mailapp.example");
+    MailDomain: "mailapp.example",
+    MailboxesDir: Env("WONDERMAIL_MAILBOXES", Path.Combine(state, "mailboxes")));
 var cert = X509Certificate2.CreateFromPemFile(Env("WONDERMAIL_TLS_CERT", Path.Combine(state, "tls", "server.crt")),
                                               Env("WONDERMAIL_TLS_KEY", Path.Combine(state, "tls", "server.key")));
 var crlFile = Env("WONDERMAIL_CA_CRL", Path.Combine(state, "tls", "ca.crl"));
@@ -51,11 +56,16 @@ app.MapGet("/w-app-backend/ca.crl", () => Results.File(File.ReadAllBytes(crlFile
 var api = app.MapGroup("/w-app-backend/api");
 Otp.Map(api);
 Users.Map(api);
+MailSend.Map(api, app);
+Businesses.Map(api, app);
+Links.Map(api);
+Push.Map(app);
+Google.Map(app);
 app.Run();
 
 namespace Wondermail.Backend
 {
-    public record Settings(string DataFile, string PasswdFile, string MailDomain);
+    public record Settings(string DataFile, string PasswdFile, string MailDomain, string MailboxesDir);
 
     static class Reply
     {

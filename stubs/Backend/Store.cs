@@ -11,6 +11,59 @@ public sealed class Data
 
     /// <summary>Registered users by phone number.</summary>
     public Dictionary<string, UserRecord> Users { get; set; } = new();
+
+    /// <summary>Mail sent to phone numbers without an account, by the Key their SMS carries (MailSend.cs).</summary>
+    public Dictionary<string, SmsMail> SmsMails { get; set; } = new();
+
+    /// <summary>Push registrations by registration id (Push.cs).</summary>
+    public Dictionary<string, PushRegistration> Push { get; set; } = new();
+
+    /// <summary>The Google sign-in stand-in's grants and tokens (Google.cs).</summary>
+    public GoogleData Google { get; set; } = new();
+}
+
+public sealed class SmsMail
+{
+    public string Key { get; set; } = "";
+    public string Number { get; set; } = "";
+    public string From { get; set; } = "";
+    public string? FromName { get; set; }
+    public string? Subject { get; set; }
+    public string? MessageId { get; set; }
+    public DateTime SentUtc { get; set; }
+}
+
+public sealed class PushRegistration
+{
+    public string RegistrationId { get; set; } = "";
+    public string User { get; set; } = "";
+    public string Handle { get; set; } = "";
+    public string? Platform { get; set; }
+    public List<string> Tags { get; set; } = new();
+    public DateTime CreatedUtc { get; set; }
+    public DateTime UpdatedUtc { get; set; }
+}
+
+public sealed class GoogleData
+{
+    /// <summary>Display names of the Google accounts that signed in, by address.</summary>
+    public Dictionary<string, string> Accounts { get; set; } = new();
+    public Dictionary<string, GoogleGrant> Codes { get; set; } = new();
+    public Dictionary<string, GoogleGrant> RefreshTokens { get; set; } = new();
+    public Dictionary<string, GoogleGrant> AccessTokens { get; set; } = new();
+}
+
+/// <summary>A consent code, refresh token or access token: whose, for which client, until when.</summary>
+public sealed class GoogleGrant
+{
+    public string Email { get; set; } = "";
+    public string ClientId { get; set; } = "";
+    public string? RedirectUri { get; set; }
+    public string? Scope { get; set; }
+    /// <summary>For an access token, the refresh token it came with.</summary>
+    public string? RefreshToken { get; set; }
+    public DateTime IssuedUtc { get; set; }
+    public DateTime? ExpiresUtc { get; set; }
 }
 
 public sealed class OtpEntry
@@ -29,6 +82,8 @@ public sealed class UserRecord
     public string? ActiveDate { get; set; }
     /// <summary>The mailbox password (also in Dovecot's passwd-file, hashed); answered again at each sign-in.</summary>
     public string MailboxPassword { get; set; } = "";
+    /// <summary>The web PIN set with POST users/{email}/pin.</summary>
+    public string? Pin { get; set; }
     public DateTime RegisteredUtc { get; set; }
     public DateTime UpdatedUtc { get; set; }
 }

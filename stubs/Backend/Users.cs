@@ -11,6 +11,13 @@
 //      in Dovecot's passwd-file is (re)written, so IMAP login with "<n>@mailapp.example" + Password works.
 //   -> 400 {"Error":...} for a body that is not a UserReg, a bad number, or a domain/post office/e-mail other
 //      than <n>@mailapp.example; 403 when Token is not the number's current OTP.
+//   POST /w-app-backend/api/users/{email}/pin    body {"Pin":"<at least 8 characters>"}   (UserTasks.UpdatePin)
+//   POST /w-app-backend/api/users/{email}/name   body {"Name":"<text>"}                    (UserTasks.UpdateName)
+//   header Authorization: Basic base64("<email>:<mailbox password>") (HeaderHelper.GenerateToken)
+//   -> 200 {"Email":...,"Name":...,"HasPin":<bool>} once stored; 401 when the credentials are not a registered
+//      user's, 403 when they are another user's than {email}, 400 for a bad body (PIN under 8, empty name).
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.Json;
 
 namespace Wondermail.Backend;
@@ -39,9 +46,45 @@ public sealed class RegisterUser
     public int Status { get; set; }
 }
 
+public sealed record PinChange(string? Pin);
+public sealed record NameChange(string? Name);
+
 public static class Users
 {
     static readonly JsonSerializerOptions Read = new() { PropertyNameCaseInsensitive = true };
+
+    /// <summary>The registered user whose address and mailbox password the Basic Authorization header holds, or null.</summary>
+    public static UserRecord? Authenticate(HttpRequest request, Data data)
+    {
+        var header = request.Headers.Authorization.ToString();
+        if (!header.StartsWith("Basic ", StringComparison.OrdinalIgnoreCase)) return null;
+        string text;
+        try { text = Encoding.UTF8.GetString(Convert.FromBase64String(header[6..].Trim())); }
+        catch (FormatException) { return null; }
+        var colon = text.IndexOf(':');
+        if (colon < 0) return null;
+        var (email, password) = (text[..colon], text[(colon + 1)..]);
+        var user = data.Users.Values.FirstOrDefault(u => string.Equals(u.Email, email, StringComparison.OrdinalIgnoreCase));
+        return user != null && CryptographicOperations.FixedTimeEquals(Encoding.UTF8.GetBytes(user.MailboxPassword), Encoding.UTF8.GetBytes(password)) ? user : null;
+    }
+
+    /// <summary>Checks the caller is {email} and applies change (which answers an error message or null) to the user.</summary>
+    static async Task<IResult> ChangeUser<T>(string email, HttpRequest request, Store store, Func<T, UserRecord, string?> change)
+    {
+        T? body;
+        try { body = await JsonSerializer.DeserializeAsync<T>(request.Body, Read); }
+        catch (JsonException e) { return Reply.Fail(400, "bad JSON body: " + e.Message); }
+        return store.Change(d =>
+        {
+            var user = Authenticate(request, d);
+            if (user == null) return Reply.Fail(401, "Basic credentials are not a registered user's address and mailbox password");
+            if (!string.Equals(user.Email, email, StringComparison.OrdinalIgnoreCase)) return Reply.Fail(403, "signed in as " + user.Email + ", not " + email);
+            if (body == null) return Reply.Fail(400, "empty body");
+            if (change(body, user) is { } error) return Reply.Fail(400, error);
+            user.UpdatedUtc = DateTime.UtcNow;
+            return Results.Json(new { user.Email, user.Name, HasPin = user.Pin != null });
+        });
+    }
 
     public static void Map(RouteGroupBuilder api)
     {
@@ -75,5 +118,20 @@ public static class Users
                 return Results.Json(new { Password = user.MailboxPassword, IsNew = isNew });
             });
         });
+
+        api.MapPost("/users/{email}/pin", (string email, HttpRequest request, Store store) =>
+            ChangeUser<PinChange>(email, request, store, (b, u) =>
+            {
+                if (b.Pin is not { Length: >= 8 and <= 64 }) return "Pin must be 8 to 64 characters";
+                u.Pin = b.Pin;
+                return null;
+            }));
+        api.MapPost("/users/{email}/name", (string email, HttpRequest request, Store store) =>
+            ChangeUser<NameChange>(email, request, store, (b, u) =>
+            {
+                if (string.IsNullOrWhiteSpace(b.Name) || b.Name.Length > 100) return "Name must be 1 to 100 characters";
+                u.Name = b.Name.Trim();
+                return null;
+            }));
     }
 }

@@ -50,6 +50,7 @@ namespace Device
                 case Context.TelephonyService: return new Android.Telephony.TelephonyManager();
                 case Context.InputMethodService: return new Android.Views.InputMethods.InputMethodManager();
                 case Context.LayoutInflaterService: return new LayoutInflater(context);
+                case Context.KeyguardService: return new KeyguardManager();
                 default: return null;
             }
         }
@@ -177,26 +178,11 @@ namespace Device
                 return;
             }
             var top = DeviceState.Top ?? throw new InvalidOperationException("no activity");
-            var menu = new StandIn.Menu();
-            Options(top, menu);
-            var chosen = menu.Items.FirstOrDefault(i => ViewTree.IdName(i.ItemId) == id || i.Title == id) ?? throw new InvalidOperationException("no menu item " + id);
-            Select(top, chosen);
-        }
-
-        static void Options(Activity top, StandIn.Menu menu)
-        {
-            typeof(Activity).GetMethod("PerformCreateOptionsMenu", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(top, new object[] { menu });
+            var chosen = top.OptionsMenu.Items.FirstOrDefault(i => i.IsVisible && (ViewTree.IdName(i.ItemId) == id || i.Title == id)) ?? throw new InvalidOperationException("no menu item " + id);
+            if ((bool)typeof(Activity).GetMethod("PerformOptionsItemSelected", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(top, new object[] { chosen })) return;
             if (top is Android.Support.V4.App.FragmentActivity fa)
                 foreach (var f in Fragments(fa.SupportFragmentManager).Where(f => f.HasOptionsMenu && f.IsResumed))
-                    f.OnCreateOptionsMenu(menu, new MenuInflater(top));
-        }
-
-        static void Select(Activity top, IMenuItem item)
-        {
-            if ((bool)typeof(Activity).GetMethod("PerformOptionsItemSelected", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(top, new object[] { item })) return;
-            if (top is Android.Support.V4.App.FragmentActivity fa)
-                foreach (var f in Fragments(fa.SupportFragmentManager).Where(f => f.HasOptionsMenu && f.IsResumed))
-                    if (f.OnOptionsItemSelected(item)) return;
+                    if (f.OnOptionsItemSelected(chosen)) return;
         }
 
         static IEnumerable<Android.Support.V4.App.Fragment> Fragments(Android.Support.V4.App.FragmentManager fm)
@@ -289,6 +275,8 @@ namespace Device
                         if (names.Count > 0) sb.Append(" fragments: ").Append(string.Join(", ", names));
                     }
                     sb.AppendLine();
+                    foreach (var item in top.OptionsMenu.Items.Where(i => i.IsVisible))
+                        sb.AppendLine("  [option] " + (ViewTree.IdName(item.ItemId) ?? "") + " \"" + item.Title + "\"");
                     ViewTree.Print(sb, top.ContentView, 1);
                 }
                 foreach (var d in DeviceState.Dialogs.Where(d => d.IsShowing))
