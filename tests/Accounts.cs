@@ -13,7 +13,7 @@ namespace Tests
     /// Accounts and mail on the services that stubs/start runs: a number registered through the
     /// app's own backend calls, stored in a device data folder, and mail delivered over SMTP.
     /// </summary>
-    public static class Accounts
+    public static partial class Accounts
     {
         static readonly Random random = new Random();
 

@@ -125,7 +125,8 @@ namespace Device
             var dialog = DeviceState.Dialogs.LastOrDefault(d => d.IsShowing && d.ContentView != null);
             if (dialog != null) roots.Add(dialog.ContentView);
             else if (DeviceState.Top?.ContentView != null) roots.Add(DeviceState.Top.ContentView);
-            return roots.SelectMany(ViewTree.All).Where(v => v.IsShown && ViewTree.IdName(v.Id) == idName).ToList();
+            // A tab, which has no id, is found by its label.
+            return roots.SelectMany(ViewTree.All).Where(v => v.IsShown && (ViewTree.IdName(v.Id) == idName || (v is TabView tab && tab.Label == idName))).ToList();
         }
 
         static void Tap(string[] parts, bool longTap)
