@@ -1,4 +1,9 @@
+using System.IO;
 using System.Threading;
+using MailKit.Net.Imap;
+using Shared.Sydero;
+using Shared.Sydero.Android;
+using Shared.Sydero.Android.Utilities;
 using Xunit;
 
 namespace Tests
@@ -50,10 +55,66 @@ namespace Tests
             Assert.Contains("error=\"Wrong OTP !!\"", device.Run("tap action_otpscreen"));
             device.Run("back");
 
-            using var again = new DeviceSession(device.DataDir);
-            var home = SignIn(again, number, "Ravi Kumar");
+            using (var again = new DeviceSession(device.DataDir))
+            {
+                var home = SignIn(again, number, "Ravi Kumar");
+                Assert.Contains("fragments: Fragment_Home", home);
+                Assert.Contains("tab=\"Home\" [selected]", home);
+            }
+
+            // The account is stored as current: the next start goes straight to home, and its
+            // mailbox takes the stored password.
+            using var restart = new DeviceSession(device.DataDir);
+            Assert.Contains("fragments: Fragment_Home", restart.StartScreen);
+            StandIn.DeviceState.DataDir = device.DataDir;
+            var login = new MailSqlite().GetSingle_UserLogin(Folder.DataBasePath_Accounts_User());
+            Assert.Equal(number + "@mailapp.example", login.Email);
+            Assert.Contains(login.Email + ":", File.ReadAllText(Path.Combine(Accounts.StateDir, "mail", "passwd")));
+            using var imap = new ImapClient();
+            imap.Connect("imap.mailapp.example", 993, true);
+            imap.Authenticate(login.Email, login.Password);
+        }
+
+        /// <summary>A registered number with mail in its mailbox returns without the gender
+        /// screen, and the first load brings its mail.</summary>
+        [Fact]
+        public void ReturningNumberLoadsItsMail()
+        {
+            var old = Accounts.Register("Old Friend");
+            Accounts.Deliver(old.Email, "Welcome back", "Your mail waited for you.");
+            using var device = new DeviceSession();
+            var home = SignIn(device, old.Phone, "Old Friend");
             Assert.Contains("fragments: Fragment_Home", home);
-            Assert.Contains("tab=\"Home\" [selected]", home);
+            Assert.Contains("Welcome back", home);
+        }
+
+        /// <summary>When the backend refuses the registration (the code was replaced meanwhile),
+        /// the retry dialog shows and nothing is stored.</summary>
+        [Fact]
+        public void RefusedRegistrationOffersRetry()
+        {
+            var number = Accounts.NewNumber();
+            using var device = new DeviceSession();
+            device.Run("tap action_privacyscreen");
+            device.Run("tap action_langscreen");
+            device.Run("type phone_numberscreen " + number);
+            device.Run("tap action_numberscreen");
+            device.Run("type otpet_otpscreen " + Accounts.Otp(number));
+            device.Run("tap action_otpscreen");
+            OTPHelper.Send_OtpFunction(new HockeyIHelper(), number);
+            device.Run("type nameet_namescreen Late Comer");
+            device.Run("tap action_namescreen");
+            device.Run("tap gender_male");
+            device.Run("tap agrp_young");
+            var screen = device.Run("tap action_namescreen");
+            for (int i = 0; i < 20 && !screen.Contains("Retry"); i++)
+            {
+                Thread.Sleep(250);
+                screen = device.Run("screen");
+            }
+            Assert.Contains("Please Click Retry to try again", screen);
+            StandIn.DeviceState.DataDir = device.DataDir;
+            Assert.Equal(0, new MailSqlite().FindCount_UserLogin(Folder.DataBasePath_Accounts_User()));
         }
 
         /// <summary>The accounts screen's add card signs in a second number, which becomes current.</summary>

@@ -25,6 +25,8 @@ public static class Otp
                 d.Otps[number] = new OtpEntry { Code = code, IssuedUtc = DateTime.UtcNow };
                 return d.Users.ContainsKey(number);
             });
+            // The console stands in for the SMS gateway that would text the code to the phone.
+            Console.WriteLine($"SMS to {number}: your code is {code}");
             return Results.Json(JsonSerializer.Serialize(new { OTP = code, IsOld = isOld }));
         });
     }
