@@ -28,6 +28,7 @@ namespace StandIn
         public static Android.Support.Design.Widget.Snackbar Snack { get; set; }
         public static (IMenu menu, Action<IMenuItem> choose)? OpenMenu { get; set; }
         public static Func<Context, string, Java.Lang.Object> SystemServices { get; set; }
+        /// <summary>Where an http(s) or market: link the app opens goes: the device's browser and store.</summary>
         public static Action<string> OpenUrl { get; set; }
         public static readonly object Gate = new object();
 
@@ -71,7 +72,7 @@ namespace StandIn
             var type = Resolve(intent);
             if (type == null)
             {
-                if (intent.Action == Intent.ActionView && intent.Data != null && (intent.Data.Scheme == "http" || intent.Data.Scheme == "https"))
+                if (intent.Action == Intent.ActionView && intent.Data != null && (intent.Data.Scheme == "http" || intent.Data.Scheme == "https" || intent.Data.Scheme == "market"))
                 { OpenUrl?.Invoke(intent.Data.ToString()); return; }
                 throw new ActivityNotFoundException("No activity found to handle " + intent);
             }

@@ -100,6 +100,7 @@ namespace Device
                     case "token": Token(); break;
                     case "job": Job(); break;
                     case "net": Android.Net.ConnectivityManager.SetOnline(parts[1] == "on"); break;
+                    case "broadcast": Broadcast(parts[1], parts.Length > 2 ? parts[2] : ""); break;
                     default: error = "unknown command: " + parts[0]; break;
                 }
             }
@@ -214,6 +215,19 @@ namespace Device
             DeviceState.SendBroadcast(DeviceState.Application, intent);
         }
 
+        /// <summary>A broadcast from outside the app (the store's install referrer, the launcher's widget
+        /// update), with string extras given as KEY=VALUE.</summary>
+        static void Broadcast(string action, string extras)
+        {
+            var intent = new Intent(action);
+            foreach (var pair in extras.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+            {
+                int eq = pair.IndexOf('=');
+                if (eq > 0) intent.PutExtra(pair.Substring(0, eq), pair.Substring(eq + 1));
+            }
+            DeviceState.SendBroadcast(DeviceState.Application, intent);
+        }
+
         /// <summary>A Firebase data message for the app's messaging service.</summary>
         void Push(string json)
         {
@@ -308,7 +322,9 @@ namespace Device
                     {
                         i++;
                         if (i <= notificationsShown) continue;
-                        sb.AppendLine("[notification " + i + "] \"" + n.ContentTitle + "\" \"" + (n.BigText ?? n.ContentText) + "\"");
+                        sb.AppendLine("[notification " + i + "] \"" + n.ContentTitle + "\" \"" + (n.BigText ?? n.ContentText) + "\""
+                            + (n.BigText != null ? " [big text]" : "") + (n.HasPicture ? " [picture]" : "") + ((n.Flags & NotificationFlags.OngoingEvent) != 0 ? " [ongoing]" : "")
+                            + (n.Actions.Count > 0 ? " buttons: " + string.Join(", ", n.Actions.Select(a => a.title)) : ""));
                     }
                     notificationsShown = DeviceState.Notifications.Count;
                 }

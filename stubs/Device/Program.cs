@@ -19,6 +19,7 @@ push JSON               a Firebase data message
 token                   Firebase issues a new push token
 job                     run the scheduled background job
 net on|off              switch the network on or off
+broadcast ACTION [K=V]  a broadcast from outside the app (install referrer, widget update)
 wait                    wait until idle
 quit";
 
