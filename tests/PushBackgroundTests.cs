@@ -60,8 +60,7 @@ namespace Tests
         }
 
         /// <summary>A token refresh registers the token with the push backend under the user, tagged
-        /// for news; a second refresh registers the new token in the same way and the app keeps
-        /// that registration's id.</summary>
+        /// for news; a second refresh updates the same registration with the new token.</summary>
         [Fact]
         public void TokenRefreshRegistersWithThePushBackend()
         {
@@ -74,9 +73,9 @@ namespace Tests
             Assert.Equal(new[] { "news" }, registered["Tags"].Select(t => (string)t));
 
             device.Run("token");
-            var second = Accounts.StoredRegistrationId(device.DataDir);
-            var now = Accounts.PushRegistrations(login.Email).Single(r => (string)r["RegistrationId"] == second);
-            Assert.Equal("gcm", (string)now["Platform"]);
+            Assert.Equal(first, Accounts.StoredRegistrationId(device.DataDir));
+            var now = Assert.Single(Accounts.PushRegistrations(login.Email));
+            Assert.Equal(first, (string)now["RegistrationId"]);
             Assert.NotEqual((string)registered["Handle"], (string)now["Handle"]);
         }
 

@@ -2,7 +2,8 @@
 //   Every call: header Authorization: Basic base64("<USERNAME>:<PASSWORD>"), the credentials RegisterClient.GetAuthHeader
 //   sends as they stand (401 otherwise).
 //   POST /push-backend/api/register/Create/{userid}   body: the push handle as a JSON string, e.g. "fcm-token-123"
-//   -> 200 a JSON string: a new registration id. Earlier registrations with the same handle are dropped.
+//   -> 200 a JSON string: the user's registration id (a new one for a user who has none). Other
+//      registrations with the same handle are dropped.
 //   POST /push-backend/api/register/Update/{regid}    body {"Platform":"gcm","Handle":"...","Tags":["..."]}
 //   -> 200 "OK" (JSON string) once stored; "Gone" when regid is not registered (the app then creates a new one);
 //      400 for a body without Platform (gcm, fcm, apns, wns, mpns, adm, baidu) or Handle.
@@ -33,7 +34,11 @@ public static class Push
             if (string.IsNullOrWhiteSpace(handle)) return Reply.Fail(400, "empty handle");
             var id = store.Change(d =>
             {
-                foreach (var old in d.Push.Values.Where(p => p.Handle == handle).ToList()) d.Push.Remove(old.RegistrationId);
+                // One registration per user: a user who has one gets its id back, and the Update
+                // that follows puts the new handle on it.
+                var mine = d.Push.Values.FirstOrDefault(p => p.User == userid);
+                foreach (var old in d.Push.Values.Where(p => p.Handle == handle && p != mine).ToList()) d.Push.Remove(old.RegistrationId);
+                if (mine != null) return mine.RegistrationId;
                 var reg = new PushRegistration
                 {
                     RegistrationId = Convert.ToHexString(RandomNumberGenerator.GetBytes(12)).ToLowerInvariant(),
