@@ -50,7 +50,8 @@ namespace Shared.Sydero.Android
             new InternalDBOperations(this).PerformOSSpecific(Folder.OldVersion_Common);
 
             var filter = new IntentFilter();
-            foreach (var action in new[] { "SmsConfirm", "SmsCancel", Constants.SmsNotificationRunTask, Constants.SmsNotificationAsk, Constants.RefreshTask_Status, Constants.SendTask_Status,
+            // SmsConfirm and SmsCancel go to the manifest receiver only: it sends the SMS itself.
+            foreach (var action in new[] { Constants.SmsNotificationRunTask, Constants.SmsNotificationAsk, Constants.RefreshTask_Status, Constants.SendTask_Status,
                 Constants.SmsNotificationOnline, Constants.SmsNotificationReceiver, Constants.SmsNotificationAction_Cancel, Constants.SmsNotificationAction_Send })
                 filter.AddAction(action);
             RegisterReceiver(smsReceiver = new SmsNotificationReceiver(this), filter);

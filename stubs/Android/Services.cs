@@ -29,7 +29,7 @@ namespace Android.Content.PM
         public bool HasSystemFeature(string name) { return true; }
         public Intent GetLaunchIntentForPackage(string package) { return null; }
         public IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) { return new List<ResolveInfo>(); }
-        public ResolveInfo ResolveActivity(Intent intent, PackageInfoFlags flags) { return StandIn.DeviceState.Resolve(intent) == null && intent.Data == null ? null : new ResolveInfo(); }
+        public ResolveInfo ResolveActivity(Intent intent, PackageInfoFlags flags) { return StandIn.DeviceState.Resolve(intent) == null && intent.Data == null && intent.Action != Intent.ActionGetContent ? null : new ResolveInfo(); }
     }
     public partial class PackageInfo : Java.Lang.Object
     {

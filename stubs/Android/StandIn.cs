@@ -29,6 +29,8 @@ namespace StandIn
         public static (IMenu menu, Action<IMenuItem> choose)? OpenMenu { get; set; }
         public static Func<Context, string, Java.Lang.Object> SystemServices { get; set; }
         public static Action<string> OpenUrl { get; set; }
+        /// <summary>The system's file chooser (ACTION_GET_CONTENT), open for the activity or fragment that asked.</summary>
+        public static (Activity caller, int requestCode, Android.Support.V4.App.Fragment fragment)? Chooser { get; set; }
         public static readonly object Gate = new object();
 
         public static Activity Top { get { lock (Gate) return Activities.LastOrDefault(); } }
@@ -73,6 +75,7 @@ namespace StandIn
             {
                 if (intent.Action == Intent.ActionView && intent.Data != null && (intent.Data.Scheme == "http" || intent.Data.Scheme == "https"))
                 { OpenUrl?.Invoke(intent.Data.ToString()); return; }
+                if (intent.Action == Intent.ActionGetContent) { Chooser = (caller, requestCode, fragment); return; }
                 throw new ActivityNotFoundException("No activity found to handle " + intent);
             }
             Activity below;
@@ -144,6 +147,17 @@ namespace StandIn
                     top.PerformRestart(); top.PerformStart(); top.PerformResume();
                 }
             });
+        }
+
+        /// <summary>The file chooser answers: a file:// Uri of the chosen file, or Canceled when path is null.</summary>
+        public static void Choose(string path)
+        {
+            var c = Chooser ?? throw new InvalidOperationException("no file chooser is open");
+            Chooser = null;
+            var data = path == null ? null : new Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(path)));
+            var result = path == null ? Result.Canceled : Result.Ok;
+            if (c.fragment != null) c.fragment.OnActivityResult(c.requestCode, (int)result, data);
+            else c.caller?.PerformActivityResult(c.requestCode, result, data);
         }
 
         public static void FinishAll() { foreach (var a in Activities.ToArray()) Finish(a); }
@@ -435,6 +449,15 @@ namespace StandIn
 
         public static string IdName(int id) { return id == View.NoId ? null : Values.NameOf(id) ?? id.ToString(); }
 
+        /// <summary>The text a web view shows for its HTML: tags dropped, entities decoded, spaces collapsed, at most 400 characters.</summary>
+        public static string WebText(string html)
+        {
+            var text = System.Text.RegularExpressions.Regex.Replace(html, "<(script|style)[^>]*>.*?</\\1>", " ", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            text = System.Text.RegularExpressions.Regex.Replace(text, "<[^>]*>", " ");
+            text = System.Text.RegularExpressions.Regex.Replace(System.Net.WebUtility.HtmlDecode(text), "\\s+", " ").Trim();
+            return text.Length > 400 ? text.Substring(0, 400) + "..." : text;
+        }
+
         /// <summary>An indented tree of the visible views: type, id, text, hint, state.</summary>
         public static void Print(StringBuilder sb, View v, int depth)
         {
@@ -453,6 +476,7 @@ namespace StandIn
             if (v is CompoundButton cb && cb.Checked) line.Append(" [checked]");
             if (v is Android.Support.Design.Widget.TextInputLayout til && !string.IsNullOrEmpty(til.Error)) line.Append(" error=\"").Append(til.Error).Append('"');
             if (v is Android.Webkit.WebView wv && wv.Url != null) line.Append(" url=").Append(wv.Url);
+            if (v is Android.Webkit.WebView wd && !string.IsNullOrEmpty(wd.Data)) line.Append(" text=\"").Append(WebText(wd.Data)).Append('"');
             if (v is Android.Support.V4.Widget.SwipeRefreshLayout sr && sr.Refreshing) line.Append(" [refreshing]");
             if (v.Selected) line.Append(" [selected]");
             if (!v.Enabled) line.Append(" [disabled]");

@@ -93,13 +93,16 @@ namespace Device
                     case "type": OnUi(() => Type(parts[1], parts.Length > 2 ? parts[2] : "")); break;
                     case "back": OnUi(Back); break;
                     case "menu": OnUi(() => Menu(parts[1])); break;
-                    case "notification": OnUi(() => Notification(int.Parse(parts[1]))); break;
+                    case "notification": OnUi(() => Notification(int.Parse(parts[1]), parts.Length > 2 ? parts[2] : null)); break;
                     case "open": OnUi(() => Open(line.Substring(5).Trim())); break;
                     case "sms": Sms(parts[1], parts.Length > 2 ? parts[2] : ""); break;
                     case "push": Push(line.Substring(4).Trim()); break;
                     case "token": Token(); break;
                     case "job": Job(); break;
                     case "net": Android.Net.ConnectivityManager.SetOnline(parts[1] == "on"); break;
+                    case "location": Android.Gms.Location.FusedLocationProviderClient.DeviceLocation = parts[1] == "off" ? null
+                            : new Android.Locations.Location("fused") { Latitude = double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture), Longitude = double.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture), Accuracy = 10, Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() }; break;
+                    case "pick": OnUi(() => DeviceState.Choose(Path.GetFullPath(line.Substring(4).Trim(), DeviceState.DataDir))); break;
                     default: error = "unknown command: " + parts[0]; break;
                 }
             }
@@ -160,6 +163,7 @@ namespace Device
 
         static void Back()
         {
+            if (DeviceState.Chooser != null) { DeviceState.Choose(null); return; }
             var dialog = DeviceState.Dialogs.LastOrDefault(d => d.IsShowing);
             if (dialog != null) { dialog.OnBackPressed(); return; }
             if (DeviceState.OpenMenu != null) { DeviceState.OpenMenu = null; return; }
@@ -195,11 +199,18 @@ namespace Device
             }
         }
 
-        static void Notification(int n)
+        static void Notification(int n, string action)
         {
             Notification note;
             lock (DeviceState.Notifications) note = DeviceState.Notifications.ElementAtOrDefault(n - 1);
             if (note == null) throw new InvalidOperationException("no notification " + n);
+            if (action != null)
+            {
+                var button = note.Actions.FirstOrDefault(a => a.title == action);
+                if (button.intent == null) throw new InvalidOperationException("notification " + n + " has no action " + action);
+                button.intent.Send();
+                return;
+            }
             if ((note.Flags & NotificationFlags.AutoCancel) != 0) lock (DeviceState.Notifications) DeviceState.Notifications.Remove(note);
             note.ContentIntent?.Send();
         }
@@ -308,10 +319,11 @@ namespace Device
                     {
                         i++;
                         if (i <= notificationsShown) continue;
-                        sb.AppendLine("[notification " + i + "] \"" + n.ContentTitle + "\" \"" + (n.BigText ?? n.ContentText) + "\"");
+                        sb.AppendLine("[notification " + i + "] \"" + n.ContentTitle + "\" \"" + (n.BigText ?? n.ContentText) + "\"" + (n.Actions.Count > 0 ? " actions: " + string.Join(", ", n.Actions.Select(a => a.title)) : ""));
                     }
                     notificationsShown = DeviceState.Notifications.Count;
                 }
+                if (DeviceState.Chooser != null) sb.AppendLine("[file chooser] pick FILE (a path in the phone's storage, the data folder)");
                 foreach (var url in Browser) sb.AppendLine("[browser] " + url);
                 Browser.Clear();
                 if (Android.OS.Looper.LastError != null) { sb.AppendLine("[error] " + Android.OS.Looper.LastError.GetType().Name + ": " + Android.OS.Looper.LastError.Message); Android.OS.Looper.LastError = null; }

@@ -12,13 +12,15 @@ longtap ID [N]          long click
 type ID TEXT            set the text of an EditText (raises its text-changed handlers)
 back                    the Back key
 menu ID                 choose an options/popup/drawer menu item
-notification N          tap the N-th notification (its PendingIntent)
+notification N [ACTION] tap the N-th notification (its PendingIntent), or its action button of that title
 open URL                a link opened from outside (deep links, OAuth redirects) goes to the matching activity
 sms FROM TEXT           an incoming SMS (stored and broadcast as SMS_RECEIVED)
 push JSON               a Firebase data message
 token                   Firebase issues a new push token
 job                     run the scheduled background job
 net on|off              switch the network on or off
+location LAT LNG|off    the device's location fix (what fused location answers), or none
+pick FILE               answer the open file chooser with that file (relative: under the data folder); back cancels
 wait                    wait until idle
 quit";
 
