@@ -1,6 +1,10 @@
 // Stand-in for the app's backend: sending mail (SmtpTasks.SendMailFunction, from Send_TaskBackground).
 //   POST /w-app-backend/api/mail/send/function  and  POST .../mail/send/ts   (AppConfig.GetSendFunctionUrl; both alike)
 //   header Authorization: Basic base64("<email>:<mailbox password>"); body: the raw MIME message.
+//   A reply or forward carries only the typed text and a MailReference header {"folder","uid","type"} naming the
+//   original in the sender's mailbox (SmtpTasks.SetHeader): the original is read over IMAP and its text quoted
+//   below the typed text ("reply"/"replyall": "On <date>, <from> wrote:"; "forward": the "-----Original
+//   Message-----" block), and a forward also gets the original's attachments not already attached (by file name).
 //   The message is delivered over SMTP (127.0.0.1:25, Bcc header removed) to every To/Cc/Bcc mailbox (a bare
 //   number becomes <number>@mailapp.example), and the message as posted is stored in the sender's
 //   "Sent Items" over IMAP (imap.mailapp.example:993, the sender's mailbox password).
@@ -51,6 +55,40 @@ public static class MailSend
         });
     }
 
+    /// <summary>Quotes the original a MailReference header names (and, for a forward, adds its attachments).</summary>
+    static async Task AddReferenced(MimeMessage message, ImapClient imap)
+    {
+        string? folderName = null, uid = null, type = null;
+        try
+        {
+            using var doc = JsonDocument.Parse(message.Headers["MailReference"] ?? "");
+            string? Get(string name) => doc.RootElement.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : null;
+            (folderName, uid, type) = (Get("folder"), Get("uid"), Get("type"));
+        }
+        catch (JsonException) { return; }
+        if (folderName == null || !uint.TryParse(uid, out var id) || type is not ("reply" or "replyall" or "forward")) return;
+        MimeMessage original;
+        try
+        {
+            var folder = await imap.GetFolderAsync(folderName);
+            await folder.OpenAsync(FolderAccess.ReadOnly);
+            original = await folder.GetMessageAsync(new UniqueId(id));
+            await folder.CloseAsync();
+        }
+        catch (Exception e) when (e is FolderNotFoundException or MessageNotFoundException or ImapCommandException) { return; }
+        string H(string? s) => WebUtility.HtmlEncode(s ?? "");
+        var text = original.HtmlBody ?? H(original.TextBody).Replace("\n", "<br>");
+        var quote = type == "forward"
+            ? $"<p><br>-----Original Message-----<br>From: {H(original.From.ToString())}<br>Sent: {original.Date:f}<br>To: {H(original.To.ToString())}<br>Subject: {H(original.Subject)}<br></p>{text}"
+            : $"<p>On {original.Date:f}, {H(original.From.ToString())} wrote:</p><blockquote>{text}</blockquote>";
+        var builder = new BodyBuilder { HtmlBody = (message.HtmlBody ?? H(message.TextBody).Replace("\n", "<br>")) + quote };
+        foreach (var a in message.Attachments) builder.Attachments.Add(a);
+        if (type == "forward")
+            foreach (var a in original.Attachments.OfType<MimePart>().Where(a => !message.Attachments.OfType<MimePart>().Any(m => m.FileName == a.FileName)))
+                builder.Attachments.Add(a);
+        message.Body = builder.ToMessageBody();
+    }
+
     static async Task<IResult> Send(HttpRequest request, Store store, Settings settings, ILoggerFactory logs)
     {
         var log = logs.CreateLogger("MailSend");
@@ -77,14 +115,16 @@ public static class MailSend
             var outgoing = await MimeMessage.LoadAsync(new MemoryStream(raw.ToArray()));
             outgoing.Headers.RemoveAll(HeaderId.Bcc);
             using var smtp = new Smtp();
+            using var imap = new ImapClient();
+            await imap.ConnectAsync("imap.mailapp.example", 993, SecureSocketOptions.SslOnConnect);
+            await imap.AuthenticateAsync(user.Email, user.MailboxPassword);
+            await AddReferenced(message, imap);
+            outgoing.Body = message.Body;
             await smtp.ConnectAsync("127.0.0.1", 25, SecureSocketOptions.None);
             try { await smtp.SendAsync(outgoing, new MailboxAddress(user.Name, user.Email), recipients); }
             catch (SmtpCommandException) when (smtp.Refused.Count == recipients.Count) { none = true; } // "No recipients were accepted"
             await smtp.DisconnectAsync(true);
             refused = smtp.Refused;
-            using var imap = new ImapClient();
-            await imap.ConnectAsync("imap.mailapp.example", 993, SecureSocketOptions.SslOnConnect);
-            await imap.AuthenticateAsync(user.Email, user.MailboxPassword);
             var sent = (imap.Capabilities & ImapCapabilities.SpecialUse) != 0 ? imap.GetFolder(SpecialFolder.Sent) : null;
             sent ??= await imap.GetFolderAsync("Sent Items");
             await sent.AppendAsync(new AppendRequest(message, MessageFlags.Seen));
