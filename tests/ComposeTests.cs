@@ -20,6 +20,19 @@ namespace Tests
             return device;
         }
 
+        /// <summary>Opens the outbox from home, again until its first row shows the text (the send task may still run).</summary>
+        static string OpenOutbox(DeviceSession device, string text)
+        {
+            var screen = device.Run("tap home_outbox");
+            for (int i = 0; i < 30 && !screen.Contains(text); i++)
+            {
+                device.Run("back");
+                Thread.Sleep(300);
+                screen = device.Run("tap home_outbox");
+            }
+            return screen;
+        }
+
         /// <summary>Opens the newest mail of the inbox once the refresh brought it in.</summary>
         static string OpenInboxMail(DeviceSession device, string subject)
         {
@@ -56,7 +69,7 @@ namespace Tests
             Assert.Contains("https://inboxapp.example/inbox/", (string)sms["body"]);
             Assert.DoesNotContain(Accounts.SentSms(device.DataDir), x => (string)x["address"] == b.Phone);
 
-            Assert.Contains("\"Mail Sent Sucessfully\"", device.RunUntil("tap home_outbox", "Sucessfully"));
+            Assert.Contains("\"Mail Sent Sucessfully\"", OpenOutbox(device, "Sucessfully"));
             var detail = device.RunUntil("tap item_layout", "status_tv");
             Assert.Contains("Email sent. Sms sent.", detail);
             Assert.Contains("Here is the plan.", detail);
@@ -161,11 +174,24 @@ namespace Tests
             Assert.Contains("https://www.google.com/maps/search/?api=1&query=12.9716,77.5946", got.HtmlBody);
         }
 
-        /// <summary>The SmsConfirm push: Confirm texts the number in the message, Cancel texts nothing; both clear it.</summary>
+        /// <summary>Cancel on compose's SMS question sends no copy; the SmsConfirm push: Confirm texts the number, Cancel does not.</summary>
         [Fact]
-        public void SmsConfirmNotificationSendsOnlyOnConfirm()
+        public void SmsCopyOnlyWhenConfirmed()
         {
             using var device = SignedIn(Accounts.Register("Asha Rao"));
+            var skipped = Accounts.NewNumber();
+            device.Run("tap home_compose");
+            device.Run("type to " + skipped);
+            device.Run("type subject No SMS " + skipped);
+            device.Run("type body Just the mail.");
+            device.Run("tap button_send");
+            device.Run("tap textview_action_cancel");
+            OpenOutbox(device, "Sucessfully");
+            Assert.Contains("Email sent. Sms not sent.", device.RunUntil("tap item_layout", "status_tv"));
+            Assert.Empty(Accounts.SentSms(device.DataDir));
+            device.Run("back");
+            device.Run("back");
+
             string Push(string number) => device.Run("push {\"payload\":\"{\\\"type\\\":\\\"SmsConfirm\\\",\\\"title\\\":\\\"Send SMS?\\\",\\\"message\\\":\\\"Mail sent to "
                 + number + "@mailapp.example\\\",\\\"link\\\":\\\"https://inboxapp.example/inbox/k" + number + "\\\"}\"}");
             var first = Accounts.NewNumber();
