@@ -150,7 +150,7 @@ namespace Tests
             Assert.Contains("\"I\" \"i\"\n", device.Run(Push("RPush_Img", "I", "i", "https://www.mailapp.example/a.png")).Replace("\r", ""));
             Assert.Contains("\"T1\" \"t1\"\n", device.Run(Push("Tips1", "T1", "t1")).Replace("\r", ""));
             Assert.Contains("\"T2\" \"t2\" [big text]\n", device.Run(Push("Tips2", "T2", "t2")).Replace("\r", ""));
-            Assert.Contains("\"S\" \"s\" [big text] [ongoing] buttons: Confirm, Cancel", device.Run(Push("SmsConfirm", "S", "s")));
+            Assert.Contains("\"S\" \"s\" [big text] [ongoing] actions: Confirm, Cancel", device.Run(Push("SmsConfirm", "S", "s")));
             var update = device.Run(Push("UpdateApp", "U", "u"));
             Assert.Contains("[notification 7] \"U\" \"u\" [picture]", update);
             Assert.Contains("[browser] market://details?id=com.galvevel.ezmail.android.shared_ezmail_android", device.Run("notification 7"));
