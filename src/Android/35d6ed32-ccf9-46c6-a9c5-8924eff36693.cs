@@ -426,6 +426,7 @@ namespace Shared.Sydero.Android
 
 
                 List<SettingPref> temp = new List<SettingPref>();
+                temp.Add(setlang);
                 temp.Add(setacc);
                 temp.Add(setsmsask);
 

@@ -128,6 +128,11 @@ namespace Shared.Sydero.Android
             {
                 contacts.AddRange(items);
             }
+            // No contact (or none matching the search) shows the empty message in the list.
+            if (contacts.Count == 0)
+                list_contacts.SetAdapter(new EmptyViewAdapter(CompatActivity, LanguageConstants.NotFound_Contacts));
+            else if (list_contacts.GetAdapter() != adapter)
+                list_contacts.SetAdapter(adapter);
             adapter.NotifyDataSetChanged();
 
             if (contacts.Count == 0 && !imported && string.IsNullOrEmpty(inputSearch.Text))

@@ -43,6 +43,8 @@ namespace Shared.Sydero.Android
             toolbar = FindViewById<Toolbar>(Resource.Id.toolbar);
             tabs = FindViewById<TabLayout>(Resource.Id.tabs);
             SetSupportActionBar(toolbar);
+            toolbar.NavigationClick += (sender, e) => OpenDrawer();
+            InitDrawer();
 
             Folder.Init_DB_Common(this);
             LanguageConstants.GetLabels(Utility.GetSavedReference(this, "Language_Key", LanguageConstants.Language_English));
@@ -103,6 +105,8 @@ namespace Shared.Sydero.Android
                 // A return from sending keeps the screen as it is without another refresh.
                 if (intent.GetStringExtra("sendmail") != "norefresh")
                     TaskHelper.RunBackgroundTasks(this);
+                // The device's contacts are copied in for the contacts screen and suggestions.
+                TaskHelper.Run_ContactTask(this);
             }
             UpdateMenu();
 
@@ -457,7 +461,35 @@ namespace Shared.Sydero.Android
         }
 
         /// <summary>
-        /// Shows the signed-in account's name and number at the top of the drawer.
+        /// The drawer's items: each closes the drawer and opens its screen or dialog.
+        /// </summary>
+        void InitDrawer()
+        {
+            var items = new Dictionary<int, Action>
+            {
+                { Resource.Id.pincard, () => new ShowPinDialog(this).Createdialogue() },
+                { Resource.Id.nav_name, () => new ChangeDialog(this).CreateDialogue_ChangeName() },
+                { Resource.Id.nav_accounts, () => ActNamesRefer.PerformAction(nameof(ActNames.accounts), this) },
+                { Resource.Id.nav_contacts, () => ActNamesRefer.PerformAction(nameof(ActNames.contacts), this) },
+                { Resource.Id.nav_settings, () => ActNamesRefer.PerformAction(nameof(ActNames.settings), this) },
+                { Resource.Id.nav_invite, () => ActNamesRefer.PerformAction(nameof(ActNames.refer), this) },
+                { Resource.Id.nav_inviteid, () => ActNamesRefer.PerformAction(nameof(ActNames.shareid), this) },
+                { Resource.Id.nav_explore, () => ActNamesRefer.PerformAction(nameof(ActNames.explore), this) },
+            };
+            foreach (var item in items)
+            {
+                var open = item.Value;
+                FindViewById(item.Key).Click += (sender, e) =>
+                {
+                    drawer.CloseDrawers();
+                    open();
+                };
+            }
+        }
+
+        /// <summary>
+        /// Shows the signed-in account's name and number at the top of the drawer, and the drawer's
+        /// labels in the current language.
         /// </summary>
         public void UpdateMenu()
         {
@@ -465,6 +497,14 @@ namespace Shared.Sydero.Android
                 return;
             FindViewById<TextView>(Resource.Id.profile_name).Text = Mail.CurrentUser.Name;
             FindViewById<TextView>(Resource.Id.profile_phone).Text = Mail.CurrentUser.Address;
+            FindViewById<TextView>(Resource.Id.pintitle).Text = LanguageConstants.Label_ShowPin;
+            FindViewById<TextView>(Resource.Id.nav_name).Text = LanguageConstants.Label_NameChange;
+            FindViewById<TextView>(Resource.Id.nav_accounts).Text = LanguageConstants.Label_Accounts;
+            FindViewById<TextView>(Resource.Id.nav_contacts).Text = LanguageConstants.Label_Contacts;
+            FindViewById<TextView>(Resource.Id.nav_settings).Text = LanguageConstants.Label_Settings;
+            FindViewById<TextView>(Resource.Id.nav_invite).Text = LanguageConstants.Label_Invite;
+            FindViewById<TextView>(Resource.Id.nav_inviteid).Text = LanguageConstants.Label_InviteId;
+            FindViewById<TextView>(Resource.Id.nav_explore).Text = LanguageConstants.Label_Explore;
         }
 
         public T GetFragmentByTag<T>(HomeTabs tab) where T : global::Android.Support.V4.App.Fragment

@@ -294,6 +294,28 @@ namespace Shared.Sydero.Android {
         
         public partial class Id {
             
+            // aapt resource value: 0x7f0d03ee
+            public const int nav_accounts = 2131559406;
+            
+            // aapt resource value: 0x7f0d03ef
+            public const int nav_contacts = 2131559407;
+            
+            // aapt resource value: 0x7f0d03f0
+            public const int nav_explore = 2131559408;
+            
+            // aapt resource value: 0x7f0d03f1
+            public const int nav_invite = 2131559409;
+            
+            // aapt resource value: 0x7f0d03f2
+            public const int nav_inviteid = 2131559410;
+            
+            // aapt resource value: 0x7f0d03f3
+            public const int nav_name = 2131559411;
+            
+            // aapt resource value: 0x7f0d03f4
+            public const int nav_settings = 2131559412;
+            
+            
             // aapt resource value: 0x7f0d03e9
             public const int agrp_middle = 2131559401;
             

@@ -151,7 +151,8 @@ namespace Android.Content
         public Intent SetComponent(ComponentName c) { Component = c; return this; }
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
-        public Intent SetPackage(string package) { return this; }
+        public string Package { get; private set; }
+        public Intent SetPackage(string package) { Package = package; return this; }
         public Intent SetClassName(string package, string className) { Component = new ComponentName(package, className); return this; }
         public Intent AddCategory(string category) { categories.Add(category); return this; }
 
@@ -176,8 +177,12 @@ namespace Android.Content
         public string[] GetStringArrayExtra(string key) { return extras?.GetStringArrayList(key)?.ToArray(); }
         public IList<string> GetStringArrayListExtra(string key) { return extras?.GetStringArrayList(key); }
 
-        public static Intent CreateChooser(Intent target, string title) { return target; }
-        public static Intent CreateChooser(Intent target, Java.Lang.ICharSequence title) { return target; }
+        public const string ActionChooser = "android.intent.action.CHOOSER";
+        /// <summary>The intent a chooser offers and the chooser's title.</summary>
+        public Intent ChooserTarget { get; private set; }
+        public string ChooserTitle { get; private set; }
+        public static Intent CreateChooser(Intent target, string title) { return new Intent(ActionChooser) { ChooserTarget = target, ChooserTitle = title }; }
+        public static Intent CreateChooser(Intent target, Java.Lang.ICharSequence title) { return CreateChooser(target, title?.ToString()); }
 
         public override string ToString()
         {
@@ -344,7 +349,8 @@ namespace Android.Net
         public static Uri Parse(string text) { return new Uri(text); }
         public static Uri FromFile(Java.IO.File file) { return new Uri("file://" + file.AbsolutePath); }
         public static Uri FromParts(string scheme, string ssp, string fragment) { return new Uri(scheme + ":" + ssp + (fragment != null ? "#" + fragment : "")); }
-        System.Uri Sys { get { System.Uri.TryCreate(text, UriKind.Absolute, out var u); return u; } }
+        // System.Uri refuses schemes Android takes (e.g. "wdmail_main"), so those are read under a stand-in scheme.
+        System.Uri Sys { get { if (!System.Uri.TryCreate(text, UriKind.Absolute, out var u) && Scheme != null) System.Uri.TryCreate("x" + text.Substring(text.IndexOf(':')), UriKind.Absolute, out u); return u; } }
         public string Scheme { get { var i = text.IndexOf(':'); return i > 0 ? text.Substring(0, i) : null; } }
         public string Host { get { return Sys?.Host; } }
         public string Path { get { return Sys != null ? System.Uri.UnescapeDataString(Sys.AbsolutePath) : text; } }

@@ -1,7 +1,7 @@
 // Stand-in for the SDKs around Android: Firebase (analytics records events; job dispatcher keeps the
 // scheduled jobs for the device's job command), HockeyApp metrics (records events), Google Play
 // services location (the device's location setting), the Universal Image Loader (blank bitmaps),
-// and the framework's keyguard and network callbacks.
+// and the framework's keyguard (with the system screen confirming the device lock) and network callbacks.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -127,8 +127,15 @@ namespace Android.App
         public bool IsDeviceSecure { get { return Secure; } }
         public Intent CreateConfirmDeviceCredentialIntent(string title, string description)
         {
-            return Secure ? new Intent("android.app.action.CONFIRM_DEVICE_CREDENTIAL") : null;
+            return Secure ? new Intent(ConfirmDeviceCredentialActivity.Action) : null;
         }
+    }
+
+    /// <summary>The system's screen asking for the device's lock: the device's `unlock` answers OK, Back cancels.</summary>
+    public class ConfirmDeviceCredentialActivity : Activity
+    {
+        public const string Action = "android.app.action.CONFIRM_DEVICE_CREDENTIAL";
+        public void Unlock() { SetResult(Result.Ok); Finish(); }
     }
 }
 

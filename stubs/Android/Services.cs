@@ -231,7 +231,14 @@ namespace Android.Webkit
         public WebViewClient Client { get; private set; }
         public void SetWebViewClient(WebViewClient c) { Client = c; }
         public void SetWebChromeClient(WebChromeClient c) { }
-        public void LoadUrl(string url) { Url = url; Client?.OnPageFinished(this, url); }
+        public void LoadUrl(string url)
+        {
+            Url = url;
+            // An app asset is read from the app's embedded Assets; a missing one fails as it would show Android's error page.
+            const string asset = "file:///android_asset/";
+            if (url != null && url.StartsWith(asset)) using (var r = new System.IO.StreamReader(StandIn.Values.OpenAsset(url.Substring(asset.Length)))) Data = r.ReadToEnd();
+            Client?.OnPageFinished(this, url);
+        }
         public void LoadData(string data, string mime, string encoding) { Data = data; Url = "data:"; Client?.OnPageFinished(this, Url); }
         public void LoadDataWithBaseURL(string baseUrl, string data, string mime, string encoding, string history) { Data = data; Url = baseUrl ?? "about:blank"; Client?.OnPageFinished(this, Url); }
         public void AddJavascriptInterface(Java.Lang.Object o, string name) { }

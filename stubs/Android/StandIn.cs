@@ -30,6 +30,8 @@ namespace StandIn
         public static Func<Context, string, Java.Lang.Object> SystemServices { get; set; }
         public static Action<string> OpenUrl { get; set; }
         public static readonly object Gate = new object();
+        /// <summary>Share and send intents no app activity takes: the system's share sheet or SMS app got them.</summary>
+        public static readonly List<Intent> Shares = new List<Intent>();
 
         public static Activity Top { get { lock (Gate) return Activities.LastOrDefault(); } }
 
@@ -58,6 +60,7 @@ namespace StandIn
                     if (prefixes != null && !prefixes.Any(p => (uri.Path ?? "").StartsWith(p))) continue;
                     return t;
                 }
+            if (intent.Action == Android.App.ConfirmDeviceCredentialActivity.Action) return typeof(Android.App.ConfirmDeviceCredentialActivity);
             return null;
         }
 
@@ -73,6 +76,8 @@ namespace StandIn
             {
                 if (intent.Action == Intent.ActionView && intent.Data != null && (intent.Data.Scheme == "http" || intent.Data.Scheme == "https"))
                 { OpenUrl?.Invoke(intent.Data.ToString()); return; }
+                if (intent.Action == Intent.ActionChooser || intent.Action == Intent.ActionSend || intent.Action == Intent.ActionSendto)
+                { lock (Gate) Shares.Add(intent); return; }
                 throw new ActivityNotFoundException("No activity found to handle " + intent);
             }
             Activity below;
@@ -171,7 +176,7 @@ namespace StandIn
         /// <summary>Forgets everything of a previous run, for a fresh start in the same process.</summary>
         public static void Reset()
         {
-            lock (Gate) { Activities.Clear(); Dialogs.Clear(); Toasts.Clear(); Receivers.Clear(); Snack = null; OpenMenu = null; }
+            lock (Gate) { Activities.Clear(); Dialogs.Clear(); Toasts.Clear(); Receivers.Clear(); Snack = null; OpenMenu = null; Shares.Clear(); }
             Notifications.Clear();
             SharedPreferences.Forget();
             Application = null;
@@ -445,7 +450,8 @@ namespace StandIn
             if (id != null) line.Append(" #").Append(id);
             if (v is TextView t)
             {
-                if (!string.IsNullOrEmpty(t.Text)) line.Append(" \"").Append(t.Text.Replace("\n", "\\n")).Append('"');
+                // Icon-font glyphs (private-use characters) print as \uXXXX, so a toggle's on/off glyph can be read.
+                if (!string.IsNullOrEmpty(t.Text)) line.Append(" \"").Append(string.Concat(t.Text.Replace("\n", "\\n").Select(ch => ch >= '\uE000' && ch <= '\uF8FF' ? "\\u" + ((int)ch).ToString("X4") : ch.ToString()))).Append('"');
                 else if (!string.IsNullOrEmpty(t.Hint)) line.Append(" hint=\"").Append(t.Hint).Append('"');
                 if (!string.IsNullOrEmpty(t.Error)) line.Append(" error=\"").Append(t.Error).Append('"');
             }

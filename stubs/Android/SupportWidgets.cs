@@ -23,6 +23,9 @@ namespace Android.Support.V7.Widget
         public void InflateMenu(int resId) { StandIn.Layouts.InflateMenu(Context, resId, Menu); }
         public bool ClickMenuItem(IMenuItem item) { if (MenuItemClick == null) return false; var a = new MenuItemClickEventArgs(item); MenuItemClick(this, a); return true; }
         public void ClickNavigation() { NavigationClick?.Invoke(this, EventArgs.Empty); }
+        /// <summary>A tap on the toolbar is a tap on its navigation button when it has one.</summary>
+        public bool HasNavigation { get { return NavigationClick != null; } }
+        public override bool PerformClick() { if (HasNavigation) { ClickNavigation(); return true; } return base.PerformClick(); }
         public partial class MenuItemClickEventArgs : EventArgs { public MenuItemClickEventArgs(IMenuItem item) { Item = item; } public IMenuItem Item { get; } public bool Handled { get; set; } = true; }
     }
 
@@ -388,10 +391,12 @@ namespace Android.Support.V4.Widget
         public bool Open { get; private set; }
         public event EventHandler<DrawerOpenedEventArgs> DrawerOpened;
         public event EventHandler<DrawerClosedEventArgs> DrawerClosed;
-        public void OpenDrawer(int gravity) { Open = true; DrawerOpened?.Invoke(this, new DrawerOpenedEventArgs()); }
+        // The children after the first are the drawers: shown while open, hidden while closed.
+        public void OpenDrawer(int gravity) { Open = true; ShowDrawers(ViewStates.Visible); DrawerOpened?.Invoke(this, new DrawerOpenedEventArgs()); }
+        void ShowDrawers(ViewStates state) { foreach (var c in Children.Skip(1).ToArray()) c.Visibility = state; }
         public void OpenDrawer(GravityFlags gravity) { OpenDrawer((int)gravity); }
         public void OpenDrawer(Android.Views.View drawer) { OpenDrawer(0); }
-        public void CloseDrawer(int gravity) { Open = false; DrawerClosed?.Invoke(this, new DrawerClosedEventArgs()); }
+        public void CloseDrawer(int gravity) { Open = false; ShowDrawers(ViewStates.Gone); DrawerClosed?.Invoke(this, new DrawerClosedEventArgs()); }
         public void CloseDrawer(GravityFlags gravity) { CloseDrawer((int)gravity); }
         public void CloseDrawer(Android.Views.View drawer) { CloseDrawer(0); }
         public void CloseDrawers() { CloseDrawer(0); }

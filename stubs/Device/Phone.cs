@@ -100,6 +100,8 @@ namespace Device
                     case "token": Token(); break;
                     case "job": Job(); break;
                     case "net": Android.Net.ConnectivityManager.SetOnline(parts[1] == "on"); break;
+                    case "lock": KeyguardManager.Secure = parts[1] == "on"; break;
+                    case "unlock": OnUi(Unlock); break;
                     default: error = "unknown command: " + parts[0]; break;
                 }
             }
@@ -147,7 +149,7 @@ namespace Device
             var view = matches[n - 1];
             if (longTap) { for (var v = view; v != null; v = v.Parent as View) if (v.PerformLongClick()) return; return; }
             for (var v = view; v != null; v = v.Parent as View)
-                if (v.HasOnClickListeners || v is CompoundButton || v is TabView) { v.PerformClick(); return; }
+                if (v.HasOnClickListeners || v is CompoundButton || v is TabView || (v is Android.Support.V7.Widget.Toolbar bar && bar.HasNavigation)) { v.PerformClick(); return; }
             view.PerformClick();
         }
 
@@ -204,6 +206,13 @@ namespace Device
             note.ContentIntent?.Send();
         }
 
+        /// <summary>The user enters the device's lock on the system screen the app asked for.</summary>
+        static void Unlock()
+        {
+            var screen = DeviceState.Top as ConfirmDeviceCredentialActivity ?? throw new InvalidOperationException("no screen asks for the device lock");
+            screen.Unlock();
+        }
+
         /// <summary>An incoming SMS: stored in the inbox, then broadcast as SMS_RECEIVED.</summary>
         static void Sms(string from, string text)
         {
@@ -256,6 +265,20 @@ namespace Device
             var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(url)).AddCategory(Intent.CategoryBrowsable);
             if (DeviceState.Resolve(intent) == null) throw new InvalidOperationException("no activity takes " + url);
             DeviceState.StartActivity(DeviceState.Application, intent, -1);
+        }
+
+        /// <summary>A share or send intent as the share sheet gets it: chooser title, action, target app, type, subject and text.</summary>
+        static string Share(Intent intent)
+        {
+            var sb = new StringBuilder();
+            if (intent.ChooserTarget != null) { sb.Append("chooser \"").Append(intent.ChooserTitle).Append("\" "); intent = intent.ChooserTarget; }
+            sb.Append(intent.Action?.Replace("android.intent.action.", ""));
+            if (intent.Data != null) sb.Append(" ").Append(intent.Data);
+            if (intent.Package != null) sb.Append(" app=").Append(intent.Package);
+            if (intent.Type != null) sb.Append(" type=").Append(intent.Type);
+            foreach (var key in new[] { Intent.ExtraSubject, Intent.ExtraText, "sms_body" })
+                if (intent.GetStringExtra(key) is string value) sb.Append(" ").Append(key.Replace("android.intent.extra.", "").ToLower()).Append("=\"").Append(value.Replace("\n", "\\n")).Append('"');
+            return sb.ToString();
         }
 
         /// <summary>The screen: activity, fragments, open dialogs, view tree, new toasts and notifications.</summary>
@@ -311,6 +334,11 @@ namespace Device
                         sb.AppendLine("[notification " + i + "] \"" + n.ContentTitle + "\" \"" + (n.BigText ?? n.ContentText) + "\"");
                     }
                     notificationsShown = DeviceState.Notifications.Count;
+                }
+                lock (DeviceState.Gate)
+                {
+                    foreach (var share in DeviceState.Shares) sb.AppendLine("[share] " + Share(share));
+                    DeviceState.Shares.Clear();
                 }
                 foreach (var url in Browser) sb.AppendLine("[browser] " + url);
                 Browser.Clear();

@@ -19,6 +19,8 @@ push JSON               a Firebase data message
 token                   Firebase issues a new push token
 job                     run the scheduled background job
 net on|off              switch the network on or off
+lock on|off             give the device a secure screen lock, or none
+unlock                  enter the screen lock on the system screen that asks for it
 wait                    wait until idle
 quit";
 
