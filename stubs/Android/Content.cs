@@ -350,7 +350,7 @@ namespace Android.Net
         public static Uri FromFile(Java.IO.File file) { return new Uri("file://" + file.AbsolutePath); }
         public static Uri FromParts(string scheme, string ssp, string fragment) { return new Uri(scheme + ":" + ssp + (fragment != null ? "#" + fragment : "")); }
         // System.Uri refuses schemes Android takes (e.g. "wdmail_main"), so those are read under a stand-in scheme.
-        System.Uri Sys { get { if (!System.Uri.TryCreate(text, UriKind.Absolute, out var u) && Scheme != null) System.Uri.TryCreate("x" + text.Substring(text.IndexOf(':')), UriKind.Absolute, out u); return u; } }
+        System.Uri Sys { get { if (!System.Uri.TryCreate(text, UriKind.Absolute, out var u) && Scheme != null) System.Uri.TryCreate("standin" + text.Substring(text.IndexOf(':')), UriKind.Absolute, out u); return u; } }
         public string Scheme { get { var i = text.IndexOf(':'); return i > 0 ? text.Substring(0, i) : null; } }
         public string Host { get { return Sys?.Host; } }
         public string Path { get { return Sys != null ? System.Uri.UnescapeDataString(Sys.AbsolutePath) : text; } }

@@ -92,6 +92,7 @@ namespace Device
                     case "longtap": OnUi(() => Tap(parts, true)); break;
                     case "type": OnUi(() => Type(parts[1], parts.Length > 2 ? parts[2] : "")); break;
                     case "back": OnUi(Back); break;
+                    case "pull": OnUi(() => Pull(parts[1])); break;
                     case "menu": OnUi(() => Menu(parts[1])); break;
                     case "notification": OnUi(() => Notification(int.Parse(parts[1]))); break;
                     case "open": OnUi(() => Open(line.Substring(5).Trim())); break;
@@ -151,6 +152,15 @@ namespace Device
             for (var v = view; v != null; v = v.Parent as View)
                 if (v.HasOnClickListeners || v is CompoundButton || v is TabView || (v is Android.Support.V7.Widget.Toolbar bar && bar.HasNavigation)) { v.PerformClick(); return; }
             view.PerformClick();
+        }
+
+        /// <summary>Pull-to-refresh on the view with that id: its own or its nearest enclosing SwipeRefreshLayout.</summary>
+        static void Pull(string id)
+        {
+            var view = Find(id).FirstOrDefault() ?? throw new InvalidOperationException("no view #" + id + " on the screen");
+            for (var v = view; v != null; v = v.Parent as View)
+                if (v is Android.Support.V4.Widget.SwipeRefreshLayout swipe) { swipe.Pull(); return; }
+            throw new InvalidOperationException("#" + id + " cannot be pulled to refresh");
         }
 
         static void Type(string id, string text)

@@ -11,6 +11,7 @@ tap ID [N]              click the view with that id (the N-th match, e.g. the N-
 longtap ID [N]          long click
 type ID TEXT            set the text of an EditText (raises its text-changed handlers)
 back                    the Back key
+pull ID                 pull-to-refresh the list with that id (or its refresh layout)
 menu ID                 choose an options/popup/drawer menu item
 notification N          tap the N-th notification (its PendingIntent)
 open URL                a link opened from outside (deep links, OAuth redirects) goes to the matching activity
