@@ -33,6 +33,8 @@ namespace StandIn
         /// <summary>The system's file chooser (ACTION_GET_CONTENT), open for the activity or fragment that asked.</summary>
         public static (Activity caller, int requestCode, Android.Support.V4.App.Fragment fragment)? Chooser { get; set; }
         public static readonly object Gate = new object();
+        /// <summary>Share and send intents no app activity takes: the system's share sheet or SMS app got them.</summary>
+        public static readonly List<Intent> Shares = new List<Intent>();
 
         public static Activity Top { get { lock (Gate) return Activities.LastOrDefault(); } }
 
@@ -61,6 +63,7 @@ namespace StandIn
                     if (prefixes != null && !prefixes.Any(p => (uri.Path ?? "").StartsWith(p))) continue;
                     return t;
                 }
+            if (intent.Action == Android.App.ConfirmDeviceCredentialActivity.Action) return typeof(Android.App.ConfirmDeviceCredentialActivity);
             return null;
         }
 
@@ -77,6 +80,8 @@ namespace StandIn
                 if (intent.Action == Intent.ActionView && intent.Data != null && (intent.Data.Scheme == "http" || intent.Data.Scheme == "https" || intent.Data.Scheme == "market"))
                 { OpenUrl?.Invoke(intent.Data.ToString()); return; }
                 if (intent.Action == Intent.ActionGetContent) { Chooser = (caller, requestCode, fragment); return; }
+                if (intent.Action == Intent.ActionChooser || intent.Action == Intent.ActionSend || intent.Action == Intent.ActionSendto)
+                { lock (Gate) Shares.Add(intent); return; }
                 throw new ActivityNotFoundException("No activity found to handle " + intent);
             }
             Activity below;
@@ -186,7 +191,7 @@ namespace StandIn
         /// <summary>Forgets everything of a previous run, for a fresh start in the same process.</summary>
         public static void Reset()
         {
-            lock (Gate) { Activities.Clear(); Dialogs.Clear(); Toasts.Clear(); Receivers.Clear(); Snack = null; OpenMenu = null; }
+            lock (Gate) { Activities.Clear(); Dialogs.Clear(); Toasts.Clear(); Receivers.Clear(); Snack = null; OpenMenu = null; Shares.Clear(); }
             Notifications.Clear();
             SharedPreferences.Forget();
             Application = null;
@@ -469,7 +474,8 @@ namespace StandIn
             if (id != null) line.Append(" #").Append(id);
             if (v is TextView t)
             {
-                if (!string.IsNullOrEmpty(t.Text)) line.Append(" \"").Append(t.Text.Replace("\n", "\\n")).Append('"');
+                // Icon-font glyphs (private-use characters) print as \uXXXX, so a toggle's on/off glyph can be read.
+                if (!string.IsNullOrEmpty(t.Text)) line.Append(" \"").Append(string.Concat(t.Text.Replace("\n", "\\n").Select(ch => ch >= '\uE000' && ch <= '\uF8FF' ? "\\u" + ((int)ch).ToString("X4") : ch.ToString()))).Append('"');
                 else if (!string.IsNullOrEmpty(t.Hint)) line.Append(" hint=\"").Append(t.Hint).Append('"');
                 if (!string.IsNullOrEmpty(t.Error)) line.Append(" error=\"").Append(t.Error).Append('"');
             }

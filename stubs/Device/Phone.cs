@@ -92,6 +92,7 @@ namespace Device
                     case "longtap": OnUi(() => Tap(parts, true)); break;
                     case "type": OnUi(() => Type(parts[1], parts.Length > 2 ? parts[2] : "")); break;
                     case "back": OnUi(Back); break;
+                    case "pull": OnUi(() => Pull(parts[1])); break;
                     case "menu": OnUi(() => Menu(parts[1])); break;
                     case "notification": OnUi(() => Notification(int.Parse(parts[1]), parts.Length > 2 ? parts[2] : null)); break;
                     case "open": OnUi(() => Open(line.Substring(5).Trim())); break;
@@ -104,6 +105,8 @@ namespace Device
                     case "location": Android.Gms.Location.FusedLocationProviderClient.DeviceLocation = parts[1] == "off" ? null
                             : new Android.Locations.Location("fused") { Latitude = double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture), Longitude = double.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture), Accuracy = 10, Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() }; break;
                     case "pick": OnUi(() => DeviceState.Choose(Path.GetFullPath(line.Substring(4).Trim(), DeviceState.DataDir))); break;
+                    case "lock": KeyguardManager.Secure = parts[1] == "on"; break;
+                    case "unlock": OnUi(Unlock); break;
                     default: error = "unknown command: " + parts[0]; break;
                 }
             }
@@ -151,8 +154,17 @@ namespace Device
             var view = matches[n - 1];
             if (longTap) { for (var v = view; v != null; v = v.Parent as View) if (v.PerformLongClick()) return; return; }
             for (var v = view; v != null; v = v.Parent as View)
-                if (v.HasOnClickListeners || v is CompoundButton || v is TabView) { v.PerformClick(); return; }
+                if (v.HasOnClickListeners || v is CompoundButton || v is TabView || (v is Android.Support.V7.Widget.Toolbar bar && bar.HasNavigation)) { v.PerformClick(); return; }
             view.PerformClick();
+        }
+
+        /// <summary>Pull-to-refresh on the view with that id: its own or its nearest enclosing SwipeRefreshLayout.</summary>
+        static void Pull(string id)
+        {
+            var view = Find(id).FirstOrDefault() ?? throw new InvalidOperationException("no view #" + id + " on the screen");
+            for (var v = view; v != null; v = v.Parent as View)
+                if (v is Android.Support.V4.Widget.SwipeRefreshLayout swipe) { swipe.Pull(); return; }
+            throw new InvalidOperationException("#" + id + " cannot be pulled to refresh");
         }
 
         static void Type(string id, string text)
@@ -214,6 +226,13 @@ namespace Device
             }
             if ((note.Flags & NotificationFlags.AutoCancel) != 0) lock (DeviceState.Notifications) DeviceState.Notifications.Remove(note);
             note.ContentIntent?.Send();
+        }
+
+        /// <summary>The user enters the device's lock on the system screen the app asked for.</summary>
+        static void Unlock()
+        {
+            var screen = DeviceState.Top as ConfirmDeviceCredentialActivity ?? throw new InvalidOperationException("no screen asks for the device lock");
+            screen.Unlock();
         }
 
         /// <summary>An incoming SMS: stored in the inbox, then broadcast as SMS_RECEIVED.</summary>
@@ -283,6 +302,20 @@ namespace Device
             DeviceState.StartActivity(DeviceState.Application, intent, -1);
         }
 
+        /// <summary>A share or send intent as the share sheet gets it: chooser title, action, target app, type, subject and text.</summary>
+        static string Share(Intent intent)
+        {
+            var sb = new StringBuilder();
+            if (intent.ChooserTarget != null) { sb.Append("chooser \"").Append(intent.ChooserTitle).Append("\" "); intent = intent.ChooserTarget; }
+            sb.Append(intent.Action?.Replace("android.intent.action.", ""));
+            if (intent.Data != null) sb.Append(" ").Append(intent.Data);
+            if (intent.Package != null) sb.Append(" app=").Append(intent.Package);
+            if (intent.Type != null) sb.Append(" type=").Append(intent.Type);
+            foreach (var key in new[] { Intent.ExtraSubject, Intent.ExtraText, "sms_body" })
+                if (intent.GetStringExtra(key) is string value) sb.Append(" ").Append(key.Replace("android.intent.extra.", "").ToLower()).Append("=\"").Append(value.Replace("\n", "\\n")).Append('"');
+            return sb.ToString();
+        }
+
         /// <summary>The screen: activity, fragments, open dialogs, view tree, new toasts and notifications.</summary>
         public string Screen()
         {
@@ -340,6 +373,11 @@ namespace Device
                     notificationsShown = DeviceState.Notifications.Count;
                 }
                 if (DeviceState.Chooser != null) sb.AppendLine("[file chooser] pick FILE (a path in the phone's storage, the data folder)");
+                lock (DeviceState.Gate)
+                {
+                    foreach (var share in DeviceState.Shares) sb.AppendLine("[share] " + Share(share));
+                    DeviceState.Shares.Clear();
+                }
                 foreach (var url in Browser) sb.AppendLine("[browser] " + url);
                 Browser.Clear();
                 if (Android.OS.Looper.LastError != null) { sb.AppendLine("[error] " + Android.OS.Looper.LastError.GetType().Name + ": " + Android.OS.Looper.LastError.Message); Android.OS.Looper.LastError = null; }

@@ -11,6 +11,7 @@ tap ID [N]              click the view with that id (the N-th match, e.g. the N-
 longtap ID [N]          long click
 type ID TEXT            set the text of an EditText (raises its text-changed handlers)
 back                    the Back key
+pull ID                 pull-to-refresh the list with that id (or its refresh layout)
 menu ID                 choose an options/popup/drawer menu item
 notification N [ACTION] tap the N-th notification (its PendingIntent), or its action button of that title
 open URL                a link opened from outside (deep links, OAuth redirects) goes to the matching activity
@@ -22,6 +23,8 @@ net on|off              switch the network on or off
 broadcast ACTION [K=V]  a broadcast from outside the app (install referrer, widget update)
 location LAT LNG|off    the device's location fix (what fused location answers), or none
 pick FILE               answer the open file chooser with that file (relative: under the data folder); back cancels
+lock on|off             give the device a secure screen lock, or none
+unlock                  enter the screen lock on the system screen that asks for it
 wait                    wait until idle
 quit";
 
