@@ -793,6 +793,11 @@ namespace Shared.Sydero.Android
         private void GetDataMySms(string path)
         {
             MySmsList = sqlite.GetAllSpecialFilterCardAll(path, BConstants.GETAllCardGroups());
+            // The All tab: the top card of each group and the latest personal chats.
+            if (MySmsList != null && MySmsList.Count > 0)
+            {
+                MySmsList[SpecialCardGroup.All] = new Tuple<Dictionary<string, SingleFilterCards>, List<Personal>>(sqlite.GetTopSpecialFilterCardAll(path, BConstants.GETAllCardGroupsString()) ?? new Dictionary<string, SingleFilterCards>(), sqlite.GetPersonalTop(path, 10) ?? new List<Personal>());
+            }
         }
 
         private void GetDataDashboard(string path)

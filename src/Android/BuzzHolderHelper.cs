@@ -116,7 +116,7 @@ namespace Shared.Sydero.Android
             }
             var freshIds = new HashSet<string>(fresh.Select(x => x._id));
 
-            var messages = Classify(sqlite, path, all);
+            var messages = Classify(context, sqlite, path, all);
             if (messages.Count > 0)
             {
                 sqlite.InsertorUpdateList_BusinessMessage(messages, path);
@@ -210,13 +210,13 @@ namespace Shared.Sydero.Android
         /// otherwise a sender saved as a contact gives a "CONTACT" message under the contact's
         /// number, the key the personal lists join on. Other senders give none.
         /// </summary>
-        static List<BusinessMessage> Classify(MailSqlite sqlite, string path, List<BusinessSMS> all)
+        static List<BusinessMessage> Classify(Context context, MailSqlite sqlite, string path, List<BusinessSMS> all)
         {
             var result = new List<BusinessMessage>();
             var keywords = sqlite.GetBusinessDetailsByBusiness_Type(path, GType.KW_SMS) ?? new List<Business_Generic>();
             var businesses = (sqlite.GetList_BusinessMail(path) ?? new List<BusinessMail>())
                 .Where(x => !string.IsNullOrEmpty(x.OrgId)).GroupBy(x => x.OrgId).ToDictionary(x => x.Key, x => x.First());
-            var contacts = GetContactsByNumber(path);
+            var contacts = GetContactsByNumber(context, sqlite, path);
             var smsType = BConstants.GetBuzzMsgType(BMSGType.SMS);
             var contactType = BConstants.GetBuzzMsgType(BMSGType.CONTACT);
 
@@ -257,9 +257,10 @@ namespace Shared.Sydero.Android
         }
 
         /// <summary>
-        /// The saved contacts that have a number, by the number's last ten digits.
+        /// The saved contacts that have a number, by the number's last ten digits. The device's
+        /// numbers not stored yet are stored first, as the personal lists join the stored contacts.
         /// </summary>
-        static Dictionary<string, Contact> GetContactsByNumber(string path)
+        static Dictionary<string, Contact> GetContactsByNumber(Context context, MailSqlite sqlite, string path)
         {
             var map = new Dictionary<string, Contact>();
             try
@@ -278,6 +279,12 @@ namespace Shared.Sydero.Android
             }
             catch (SQLiteException)
             {
+            }
+            var device = ContactHelper.GetAllNumbers(context).Where(x => GetNumberKey(x.Number) != null && !map.ContainsKey(GetNumberKey(x.Number))).ToList();
+            if (device.Count > 0)
+            {
+                sqlite.InsertorUpdateList_Contact(device, path);
+                device.ForEach(x => map[GetNumberKey(x.Number)] = x);
             }
             return map;
         }
