@@ -7,12 +7,12 @@ using Android.Provider;
 namespace Shared.Sydero.Android
 {
     /// <summary>
-    /// Receives the SMS broadcasts while the background job runs, and the job's "BackgroundMails"
+    /// Receives the SMS broadcasts (declared, so every incoming SMS), and the job's "BackgroundMails"
     /// broadcast. A new SMS is sorted into the business data; the job's fetch starts the
     /// background tasks.
     /// </summary>
     [BroadcastReceiver(Enabled = true, Exported = false)]
-    [IntentFilter(new[] { "BackgroundMails" })]
+    [IntentFilter(new[] { "BackgroundMails", "android.provider.Telephony.SMS_RECEIVED" })]
     public class ActivityBackgroundReceiver : BroadcastReceiver
     {
         public override void OnReceive(Context context, Intent intent)

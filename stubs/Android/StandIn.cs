@@ -29,6 +29,9 @@ namespace StandIn
         public static (IMenu menu, Action<IMenuItem> choose)? OpenMenu { get; set; }
         public static Func<Context, string, Java.Lang.Object> SystemServices { get; set; }
         public static Action<string> OpenUrl { get; set; }
+        /// <summary>Intents the phone's own apps take (dialer, maps, mail, messaging), as the device started them.</summary>
+        public static readonly List<string> SystemIntents = new List<string>();
+        static readonly string[] SystemSchemes = { "tel", "geo", "mailto", "sms", "smsto" };
         public static readonly object Gate = new object();
 
         public static Activity Top { get { lock (Gate) return Activities.LastOrDefault(); } }
@@ -68,11 +71,13 @@ namespace StandIn
 
         static void Launch(Activity caller, Intent intent, int requestCode, Android.Support.V4.App.Fragment fragment)
         {
-            var type = Resolve(intent);
+            var type = intent.Action == LockScreenActivity.Action ? typeof(LockScreenActivity) : Resolve(intent);
             if (type == null)
             {
                 if (intent.Action == Intent.ActionView && intent.Data != null && (intent.Data.Scheme == "http" || intent.Data.Scheme == "https"))
                 { OpenUrl?.Invoke(intent.Data.ToString()); return; }
+                if (intent.Data != null && SystemSchemes.Contains(intent.Data.Scheme))
+                { lock (Gate) SystemIntents.Add(intent.ToString()); return; }
                 throw new ActivityNotFoundException("No activity found to handle " + intent);
             }
             Activity below;
@@ -482,5 +487,14 @@ namespace Android.App
     public partial class Activity
     {
         internal Android.Support.V4.App.Fragment ResultFragment;
+    }
+
+    /// <summary>
+    /// The phone's lock screen asking for the PIN (KeyguardManager.CreateConfirmDeviceCredentialIntent):
+    /// the device's unlock command confirms it (result Ok), back cancels it.
+    /// </summary>
+    public class LockScreenActivity : Activity
+    {
+        public const string Action = "android.app.action.CONFIRM_DEVICE_CREDENTIAL";
     }
 }

@@ -100,6 +100,8 @@ namespace Device
                     case "token": Token(); break;
                     case "job": Job(); break;
                     case "net": Android.Net.ConnectivityManager.SetOnline(parts[1] == "on"); break;
+                    case "lock": Android.App.KeyguardManager.Secure = parts[1] == "on"; break;
+                    case "unlock": OnUi(() => { if (DeviceState.Top is LockScreenActivity l) { l.SetResult(Android.App.Result.Ok); l.Finish(); } else throw new InvalidOperationException("no lock screen"); }); break;
                     default: error = "unknown command: " + parts[0]; break;
                 }
             }
@@ -300,6 +302,8 @@ namespace Device
                 {
                     foreach (var t in DeviceState.Toasts.Skip(toastsShown)) sb.AppendLine("[toast] \"" + t + "\"");
                     toastsShown = DeviceState.Toasts.Count;
+                    foreach (var i in DeviceState.SystemIntents) sb.AppendLine("[started] " + i);
+                    DeviceState.SystemIntents.Clear();
                 }
                 lock (DeviceState.Notifications)
                 {

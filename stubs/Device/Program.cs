@@ -19,6 +19,8 @@ push JSON               a Firebase data message
 token                   Firebase issues a new push token
 job                     run the scheduled background job
 net on|off              switch the network on or off
+lock on|off             set or remove the screen lock (PIN)
+unlock                  enter the PIN on the lock screen the app asked for
 wait                    wait until idle
 quit";
 
