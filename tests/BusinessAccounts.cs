@@ -76,6 +76,14 @@ namespace Tests
             File.WriteAllText(path, JsonConvert.SerializeObject(new[] { new { id = "1", name = FriendName, phones = new[] { "+91 98450 12345" }, emails = new[] { "meera@gmail.com" } } }));
         }
 
+        /// <summary>Sets one of the app's settings in the data folder, as its settings screen stores it.</summary>
+        public static void SavePreference(string dataDir, string key, string value)
+        {
+            StandIn.DeviceState.DataDir = dataDir;
+            Android.Content.SharedPreferences.Open(SharedConstants.appName).Edit().PutString(key, value).Commit();
+            Android.Content.SharedPreferences.Forget();
+        }
+
         /// <summary>A signed-in data folder whose phone holds the sample inbox and contacts.</summary>
         public static string DataDirWithSms(UserLogin login, List<(string From, string Body)> messages = null)
         {

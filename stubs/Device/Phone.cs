@@ -134,7 +134,9 @@ namespace Device
         static void Tap(string[] parts, bool longTap)
         {
             var id = parts[1];
-            int n = parts.Length > 2 ? int.Parse(parts[2]) : 1;
+            int n = 1;
+            // A tab label of several words ("TRAVEL & TICKETS") is the rest of the line.
+            if (parts.Length > 2 && !int.TryParse(parts[2], out n)) { id += " " + parts[2]; n = 1; }
             var alert = DeviceState.Dialogs.LastOrDefault(d => d.IsShowing) as Android.Support.V7.App.AlertDialog;
             if (alert != null && alert.ContentView == null)
             {
