@@ -32,6 +32,9 @@ namespace StandIn
         public static Action<string> OpenUrl { get; set; }
         /// <summary>The system's file chooser (ACTION_GET_CONTENT), open for the activity or fragment that asked.</summary>
         public static (Activity caller, int requestCode, Android.Support.V4.App.Fragment fragment)? Chooser { get; set; }
+        /// <summary>Intents the phone's own apps take (dialer, maps, mail, messaging), as the device started them.</summary>
+        public static readonly List<string> SystemIntents = new List<string>();
+        static readonly string[] SystemSchemes = { "tel", "geo", "mailto", "sms", "smsto" };
         public static readonly object Gate = new object();
         /// <summary>Share and send intents no app activity takes: the system's share sheet or SMS app got them.</summary>
         public static readonly List<Intent> Shares = new List<Intent>();
@@ -82,6 +85,8 @@ namespace StandIn
                 if (intent.Action == Intent.ActionGetContent) { Chooser = (caller, requestCode, fragment); return; }
                 if (intent.Action == Intent.ActionChooser || intent.Action == Intent.ActionSend || intent.Action == Intent.ActionSendto)
                 { lock (Gate) Shares.Add(intent); return; }
+                if (intent.Data != null && SystemSchemes.Contains(intent.Data.Scheme))
+                { lock (Gate) SystemIntents.Add(intent.ToString()); return; }
                 throw new ActivityNotFoundException("No activity found to handle " + intent);
             }
             Activity below;
