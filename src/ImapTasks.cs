@@ -285,7 +285,9 @@ namespace Shared.Sydero
                 db.InsertorUpdateList_Attachment(filteredattachments,path);
                 db.InsertorUpdateList_Mail(curratedmail,path);
 
-                return curratedmail.Select(x => ObjectTypeHelper.ConvertToSMailTable(x)).ToList();
+                // Newest first, as the list shows them: the fetch gives ascending uids, and the
+                // list's last row must be the oldest for the next load-more to page below it.
+                return curratedmail.OrderByDescending(x => Convert.ToUInt32(x.Uid)).Select(x => ObjectTypeHelper.ConvertToSMailTable(x)).ToList();
             }
             catch (Exception ex)
             {
@@ -491,7 +493,9 @@ namespace Shared.Sydero
                 db.InsertorUpdateList_Attachment(filteredattachments,path);
                 db.InsertorUpdateList_Mail(curratedmail,path);
 
-                return curratedmail.Select(x => ObjectTypeHelper.ConvertToSMailTable(x)).ToList();
+                // Newest first, as the list shows them: the fetch gives ascending uids, and the
+                // list's last row must be the oldest for the next load-more to page below it.
+                return curratedmail.OrderByDescending(x => Convert.ToUInt32(x.Uid)).Select(x => ObjectTypeHelper.ConvertToSMailTable(x)).ToList();
             }
             catch (Exception ex)
             {

@@ -40,6 +40,13 @@ namespace Shared.Sydero.Android
                     var sqlite = new MailSqlite();
                     // The attachment is looked up by uid here; DownloadTask looks it up by uuid.
                     var mail = sqlite.GetList_Attachment_ByUid(dbpath, uid).FirstOrDefault();
+                    // A mail whose images are its only parts has no attachment row; the mail's
+                    // own row names the message and its folder.
+                    if (mail == null)
+                    {
+                        var row = sqlite.GetSingle_Mail(uid, dbpath);
+                        mail = new MailAttachments { MessageId = row.Uid, FolderName = row.FolderName };
+                    }
 
                     var dbpath1 = Folder.DataBasePath_Accounts_User();
                     var user = sqlite.GetUserbyId(dbpath1,email);

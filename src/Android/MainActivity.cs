@@ -32,6 +32,7 @@ namespace Shared.Sydero.Android
         Snackbar snackbar;
         LockScreenHelper lockScreenHelper;
         SmsNotificationReceiver smsReceiver;
+        MailStatusReceiver mailStatusReceiver;
         bool menuVisible = true;
 
         protected override void OnCreate(Bundle savedInstanceState)
@@ -54,6 +55,7 @@ namespace Shared.Sydero.Android
                 Constants.SmsNotificationOnline, Constants.SmsNotificationReceiver, Constants.SmsNotificationAction_Cancel, Constants.SmsNotificationAction_Send })
                 filter.AddAction(action);
             RegisterReceiver(smsReceiver = new SmsNotificationReceiver(this), filter);
+            RegisterReceiver(mailStatusReceiver = new MailStatusReceiver(HandleMailStatus), MailStatusReceiver.Filter());
 
             foreach (HomeTabs tab in Enum.GetValues(typeof(HomeTabs)))
             {
@@ -74,6 +76,8 @@ namespace Shared.Sydero.Android
         {
             if (smsReceiver != null)
                 UnregisterReceiver(smsReceiver);
+            if (mailStatusReceiver != null)
+                UnregisterReceiver(mailStatusReceiver);
             base.OnDestroy();
         }
 
@@ -210,6 +214,46 @@ namespace Shared.Sydero.Android
                     break;
                 case Constants.SmsNotificationOnline:
                     ((App)Application).SetConnection();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The mail tasks' messages (ServiceHelper) for the screen on show: a folder list's spinner
+        /// follows its refresh, a delete reloads the list, saved inline images show in the open mail, a
+        /// download updates the attachment row.
+        /// </summary>
+        void HandleMailStatus(string status)
+        {
+            var current = SupportFragmentManager.FindFragmentById(Resource.Id.frame_container);
+            switch (status)
+            {
+                case Constants.ForegroundMailsStarted_Upwards:
+                case Constants.ForegroundMailsEnded_Upwards:
+                case Constants.ForegroundMailsStarted_Downwards:
+                case Constants.ForegroundMailsEnded_Downwards:
+                    (current as Fragment_IFolders)?.ChangeVisibilityCard();
+                    break;
+                case "DeletedMails":
+                case "DeletedMails_List":
+                    var folder = current as Fragment_IFolders;
+                    if (folder != null && folder.model_inbox != null)
+                    {
+                        folder.model_inbox.SetMails();
+                        folder.SetMails();
+                    }
+                    break;
+                case "InlineCompleted":
+                    // The page shows the inline images saved after it was first loaded.
+                    (current as Fragment_MailDetail)?.web?.Reload();
+                    break;
+                case "DownloadCompleted":
+                    var detail = current as Fragment_MailDetail;
+                    if (detail != null && detail.model_mail != null && detail.model_mail.AttachCount > 0)
+                    {
+                        detail.model_mail.RefreshAttachments();
+                        detail.SetAttachments();
+                    }
                     break;
             }
         }

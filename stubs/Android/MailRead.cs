@@ -1,6 +1,7 @@
-// Stand-in for the support library's ItemTouchHelper (swipe on list rows) and FileProvider (content uris for files).
+// Stand-in for the support library's ItemTouchHelper (swipe on list rows, RecyclerView.SwipeRow) and FileProvider (content uris for files, and the file behind each).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Android.Content;
 using Android.Graphics;
 using Android.Views;
@@ -74,14 +75,30 @@ namespace Android.Support.V7.Widget.Helper
     }
 }
 
+namespace Android.Support.V7.Widget
+{
+    public partial class RecyclerView
+    {
+        /// <summary>A finger's swipe on the row at the position, through the swipe helper attached to the list.</summary>
+        public bool SwipeRow(int position, int direction)
+        {
+            return decorations.OfType<Helper.ItemTouchHelper>().Any(h => h.SwipeItem(position, direction));
+        }
+    }
+}
+
 namespace Android.Support.V4.Content
 {
     /// <summary>content://authority/files/... for a file, as the app's FileProvider paths give it.</summary>
     public partial class FileProvider : Java.Lang.Object
     {
+        /// <summary>The file behind each uri handed out, as the provider serves it to a viewer.</summary>
+        public static readonly System.Collections.Concurrent.ConcurrentDictionary<string, string> Files = new System.Collections.Concurrent.ConcurrentDictionary<string, string>();
         public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file)
         {
-            return Android.Net.Uri.Parse("content://" + authority + "/files/" + Uri.EscapeUriString(file.Name));
+            var uri = Android.Net.Uri.Parse("content://" + authority + "/files/" + Uri.EscapeUriString(file.Name));
+            Files[uri.ToString()] = file.AbsolutePath;
+            return uri;
         }
     }
 }

@@ -232,11 +232,33 @@ namespace Android.Webkit
         public void SetWebViewClient(WebViewClient c) { Client = c; }
         public void SetWebChromeClient(WebChromeClient c) { }
         public void LoadUrl(string url) { Url = url; Client?.OnPageFinished(this, url); }
-        public void LoadData(string data, string mime, string encoding) { Data = data; Url = "data:"; Client?.OnPageFinished(this, Url); }
-        public void LoadDataWithBaseURL(string baseUrl, string data, string mime, string encoding, string history) { Data = data; Url = baseUrl ?? "about:blank"; Client?.OnPageFinished(this, Url); }
+        public void LoadData(string data, string mime, string encoding) { Data = data; Url = "data:"; LoadImages(); Client?.OnPageFinished(this, Url); }
+        public void LoadDataWithBaseURL(string baseUrl, string data, string mime, string encoding, string history) { Data = data; Url = baseUrl ?? "about:blank"; LoadImages(); Client?.OnPageFinished(this, Url); }
+        /// <summary>The page's images as loaded: a file: image shows if its file was there at load time.</summary>
+        public List<KeyValuePair<string, bool>> Images { get; } = new List<KeyValuePair<string, bool>>();
+        void LoadImages()
+        {
+            Images.Clear();
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(Data ?? "", "<img[^>]*?src=[\"']([^\"']*)", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+            {
+                var src = m.Groups[1].Value;
+                bool shown = !src.StartsWith("file:", StringComparison.OrdinalIgnoreCase) || System.IO.File.Exists("/" + System.Uri.UnescapeDataString(src.Substring(5)).TrimStart('/'));
+                Images.Add(new KeyValuePair<string, bool>(src, shown));
+            }
+        }
+        /// <summary>The page's text as a reader sees it: no head, styles, scripts or tags.</summary>
+        public string Text
+        {
+            get
+            {
+                var html = System.Text.RegularExpressions.Regex.Replace(Data ?? "", "<(head|style|script)[^>]*>.*?</\\1>", " ", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+                html = System.Text.RegularExpressions.Regex.Replace(html, "<[^>]*>", " ");
+                return System.Text.RegularExpressions.Regex.Replace(System.Net.WebUtility.HtmlDecode(html), "\\s+", " ").Trim();
+            }
+        }
         public void AddJavascriptInterface(Java.Lang.Object o, string name) { }
         public void EvaluateJavascript(string script, IValueCallback cb) { }
-        public void ClearCache(bool b) { } public void ClearHistory() { } public void StopLoading() { } public void Reload() { }
+        public void ClearCache(bool b) { } public void ClearHistory() { } public void StopLoading() { } public void Reload() { LoadImages(); Client?.OnPageFinished(this, Url); }
         public bool CanGoBack() { return false; } public void GoBack() { }
         public void SetInitialScale(int s) { }
         public void SetDownloadListener(IDownloadListener l) { }

@@ -29,6 +29,8 @@ namespace StandIn
         public static (IMenu menu, Action<IMenuItem> choose)? OpenMenu { get; set; }
         public static Func<Context, string, Java.Lang.Object> SystemServices { get; set; }
         public static Action<string> OpenUrl { get; set; }
+        /// <summary>Files handed to a viewer app (VIEW of a content: or file: uri): type, uri and the file behind it.</summary>
+        public static readonly List<string> Viewed = new List<string>();
         public static readonly object Gate = new object();
 
         public static Activity Top { get { lock (Gate) return Activities.LastOrDefault(); } }
@@ -73,6 +75,14 @@ namespace StandIn
             {
                 if (intent.Action == Intent.ActionView && intent.Data != null && (intent.Data.Scheme == "http" || intent.Data.Scheme == "https"))
                 { OpenUrl?.Invoke(intent.Data.ToString()); return; }
+                if (intent.Action == Intent.ActionView && intent.Data != null && (intent.Data.Scheme == "content" || intent.Data.Scheme == "file"))
+                {
+                    string uri = intent.Data.ToString(), path;
+                    if (!Android.Support.V4.Content.FileProvider.Files.TryGetValue(uri, out path)) path = intent.Data.Scheme == "file" ? uri.Substring(5) : null;
+                    var file = path != null && File.Exists(path) ? path + " (" + new FileInfo(path).Length + " bytes)" : "(no file)";
+                    lock (Gate) Viewed.Add(intent.Type + " " + uri + " " + file);
+                    return;
+                }
                 throw new ActivityNotFoundException("No activity found to handle " + intent);
             }
             Activity below;
@@ -453,6 +463,11 @@ namespace StandIn
             if (v is CompoundButton cb && cb.Checked) line.Append(" [checked]");
             if (v is Android.Support.Design.Widget.TextInputLayout til && !string.IsNullOrEmpty(til.Error)) line.Append(" error=\"").Append(til.Error).Append('"');
             if (v is Android.Webkit.WebView wv && wv.Url != null) line.Append(" url=").Append(wv.Url);
+            if (v is Android.Webkit.WebView page && page.Data != null)
+            {
+                line.Append(" text=\"").Append(page.Text).Append('"');
+                foreach (var img in page.Images) line.Append(" img=").Append(img.Key).Append(img.Value ? " [shown]" : " [broken]");
+            }
             if (v is Android.Support.V4.Widget.SwipeRefreshLayout sr && sr.Refreshing) line.Append(" [refreshing]");
             if (v.Selected) line.Append(" [selected]");
             if (!v.Enabled) line.Append(" [disabled]");

@@ -91,6 +91,9 @@ namespace Device
                     case "tap": OnUi(() => Tap(parts, false)); break;
                     case "longtap": OnUi(() => Tap(parts, true)); break;
                     case "type": OnUi(() => Type(parts[1], parts.Length > 2 ? parts[2] : "")); break;
+                    case "scroll": OnUi(() => Scroll(parts[1], parts.Length > 2 ? parts[2] : "down")); break;
+                    case "pull": OnUi(() => Pull(parts[1])); break;
+                    case "swipe": OnUi(() => Swipe(parts[1], parts.Length > 2 ? parts[2] : "")); break;
                     case "back": OnUi(Back); break;
                     case "menu": OnUi(() => Menu(parts[1])); break;
                     case "notification": OnUi(() => Notification(int.Parse(parts[1]))); break;
@@ -156,6 +159,35 @@ namespace Device
             var view = Find(id).OfType<TextView>().FirstOrDefault() ?? throw new InvalidOperationException("no text field #" + id + " on the screen");
             view.RequestFocus();
             view.Text = text;
+        }
+
+        static Android.Support.V7.Widget.RecyclerView List(string id)
+        {
+            return Find(id).OfType<Android.Support.V7.Widget.RecyclerView>().FirstOrDefault() ?? throw new InvalidOperationException("no list #" + id + " on the screen");
+        }
+
+        /// <summary>A finger scrolls the list to its end (down) or its top (up).</summary>
+        static void Scroll(string id, string direction)
+        {
+            List(id).Scroll(direction == "up" ? -1 : 1);
+        }
+
+        /// <summary>Pull-to-refresh: the finger drags the list to its top and on down; a disabled layout does not refresh.</summary>
+        static void Pull(string id)
+        {
+            var layout = Find(id).OfType<Android.Support.V4.Widget.SwipeRefreshLayout>().FirstOrDefault() ?? throw new InvalidOperationException("no pull-to-refresh #" + id + " on the screen");
+            foreach (var list in ViewTree.All(layout).OfType<Android.Support.V7.Widget.RecyclerView>().Where(l => l.IsShown)) list.Scroll(-1);
+            if (!layout.Enabled) throw new InvalidOperationException("pull-to-refresh #" + id + " is disabled");
+            layout.Pull();
+        }
+
+        /// <summary>Swipes the N-th row of the list left or right ("swipe ID N left").</summary>
+        static void Swipe(string id, string rest)
+        {
+            var args = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            int n = args.Length > 0 ? int.Parse(args[0]) : 1;
+            int direction = args.Length > 1 && args[1] == "right" ? Android.Support.V7.Widget.Helper.ItemTouchHelper.Right : Android.Support.V7.Widget.Helper.ItemTouchHelper.Left;
+            if (!List(id).SwipeRow(n - 1, direction)) throw new InvalidOperationException("row " + n + " of #" + id + " cannot be swiped");
         }
 
         static void Back()
@@ -313,6 +345,7 @@ namespace Device
                     notificationsShown = DeviceState.Notifications.Count;
                 }
                 foreach (var url in Browser) sb.AppendLine("[browser] " + url);
+                lock (DeviceState.Gate) { foreach (var file in DeviceState.Viewed) sb.AppendLine("[viewer] " + file); DeviceState.Viewed.Clear(); }
                 Browser.Clear();
                 if (Android.OS.Looper.LastError != null) { sb.AppendLine("[error] " + Android.OS.Looper.LastError.GetType().Name + ": " + Android.OS.Looper.LastError.Message); Android.OS.Looper.LastError = null; }
             });

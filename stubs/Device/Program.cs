@@ -10,6 +10,9 @@ namespace Device
 tap ID [N]              click the view with that id (the N-th match, e.g. the N-th list row)
 longtap ID [N]          long click
 type ID TEXT            set the text of an EditText (raises its text-changed handlers)
+scroll ID [down|up]     scroll the list to its end (load-more) or its top
+pull ID                 pull-to-refresh on that layout (the list is dragged to its top first)
+swipe ID N [left|right] swipe the N-th row of the list (e.g. swipe-to-delete)
 back                    the Back key
 menu ID                 choose an options/popup/drawer menu item
 notification N          tap the N-th notification (its PendingIntent)
