@@ -357,6 +357,7 @@ namespace Shared.Sydero
                             SearchQuery.Not(SearchQuery.Or(SearchQuery.HasGMailLabel("Social"), SearchQuery.HasGMailLabel("Promotions")))
                         )
                     )
+                        .Where(x => x.Id >= start.Id)
                         .OrderBy(x => x.Id)
                         .Take(limit)
                         .ToList();
@@ -366,7 +367,10 @@ namespace Shared.Sydero
 
                     // The UIDs are sorted ascending before Take, so the page holds the lowest UIDs
                     // at or above start, which are the messages right after the last synced one.
+                    // A start above the newest UID still matches the newest ("n:*" takes * as the
+                    // highest UID), so UIDs below start are dropped, as they are for Gmail.
                     return folder.Search(new UidSearchQuery(new UniqueIdRange(start, end)))
+                                .Where(x => x.Id >= start.Id)
                                 .OrderBy(x => x.Id)
                                 .Take(limit)
                                 .ToList();

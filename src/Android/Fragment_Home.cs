@@ -230,6 +230,8 @@ namespace Shared.Sydero.Android
         {
             if (list != null && list.Count > 0)
             {
+                // The background refresh may have stored and shown the same mails meanwhile.
+                mails.RemoveAll(x => x != null && list.Any(y => y.Uuid == x.Uuid));
                 mails.InsertRange(0, list);
                 SetMails();
             }
