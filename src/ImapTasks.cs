@@ -285,7 +285,9 @@ namespace Shared.Sydero
                 db.InsertorUpdateList_Attachment(filteredattachments,path);
                 db.InsertorUpdateList_Mail(curratedmail,path);
 
-                return curratedmail.Select(x => ObjectTypeHelper.ConvertToSMailTable(x)).ToList();
+                // Newest first, as the list shows them: the fetch gives ascending uids, and the
+                // list's last row must be the oldest for the next load-more to page below it.
+                return curratedmail.OrderByDescending(x => Convert.ToUInt32(x.Uid)).Select(x => ObjectTypeHelper.ConvertToSMailTable(x)).ToList();
             }
             catch (Exception ex)
             {
@@ -355,6 +357,7 @@ namespace Shared.Sydero
                             SearchQuery.Not(SearchQuery.Or(SearchQuery.HasGMailLabel("Social"), SearchQuery.HasGMailLabel("Promotions")))
                         )
                     )
+                        .Where(x => x.Id >= start.Id)
                         .OrderBy(x => x.Id)
                         .Take(limit)
                         .ToList();
@@ -364,7 +367,10 @@ namespace Shared.Sydero
 
                     // The UIDs are sorted ascending before Take, so the page holds the lowest UIDs
                     // at or above start, which are the messages right after the last synced one.
+                    // A start above the newest UID still matches the newest ("n:*" takes * as the
+                    // highest UID), so UIDs below start are dropped, as they are for Gmail.
                     return folder.Search(new UidSearchQuery(new UniqueIdRange(start, end)))
+                                .Where(x => x.Id >= start.Id)
                                 .OrderBy(x => x.Id)
                                 .Take(limit)
                                 .ToList();
@@ -491,7 +497,9 @@ namespace Shared.Sydero
                 db.InsertorUpdateList_Attachment(filteredattachments,path);
                 db.InsertorUpdateList_Mail(curratedmail,path);
 
-                return curratedmail.Select(x => ObjectTypeHelper.ConvertToSMailTable(x)).ToList();
+                // Newest first, as the list shows them: the fetch gives ascending uids, and the
+                // list's last row must be the oldest for the next load-more to page below it.
+                return curratedmail.OrderByDescending(x => Convert.ToUInt32(x.Uid)).Select(x => ObjectTypeHelper.ConvertToSMailTable(x)).ToList();
             }
             catch (Exception ex)
             {

@@ -35,6 +35,8 @@ namespace StandIn
         /// <summary>Intents the phone's own apps take (dialer, maps, mail, messaging), as the device started them.</summary>
         public static readonly List<string> SystemIntents = new List<string>();
         static readonly string[] SystemSchemes = { "tel", "geo", "mailto", "sms", "smsto" };
+        /// <summary>Files handed to a viewer app (VIEW of a content: or file: uri): type, uri and the file behind it.</summary>
+        public static readonly List<string> Viewed = new List<string>();
         public static readonly object Gate = new object();
         /// <summary>Share and send intents no app activity takes: the system's share sheet or SMS app got them.</summary>
         public static readonly List<Intent> Shares = new List<Intent>();
@@ -87,6 +89,14 @@ namespace StandIn
                 { lock (Gate) Shares.Add(intent); return; }
                 if (intent.Data != null && SystemSchemes.Contains(intent.Data.Scheme))
                 { lock (Gate) SystemIntents.Add(intent.ToString()); return; }
+                if (intent.Action == Intent.ActionView && intent.Data != null && (intent.Data.Scheme == "content" || intent.Data.Scheme == "file"))
+                {
+                    string uri = intent.Data.ToString(), path;
+                    if (!Android.Support.V4.Content.FileProvider.Files.TryGetValue(uri, out path)) path = intent.Data.Scheme == "file" ? uri.Substring(5) : null;
+                    var file = path != null && File.Exists(path) ? path + " (" + new FileInfo(path).Length + " bytes)" : "(no file)";
+                    lock (Gate) Viewed.Add(intent.Type + " " + uri + " " + file);
+                    return;
+                }
                 throw new ActivityNotFoundException("No activity found to handle " + intent);
             }
             Activity below;
@@ -460,15 +470,6 @@ namespace StandIn
 
         public static string IdName(int id) { return id == View.NoId ? null : Values.NameOf(id) ?? id.ToString(); }
 
-        /// <summary>The text a web view shows for its HTML: tags dropped, entities decoded, spaces collapsed, at most 400 characters.</summary>
-        public static string WebText(string html)
-        {
-            var text = System.Text.RegularExpressions.Regex.Replace(html, "<(script|style)[^>]*>.*?</\\1>", " ", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-            text = System.Text.RegularExpressions.Regex.Replace(text, "<[^>]*>", " ");
-            text = System.Text.RegularExpressions.Regex.Replace(System.Net.WebUtility.HtmlDecode(text), "\\s+", " ").Trim();
-            return text.Length > 400 ? text.Substring(0, 400) + "..." : text;
-        }
-
         /// <summary>An indented tree of the visible views: type, id, text, hint, state.</summary>
         public static void Print(StringBuilder sb, View v, int depth)
         {
@@ -488,7 +489,11 @@ namespace StandIn
             if (v is CompoundButton cb && cb.Checked) line.Append(" [checked]");
             if (v is Android.Support.Design.Widget.TextInputLayout til && !string.IsNullOrEmpty(til.Error)) line.Append(" error=\"").Append(til.Error).Append('"');
             if (v is Android.Webkit.WebView wv && wv.Url != null) line.Append(" url=").Append(wv.Url);
-            if (v is Android.Webkit.WebView wd && !string.IsNullOrEmpty(wd.Data)) line.Append(" text=\"").Append(WebText(wd.Data)).Append('"');
+            if (v is Android.Webkit.WebView page && page.Data != null)
+            {
+                line.Append(" text=\"").Append(page.Text).Append('"');
+                foreach (var img in page.Images) line.Append(" img=").Append(img.Key).Append(img.Value ? " [shown]" : " [broken]");
+            }
             if (v is Android.Support.V4.Widget.SwipeRefreshLayout sr && sr.Refreshing) line.Append(" [refreshing]");
             if (v.Selected) line.Append(" [selected]");
             if (!v.Enabled) line.Append(" [disabled]");
