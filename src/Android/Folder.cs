@@ -287,6 +287,7 @@ namespace Shared.Sydero.Android
                     var createtable_deleteoffline = sqlite.CreateTable_OfflineDelete(path);
 
                     var createtable_traceevents = sqlite.CreateTable_TraceEvent(path);
+                    var createtable_uidlookup = sqlite.CreateTable_UidLookUp(path);
                 }
                 else
                 {

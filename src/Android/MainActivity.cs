@@ -46,7 +46,8 @@ namespace Shared.Sydero.Android
 
             Folder.Init_DB_Common(this);
             LanguageConstants.GetLabels(Utility.GetSavedReference(this, "Language_Key", LanguageConstants.Language_English));
-            App.InitLogin();
+            // A restart (after switching or removing an account) reloads every account from the store.
+            App.InitLoginChanged();
             new InternalDBOperations(this).PerformOSSpecific(Folder.OldVersion_Common);
 
             var filter = new IntentFilter();

@@ -453,6 +453,7 @@ namespace StandIn
             if (v is CompoundButton cb && cb.Checked) line.Append(" [checked]");
             if (v is Android.Support.Design.Widget.TextInputLayout til && !string.IsNullOrEmpty(til.Error)) line.Append(" error=\"").Append(til.Error).Append('"');
             if (v is Android.Webkit.WebView wv && wv.Url != null) line.Append(" url=").Append(wv.Url);
+            if (v is Android.Webkit.WebView page && !string.IsNullOrEmpty(page.Data)) line.Append(" text=\"").Append(PageText(page.Data)).Append('"');
             if (v is Android.Support.V4.Widget.SwipeRefreshLayout sr && sr.Refreshing) line.Append(" [refreshing]");
             if (v.Selected) line.Append(" [selected]");
             if (!v.Enabled) line.Append(" [disabled]");
@@ -460,6 +461,14 @@ namespace StandIn
             if (!boring) sb.AppendLine(line.ToString());
             if (v is ViewGroup g)
                 foreach (var c in g.Children.ToArray()) Print(sb, c, boring ? depth : depth + 1);
+        }
+
+        /// <summary>The text a page shows (tags, scripts and styles left out), its first 300 characters.</summary>
+        static string PageText(string html)
+        {
+            var text = System.Text.RegularExpressions.Regex.Replace(html, "<(script|style|head)[^>]*>.*?</\\1>|<[^>]+>", " ", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            text = System.Text.RegularExpressions.Regex.Replace(System.Net.WebUtility.HtmlDecode(text), "\\s+", " ").Trim();
+            return text.Length > 300 ? text.Substring(0, 300) + "..." : text;
         }
     }
 }

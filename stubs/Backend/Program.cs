@@ -8,7 +8,8 @@
 // WONDERMAIL_BUSINESSES / WONDERMAIL_LINKS (directory and links feed, default businesses.json / links.json next to
 // the program, copied there from this folder). Listens on 127.0.0.1 only, for every host name of stubs/hosts (one
 // certificate), and routes by path: the app's backend under /w-app-backend/api, the push backend under
-// /push-backend/api, Google sign-in at its own paths (Google.cs), the SMS mail links at /inbox/{key}.
+// /push-backend/api, Google sign-in at its own paths (Google.cs), the SMS mail links at /inbox/{key}; Gmail's IMAP
+// server in front of Dovecot (GmailImap.cs).
 // Each area is one file with a static Map method: Otp.cs, Users.cs, MailSend.cs, Businesses.cs, Links.cs, Push.cs, Google.cs.
 using System.Net;
 using System.Security.Cryptography.X509Certificates;
@@ -27,6 +28,10 @@ var cert = X509Certificate2.CreateFromPemFile(Env("WONDERMAIL_TLS_CERT", Path.Co
                                               Env("WONDERMAIL_TLS_KEY", Path.Combine(state, "tls", "server.key")));
 var crlFile = Env("WONDERMAIL_CA_CRL", Path.Combine(state, "tls", "ca.crl"));
 int httpsPort = int.Parse(Env("WONDERMAIL_HTTPS_PORT", "443")), httpPort = int.Parse(Env("WONDERMAIL_HTTP_PORT", "80"));
+
+var gmailImap = Env("WONDERMAIL_GMAIL_IMAP", "127.0.0.2:993");
+if (gmailImap != "off")
+    GmailImap.Start(cert, IPEndPoint.Parse(gmailImap), IPEndPoint.Parse(Env("WONDERMAIL_GMAIL_IMAP_UPSTREAM", "127.0.0.1:143")));
 
 var builder = WebApplication.CreateBuilder(args);
 builder.Logging.SetMinimumLevel(LogLevel.Warning);

@@ -27,7 +27,53 @@ namespace Device
             DeviceState.AppAssembly = app;
             DeviceState.PackageName = ManifestPackage(app);
             DeviceState.SystemServices = Services;
-            DeviceState.OpenUrl = url => Browser.Add(url);
+            DeviceState.OpenUrl = Browse;
+        }
+
+        static readonly System.Net.Http.HttpClient Web = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { AllowAutoRedirect = false }) { Timeout = TimeSpan.FromSeconds(30) };
+
+        /// <summary>
+        /// The browser: fetches the page and follows redirects; a redirect to a scheme one of the app's
+        /// activities filters for (an OAuth redirect) goes to that activity. A page is printed as its
+        /// text and its links (absolute, to be opened with `open URL`).
+        /// </summary>
+        void Browse(string url)
+        {
+            Browser.Add(url);
+            try
+            {
+                for (int hops = 0; hops < 10; hops++)
+                {
+                    using var response = Web.GetAsync(url).Result;
+                    var location = response.Headers.Location;
+                    if ((int)response.StatusCode / 100 == 3 && location != null)
+                    {
+                        url = (location.IsAbsoluteUri ? location : new System.Uri(new System.Uri(url), location)).OriginalString;
+                        Browser.Add("  -> " + url);
+                        if (!url.StartsWith("http:") && !url.StartsWith("https:"))
+                        {
+                            var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(url)).AddCategory(Intent.CategoryBrowsable);
+                            if (DeviceState.Resolve(intent) == null) { Browser.Add("  (no app takes " + url + ")"); return; }
+                            DeviceState.StartActivity(DeviceState.Application, intent, -1);
+                            return;
+                        }
+                        continue;
+                    }
+                    var html = response.Content.ReadAsStringAsync().Result;
+                    Browser.Add("  " + (int)response.StatusCode + " " + PageText(html));
+                    int n = 0;
+                    foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(html, "<a\\s[^>]*href=\"([^\"]*)\"[^>]*>(.*?)</a>", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+                        Browser.Add("  link " + (++n) + ": " + PageText(m.Groups[2].Value) + " " + new System.Uri(new System.Uri(url), System.Net.WebUtility.HtmlDecode(m.Groups[1].Value)).AbsoluteUri);
+                    return;
+                }
+            }
+            catch (Exception e) { Browser.Add("  (page not loaded: " + ((e as AggregateException)?.InnerException ?? e).Message + ")"); }
+        }
+
+        static string PageText(string html)
+        {
+            var text = System.Text.RegularExpressions.Regex.Replace(html, "<(script|style|title)[^>]*>.*?</\\1>|<[^>]+>", " ", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            return System.Text.RegularExpressions.Regex.Replace(System.Net.WebUtility.HtmlDecode(text), "\\s+", " ").Trim();
         }
 
         /// <summary>The package name the app's embedded manifest gives.</summary>
@@ -250,10 +296,11 @@ namespace Device
             }
         }
 
-        /// <summary>A link opened from outside the app goes to the activity whose filter takes it.</summary>
-        static void Open(string url)
+        /// <summary>A link opened from outside the app goes to the activity whose filter takes it, else (http, https) to the browser.</summary>
+        void Open(string url)
         {
             var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(url)).AddCategory(Intent.CategoryBrowsable);
+            if (DeviceState.Resolve(intent) == null && (url.StartsWith("http:") || url.StartsWith("https:"))) { DeviceState.OpenUrl(url); return; }
             if (DeviceState.Resolve(intent) == null) throw new InvalidOperationException("no activity takes " + url);
             DeviceState.StartActivity(DeviceState.Application, intent, -1);
         }
