@@ -56,12 +56,12 @@ namespace Tests
             Assert.Contains("#BankName \"HDFC Bank\"", accounts);
             Assert.Contains("#Account \"XX1234\"", accounts);
             Assert.Contains("#Account \"XX9876\"", accounts);
+            Assert.Contains("#CardNo \"XX6778\"", accounts);
             var travel = device.Run("tap TRAVEL & TICKETS");
             Assert.Contains("4512367890", travel);
             Assert.Contains("K7XQ2P", travel);
             var dues = device.Run("tap PAYMENTS DUE");
             Assert.Contains("Rs 599.00", dues);
-            Assert.Contains("Rs 12,340.00", dues);
             Assert.Contains("405-1234567-8901234", device.Run("tap ORDER DELIVERIES"));
             var offers = device.Run("tap OFFERS & DISCOUNTS");
             Assert.Contains("Flat 40% off", offers);
@@ -206,7 +206,7 @@ namespace Tests
             string Type(string start) { return cards.Single(c => c.Full.StartsWith(start)).Type; }
             Assert.Equal("CARD_BANKING", Type("Rs.1,250.00 debited"));
             Assert.Equal("CARD_BILLS", Type("Your Jio bill"));
-            Assert.Equal("CARD_BILLS", Type("Your HDFC Bank Credit Card bill"));
+            Assert.Equal("CARD_CREDIT", Type("Your HDFC Bank Credit Card bill"));
             Assert.Equal("CARD_TRAINS", Type("PNR 4512367890"));
             Assert.Equal("CARD_FLIGHTS", Type("Booking confirmed. Flight 6E"));
             Assert.Equal("CARD_OFFERS", Type("End of season sale"));

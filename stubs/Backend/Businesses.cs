@@ -45,7 +45,8 @@ public static class Businesses
     static IEnumerable<string> Problems(Entry b)
     {
         if (!BTypes.Contains(b.BType)) yield return b.OrgId + ": BType " + b.BType;
-        if (!BSTypes.Contains(b.BSType)) yield return b.OrgId + ": BSType " + b.BSType;
+        // A card rule's owner may name its card cover instead (the app reads BSType as the cover of its SMS cards).
+        if (!BSTypes.Contains(b.BSType) && !Covers.Contains(b.BSType)) yield return b.OrgId + ": BSType " + b.BSType;
         if (!Covers.Contains(b.Cover) && !Regex.IsMatch(b.Cover, "^#[0-9A-Fa-f]{6}$")) yield return b.OrgId + ": Cover " + b.Cover;
         foreach (var l in b.Links ?? []) if (!GSTypes.Contains(l.Kind)) yield return b.OrgId + ": link kind " + l.Kind;
         if (b.Special == null) yield break;
