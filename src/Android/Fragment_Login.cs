@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Android.Content;
 using Android.OS;
 using Android.Support.Design.Widget;
 using Android.Views;
-using Android.Views.InputMethods;
 using Android.Widget;
 using Shared.Sydero.Android.Utilities;
 
@@ -288,8 +286,7 @@ namespace Shared.Sydero.Android
 
         public void hidekeyboard()
         {
-            var imm = (InputMethodManager)Activity.GetSystemService(Context.InputMethodService);
-            imm.HideSoftInputFromWindow(view.WindowToken, HideSoftInputFlags.None);
+            backHandlerInterface.ShowHideKeyBoard(false);
         }
     }
 }

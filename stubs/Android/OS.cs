@@ -31,8 +31,6 @@ namespace Android.OS
 
         public static bool IsUiThread { get { return main != null && Thread.CurrentThread == main.thread; } }
 
-        public Thread Thread_ { get { return thread; } }
-
         void Start()
         {
             thread = new Thread(() =>

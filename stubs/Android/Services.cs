@@ -255,14 +255,12 @@ namespace Android.Webkit
             }
         }
         /// <summary>The page's text as a reader sees it: no head, styles, scripts or tags.</summary>
-        public string Text
+        public string Text { get { return PlainText(Data); } }
+        public static string PlainText(string html)
         {
-            get
-            {
-                var html = System.Text.RegularExpressions.Regex.Replace(Data ?? "", "<(head|style|script)[^>]*>.*?</\\1>", " ", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
-                html = System.Text.RegularExpressions.Regex.Replace(html, "<[^>]*>", " ");
-                return System.Text.RegularExpressions.Regex.Replace(System.Net.WebUtility.HtmlDecode(html), "\\s+", " ").Trim();
-            }
+            html = System.Text.RegularExpressions.Regex.Replace(html ?? "", "<(head|style|script)[^>]*>.*?</\\1>", " ", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+            html = System.Text.RegularExpressions.Regex.Replace(html, "<[^>]*>", " ");
+            return System.Text.RegularExpressions.Regex.Replace(System.Net.WebUtility.HtmlDecode(html), "\\s+", " ").Trim();
         }
         public void AddJavascriptInterface(Java.Lang.Object o, string name) { }
         public void EvaluateJavascript(string script, IValueCallback cb) { }

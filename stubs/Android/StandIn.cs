@@ -203,15 +203,6 @@ namespace StandIn
             });
         }
 
-        /// <summary>Forgets everything of a previous run, for a fresh start in the same process.</summary>
-        public static void Reset()
-        {
-            lock (Gate) { Activities.Clear(); Dialogs.Clear(); Toasts.Clear(); Receivers.Clear(); Snack = null; OpenMenu = null; Shares.Clear(); }
-            Notifications.Clear();
-            SharedPreferences.Forget();
-            Application = null;
-        }
-
         public static readonly List<Android.App.Notification> Notifications = new List<Android.App.Notification>();
     }
 

@@ -149,7 +149,6 @@ namespace Android.Widget
         public string Hint { get; set; }
         public Java.Lang.ICharSequence HintFormatted { get { return Hint == null ? null : new Java.Lang.String(Hint); } set { Hint = value?.ToString(); } }
         public string Error { get; set; }
-        public int InputType_ { get; set; }
         public Android.Text.InputTypes InputType { get; set; }
         public GravityFlags Gravity { get; set; }
         public float TextSize { get; set; } = 14f;

@@ -60,20 +60,14 @@ namespace Device
                         continue;
                     }
                     var html = response.Content.ReadAsStringAsync().Result;
-                    Browser.Add("  " + (int)response.StatusCode + " " + PageText(html));
+                    Browser.Add("  " + (int)response.StatusCode + " " + Android.Webkit.WebView.PlainText(html));
                     int n = 0;
                     foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(html, "<a\\s[^>]*href=\"([^\"]*)\"[^>]*>(.*?)</a>", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase))
-                        Browser.Add("  link " + (++n) + ": " + PageText(m.Groups[2].Value) + " " + new System.Uri(new System.Uri(url), System.Net.WebUtility.HtmlDecode(m.Groups[1].Value)).AbsoluteUri);
+                        Browser.Add("  link " + (++n) + ": " + Android.Webkit.WebView.PlainText(m.Groups[2].Value) + " " + new System.Uri(new System.Uri(url), System.Net.WebUtility.HtmlDecode(m.Groups[1].Value)).AbsoluteUri);
                     return;
                 }
             }
             catch (Exception e) { Browser.Add("  (page not loaded: " + ((e as AggregateException)?.InnerException ?? e).Message + ")"); }
-        }
-
-        static string PageText(string html)
-        {
-            var text = System.Text.RegularExpressions.Regex.Replace(html, "<(script|style|title)[^>]*>.*?</\\1>|<[^>]+>", " ", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-            return System.Text.RegularExpressions.Regex.Replace(System.Net.WebUtility.HtmlDecode(text), "\\s+", " ").Trim();
         }
 
         /// <summary>The package name the app's embedded manifest gives.</summary>
