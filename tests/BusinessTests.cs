@@ -173,6 +173,51 @@ namespace Tests
             Assert.Contains("[SendMail]", device.Run("menu menu_email"));
         }
 
+        /// <summary>The sample SMS and a linked Gmail holding a mail of Practo, a business with mail but no SMS.</summary>
+        static DeviceSession WithPractoMail()
+        {
+            var dir = Accounts.SignedIn("Asha Rao");
+            Accounts.WriteInbox(dir, Accounts.SampleInbox());
+            var gmail = Accounts.NewGmail();
+            Accounts.StoreGmail(dir, gmail);
+            Accounts.DeliverFrom("Practo <care@practo.com>", gmail, "Your appointment");
+            var device = new DeviceSession(dir);
+            Accounts.Until(device, s => Accounts.StoredMails(dir, gmail).Count > 0);
+            Until(device, "tap Dashboard", "#txtname \"Practo\"");
+            device.Run("tap HEALTH");
+            return device;
+        }
+
+        /// <summary>Back from a business's mail returns to that business's detail, not to the Home tab.</summary>
+        [Fact]
+        public void BackFromABusinessMailReturnsToItsDetail()
+        {
+            using var device = WithPractoMail();
+            Until(device, "tap b_label_layout 1", "#subject \"Your appointment\"");
+            Assert.Contains("Fragment_BusinessMailDetail", device.Run("tap subject 1"));
+            var back = device.Run("back");
+            Assert.Contains("Fragment_BusinessDetail", back);
+            Assert.Contains("#mGTitle \"Practo\"", back);
+            Assert.Contains("tab=\"Dashboard\" [selected]", back);
+        }
+
+        /// <summary>The SMS, OFFERS and FILES tabs of a business show their list or their empty notice.</summary>
+        [Fact]
+        public void BusinessTabsShowTheirListsOrEmptyNotices()
+        {
+            using var device = WithPractoMail();
+            Until(device, "tap b_label_layout 1", "tab=\"SMS\"");
+            Assert.Contains("#title \"No SMS found from Practo\"", Until(device, "tap SMS", "#title"));
+            device.Run("back");
+            device.Run("tap ECOMMERCE");
+            Until(device, "tap b_label_layout 2", "#mGTitle \"Myntra\"");
+            Assert.Contains("#body \"End of season sale!", Until(device, "tap OFFERS", "#body"));
+            device.Run("back");
+            Until(device, "tap b_label_layout 1", "#mGTitle \"Amazon\"");
+            Assert.Contains("#title \"No files to show from Amazon\"", Until(device, "tap FILES", "No files"));
+            Assert.Contains("#title \"No Offers found from Amazon\"", Until(device, "tap OFFERS", "No Offers"));
+        }
+
         /// <summary>Empty state: with no SMS at all the insights show no tabs and no cards.</summary>
         [Fact]
         public void NoSmsShowsNoInsights()

@@ -200,7 +200,7 @@ namespace Tests
             using var device = SignedIn();
             var home = device.StartScreen;
             Assert.Contains("fragments: Fragment_Home", home);
-            Assert.Equal("#home_summary \"Inbox: 25 (25 unread)\"", System.Text.RegularExpressions.Regex.Match(home, "#home_summary \"[^\"]*\"").Value);
+            Assert.Equal("#home_summary \"Inbox: 25\"", System.Text.RegularExpressions.Regex.Match(home, "#home_summary \"[^\"]*\"").Value);
             Assert.Equal(Accounts.Subjects(mailbox.Login).Take(5), Accounts.Rows(home));
         }
 

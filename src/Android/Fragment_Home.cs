@@ -199,10 +199,7 @@ namespace Shared.Sydero.Android
                 return;
             }
             var stored = mails.Where(x => x != null).ToList();
-            int unread = stored.Count(x => !x.IsRead);
-            summary.Text = unread > 0
-                ? string.Format("{0}: {1} ({2} unread)", LanguageConstants.Label_Inbox, stored.Count, unread)
-                : string.Format("{0}: {1}", LanguageConstants.Label_Inbox, stored.Count);
+            summary.Text = string.Format("{0}: {1}", LanguageConstants.Label_Inbox, stored.Count);
             latest = stored.Take(LatestCount).ToList();
             if (latest.Count < 1)
             {

@@ -384,17 +384,13 @@ namespace Shared.Sydero.Android
             if (current != null)
             {
                 SetTitle(current.GetTitle());
-                var tab = tabs.GetTabAt((int)TabOf(current));
+                // Only a tab's own screen selects its tab; any other screen popped back to stays.
+                HomeTabs home;
+                var tab = Enum.TryParse(current.Tag, out home) ? tabs.GetTabAt((int)home) : null;
                 if (tab != null && !tab.IsSelected)
                     tab.Select();
             }
             InvalidateOptionsMenu();
-        }
-
-        static HomeTabs TabOf(BaseFragment fragment)
-        {
-            HomeTabs tab;
-            return Enum.TryParse(fragment.Tag, out tab) ? tab : HomeTabs.Home;
         }
 
         public void SetTitle(string title)

@@ -92,7 +92,9 @@ namespace Android.Support.V4.App
                 View = OnCreateView(LayoutInflater, container, null);
                 if (View != null)
                 {
-                    if (container != null) container.AddView(View);
+                    // A pager shows only its current page; other pages' views wait until they are selected.
+                    if (container is global::Android.Support.V4.View.ViewPager pager) pager.Place(this);
+                    else if (container != null) container.AddView(View);
                     OnViewCreated(View, null);
                 }
                 OnActivityCreated(null);

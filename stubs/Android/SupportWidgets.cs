@@ -335,8 +335,13 @@ namespace Android.Support.V4.View
             adapter.StartUpdate(this);
             currentItem = adapter.InstantiateItem(this, current);
             if (currentItem is Android.Views.View v && v.Parent == null) AddView(v);
+            else if (currentItem is Android.Support.V4.App.Fragment f) Place(f);
             adapter.SetPrimaryItem(this, current, currentItem);
             adapter.FinishUpdate(this);
+        }
+        internal void Place(Android.Support.V4.App.Fragment page)
+        {
+            if (page == currentItem && page.View != null && page.View.Parent == null) AddView(page.View);
         }
         public virtual bool OnInterceptTouchEvent_(MotionEvent e) { return false; }
         public partial interface IOnPageChangeListener { void OnPageScrollStateChanged(int state); void OnPageScrolled(int position, float offset, int offsetPixels); void OnPageSelected(int position); }
