@@ -375,8 +375,8 @@ namespace Android.Support.V4.App
         {
             if (!pages.TryGetValue(position, out var f)) pages[position] = f = GetItem(position);
             if (container.Id == Android.Views.View.NoId) container.Id = Android.Views.View.GenerateViewId();
+            // The pager places the page's view (ViewPager.Place), now or when the view is made.
             if (!f.IsAdded) manager.BeginTransaction().Add(container.Id, f, "android:switcher:" + container.Id + ":" + position).Commit();
-            else if (f.View != null && f.View.Parent == null) container.AddView(f.View);
             return f;
         }
         public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object obj)
