@@ -377,8 +377,11 @@ namespace Shared.Sydero.Android
 						}
 						break;
 					}
-				}else
+				}else{
+					vh.Icon1.SetImageResource (Resource.Drawable.ic_email_white_24dp);
+					vh.Icon3.SetImageResource (Resource.Drawable.ic_sms_green);
 					vh.subtitle_layout.Visibility = ViewStates.Gone;
+				}
 			} else {
 				
 				var vh = holder as MailBusinessAdapterViewHolder;
