@@ -220,7 +220,7 @@ namespace Shared.Sydero.Android
             input_cpass.Visibility = ViewStates.Gone;
 
             // Capitalizes the first letter of each word.
-            input_pass.InputType = global::Android.Text.InputTypes.TextFlagCapWords;
+            input_pass.InputType = global::Android.Text.InputTypes.ClassText | global::Android.Text.InputTypes.TextFlagCapWords;
             card_Button.Click += delegate
             {
                 if (!string.IsNullOrEmpty(input_pass.Text))
