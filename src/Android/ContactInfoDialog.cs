@@ -19,6 +19,8 @@ namespace Shared.Sydero.Android
         private Typeface tfawesome;
         private Dialog builder;
         private View popup;
+        private bool cancelBound;
+        private EventHandler confirmHandler;
 
         public ContactInfoDialog(Activity context)
         {
@@ -67,13 +69,18 @@ namespace Shared.Sydero.Android
             text_cancel.SetBackgroundColor(Color.ParseColor(ColorHelper.Color_Purple));
             text_confirm.SetBackgroundColor(Color.ParseColor(ColorHelper.Color_Pink));
 
-            // The cancel handler and click_confirm are added on every call, so repeated calls
-            // accumulate handlers.
-            text_cancel.Click += (object ob , EventArgs se) => {
-                DismissDialog();
-            };
+            // The cancel handler is added once, and click_confirm replaces the previous confirm
+            // handler on every call.
+            if (!cancelBound) {
+                text_cancel.Click += (object ob , EventArgs se) => {
+                    DismissDialog();
+                };
+                cancelBound = true;
+            }
 
             // Confirm does not dismiss the dialog. The caller's handler must close it if needed.
+            if (confirmHandler != null) text_confirm.Click -= confirmHandler;
+            confirmHandler = click_confirm;
             text_confirm.Click += click_confirm;
 
             builder.SetContentView(popup);
