@@ -74,7 +74,10 @@ namespace Shared.Sydero.Android
         {
             if (cont != null && !cont.IsDetached)
             {
-                cont.Contacts(_distinct);
+                if (this.result == "Success")
+                    cont.Contacts(_distinct);
+                else if (cont.CompatActivity != null)
+                    Toast.MakeText(cont.CompatActivity, this.result, ToastLength.Short).Show();
             }
             // The spinner is stopped even if the fragment has detached or loading failed.
             swipeRefreshLayout.Refreshing = false;
