@@ -31,9 +31,9 @@ namespace Shared.Sydero.Android
             try
             {
                 var db = new MailSqlite();
-                // A null filter does not equal String.Empty, so it reaches ToLower and throws. The
-                // error lands in result and the list handed back stays empty.
-                if (filter != String.Empty)
+                // A null or empty filter loads every contact. Any error lands in result and the list
+                // handed back stays empty.
+                if (!String.IsNullOrEmpty(filter))
                 {
                     filter = filter.ToLower();
                     contacts = db.GetList_Contact(Folder.DataBasePath_Accounts_User()).Where(x => ((x.Name != null && x.Name.ToLower().Contains(filter))
@@ -47,6 +47,7 @@ namespace Shared.Sydero.Android
             catch (System.Exception ex)
             {
                 result = ex.Message;
+                global::Android.Util.Log.Error("ContactTaskLocal", ex.ToString());
             }
             return null;
         }
@@ -57,6 +58,10 @@ namespace Shared.Sydero.Android
             if (cont != null && !cont.IsDetached)
             {
                 cont.Contacts(contacts);
+                if (this.result != null && cont.Activity != null)
+                {
+                    global::Android.Widget.Toast.MakeText(cont.Activity, this.result, global::Android.Widget.ToastLength.Long).Show();
+                }
             }
         }
     }
