@@ -104,7 +104,7 @@ namespace Tests
             Assert.Contains("Html body with picture", mail);
             var file = Path.Combine(device.DataDir, "sdcard/Wondermail/inline/pic.png");
             Assert.Equal(Accounts.Png, File.ReadAllBytes(file));
-            Assert.Contains("img=file:/" + file + " [shown]", mail);
+            Assert.Contains("img=file://" + file + " [shown]", mail);
         }
 
         /// <summary>M3: Download writes the file, notifies, and the notification opens it in a viewer.</summary>

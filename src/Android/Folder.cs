@@ -24,7 +24,7 @@ namespace Shared.Sydero.Android
 
         public static string OldVersion_UserSpecific { get; set; }
 
-        public static readonly string Folder_Inline_File = $"file:/{GetExternal()}/inline/";
+        public static readonly string Folder_Inline_File = $"file://{GetExternal()}/inline/";
 
         public static void CreateDirectory(string mediaStorageDir)
         {
