@@ -481,7 +481,7 @@ namespace Shared.Sydero.Android
             if (isadded)
             {
                 model_inbox.Mails.Add(null);
-                adapter.NotifyItemInserted(model_inbox.Mails.Count);
+                adapter.NotifyItemInserted(model_inbox.Mails.Count - 1);
             }
             else
             {
