@@ -527,13 +527,13 @@ namespace Shared.Sydero.Android
             var id = item.ItemId;
             if (id == Resource.Id.menu_call)
             {
-                // The menu item is hidden when Numbers is empty, so this branch only runs with at
-                // least one number. Two or more numbers open a chooser sheet.
+                // The menu item is hidden once Numbers is loaded empty, and with no numbers nothing
+                // happens. Two or more numbers open a chooser sheet.
                 if (Numbers.Count>1)
                 {
                     showBottomSheetDialogGeneric(Numbers, Resource.Drawable.call_icon, Type_Call);
                 }
-                else
+                else if (Numbers.Count > 0)
                 {
                     var num = Numbers.FirstOrDefault().TValue;
                     HandleClick(num, Type_Call);
@@ -548,7 +548,7 @@ namespace Shared.Sydero.Android
                 {
                     showBottomSheetDialogGeneric(Emails, Resource.Drawable.mail_icon, Type_Email);
                 }
-                else
+                else if (Emails.Count > 0)
                 {
                     var num = Emails.FirstOrDefault().TValue;
                     HandleClick(num, Type_Email);
