@@ -218,14 +218,13 @@ namespace Shared.Sydero.Android
 
 		private void Attach_bt_Click(object sender, EventArgs e)
 		{
-			// Both checks run in sequence, so a collapsed sheet is expanded and then at once
-			// collapsed again, and a click never leaves it expanded.
+			// A click toggles the sheet: a collapsed sheet is expanded and an expanded one is
+			// collapsed.
 			if (bottomSheetBehavior.State == BottomSheetBehavior.StateCollapsed)
 			{
 				bottomSheetBehavior.State = BottomSheetBehavior.StateExpanded;
 			}
-
-			if (bottomSheetBehavior.State == BottomSheetBehavior.StateExpanded)
+			else if (bottomSheetBehavior.State == BottomSheetBehavior.StateExpanded)
 			{
 				bottomSheetBehavior.State = BottomSheetBehavior.StateCollapsed;
 			}

@@ -222,7 +222,7 @@ namespace Shared.Sydero.Android
             {
                 bottomSheetBehavior.State = BottomSheetBehavior.StateExpanded;
             }
-            if (bottomSheetBehavior.State == BottomSheetBehavior.StateExpanded)
+            else if (bottomSheetBehavior.State == BottomSheetBehavior.StateExpanded)
             {
                 bottomSheetBehavior.State = BottomSheetBehavior.StateCollapsed;
             }
