@@ -68,6 +68,11 @@ namespace Shared.Sydero.Android
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
+            if (Arguments != null)
+            {
+                Title = Arguments.GetString("Title");
+                Address = Arguments.GetString("Address");
+            }
             // Inflated once and cached, as in the folder list, so back navigation keeps the view.
             if (View == null)
             {
@@ -85,14 +90,21 @@ namespace Shared.Sydero.Android
             }
             return View;
         }
+        public Fragment_Personal()
+        {
+        }
         /// <summary>
-        /// Title and Address come through this constructor rather than arguments, so they are not
-        /// restored if the system recreates the fragment.
+        /// Title and Address are also kept in the arguments, so they are restored if the system
+        /// recreates the fragment.
         /// </summary>
         public Fragment_Personal(string Title, string Address)
         {
             this.Title = Title;
             this.Address = Address;
+            var args = new Bundle();
+            args.PutString("Title", Title);
+            args.PutString("Address", Address);
+            Arguments = args;
         }
         void Init()
         {

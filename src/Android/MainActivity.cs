@@ -400,11 +400,11 @@ namespace Shared.Sydero.Android
         }
 
         /// <summary>
-        /// Passes the values to the fragment as its arguments and returns the same fragment.
+        /// Adds the values to the fragment's arguments and returns the same fragment.
         /// </summary>
         public BaseFragment GetFragment(BaseFragment fragment, IDictionary<string, object> keyValuePairs)
         {
-            var bundle = new Bundle();
+            var bundle = fragment.Arguments ?? new Bundle();
             if (keyValuePairs != null)
             {
                 foreach (var pair in keyValuePairs)
