@@ -19,7 +19,7 @@ namespace Shared.Sydero.Android
         private OfflineSend message;
         protected override void OnPreExecute()
         {
-            // The send button stays disabled until Navigate runs, so a second tap cannot queue the
+            // The send button stays disabled until the task finishes, so a second tap cannot queue the
             // same message twice.
             action2.Enabled = false;
             if (context is SendMail)
@@ -90,8 +90,14 @@ namespace Shared.Sydero.Android
         }
         protected override void OnPostExecute(Java.Lang.Object result)
         {
-            // Navigate runs whatever result was stored, so the toast and the send task follow a
-            // failed save as well.
+            // Navigate runs only when the message was stored; otherwise the button is re-enabled
+            // and the error is shown.
+            if (this.result != "Success")
+            {
+                action2.Enabled = true;
+                Toast.MakeText(context, this.result, ToastLength.Short).Show();
+                return;
+            }
             Navigate();
         }
     }
