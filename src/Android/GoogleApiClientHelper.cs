@@ -13,6 +13,7 @@ using Android.Preferences;
 using Shared.Sydero.Android;
 using Android.Provider;
 using Java.Util.Concurrent;
+using System.Globalization;
 
 namespace Shared.Sydero.Android
 {
@@ -109,7 +110,7 @@ namespace Shared.Sydero.Android
                                         });
                                     }
                                     else
-                                    if (x.Result != null)
+                                    if (!x.IsCanceled)
                                     {
                                         var location = x.Result;
                                         if (location != null)
@@ -119,7 +120,7 @@ namespace Shared.Sydero.Android
                                             var coordinates = new GPSCoordinates(lat, lng);
                                             if (!issilent)
                                             {
-                                                ShareLocation(LanguageConstants.Share_Loc_Mail_Sub, GetMapImage(coordinates), coordinates);
+                                                context.Activity.RunOnUiThread(() => ShareLocation(LanguageConstants.Share_Loc_Mail_Sub, GetMapImage(coordinates), coordinates));
                                             }
                                             else
                                             {
@@ -128,7 +129,7 @@ namespace Shared.Sydero.Android
                                         }
                                         else
                                         {
-                                            this.StartTracking();
+                                            context.Activity.RunOnUiThread(() => this.StartTracking());
                                         }
                                     }
                                     else
@@ -207,7 +208,7 @@ namespace Shared.Sydero.Android
         /// </summary>
         public string GetMapImage(GPSCoordinates coordinates)
         {
-            var latlng = string.Format("{0},{1}", coordinates.latitude, coordinates.longitude);
+            var latlng = string.Format(CultureInfo.InvariantCulture, "{0},{1}", coordinates.latitude, coordinates.longitude);
             string url = "<a href='https://www.google.com/maps/search/?api=1&query={0}' style='width:100%;padding:0;margin:0;box-sizing:border-box;position:relative;box-shadow:0 4px 8px 0 rgba(0,0,0,0.2);text-decoration:none;outline:none;cursor:pointer;'>\n" +
                 "<img src='https://maps.googleapis.com/maps/api/staticmap?center={0}&markers=color:red%7Clabel:%7C{0}&zoom=16&size=400x800&key=YOUR_GOOGLE_MAPS_API_KEY' style='width:100%;display:block;'/>\n" +
                 "</a>";
