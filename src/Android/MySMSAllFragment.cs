@@ -235,6 +235,8 @@ namespace Shared.Sydero.Android
 				// tap time.
 				options.Click += delegate (object o, EventArgs s)
 				{
+					if (BankCard == null)
+						return;
 					PopupMenu popup = new PopupMenu(Activity, options);
 					// The "View SMS" item (id 0) is offered only to test users on the bank and
 					// credit cards. On the other cards it is always offered.
@@ -323,6 +325,8 @@ namespace Shared.Sydero.Android
 
 				options.Click += delegate (object o, EventArgs s)
 				{
+					if (CardCard == null)
+						return;
 					PopupMenu popup = new PopupMenu(Activity, options);
 					if (Mail.IsTestUser())
 						popup.Menu.Add(global::Android.Views.Menu.None, 0, 0, "View SMS");
@@ -404,6 +408,8 @@ namespace Shared.Sydero.Android
 
 				options.Click += delegate (object o, EventArgs s)
 				{
+					if (OrderCard == null)
+						return;
 					PopupMenu popup = new PopupMenu(Activity, options);
 					popup.Menu.Add(global::Android.Views.Menu.None, 0, 0, "View SMS");
 					popup.Menu.Add(global::Android.Views.Menu.None, 1, 1, string.Format("View all SMS from {0}", OrderCard.CTitle));
@@ -495,6 +501,8 @@ namespace Shared.Sydero.Android
 
 				options.Click += delegate (object o, EventArgs s)
 				{
+					if (DuesCard == null)
+						return;
 					PopupMenu popup = new PopupMenu(Activity, options);
 
 					popup.Menu.Add(global::Android.Views.Menu.None, 0, 0, "View SMS");
@@ -585,6 +593,8 @@ namespace Shared.Sydero.Android
 
 				options.Click += delegate (object o, EventArgs s)
 				{
+					if (TrainCard == null)
+						return;
 					PopupMenu popup = new PopupMenu(Activity, options);
 
 					popup.Menu.Add(global::Android.Views.Menu.None, 0, 0, "View SMS");
@@ -673,6 +683,8 @@ namespace Shared.Sydero.Android
 
 				options.Click += delegate (object o, EventArgs s)
 				{
+					if (FlightCard == null)
+						return;
 					PopupMenu popup = new PopupMenu(Activity, options);
 					popup.Menu.Add(global::Android.Views.Menu.None, 0, 0, "View SMS");
 					popup.Menu.Add(global::Android.Views.Menu.None, 1, 1, string.Format("View all SMS from {0}", FlightCard.CTitle));
