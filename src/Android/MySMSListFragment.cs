@@ -288,7 +288,10 @@ namespace Shared.Sydero.Android
                     });
                 }
                 else
+                {
+                  dialog.Hide();
                   Toast.MakeText(activity, "Account Number is Unknown", ToastLength.Short).Show();
+                }
             }
         }
         private void Adapter_ItemClickStatement(object sender, ViewClick e)
