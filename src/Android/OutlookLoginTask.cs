@@ -133,8 +133,8 @@ namespace Shared.Sydero.Android
                 }
                 // The two known failure codes are mapped to readable text; any other result is
                 // shown as it is.
-                string message = this.result.Equals("NoInternet") ? "Internet Not Working!!Please Try Again."
-                : this.result;
+                string message = this.result == "NoInternet" ? "Internet Not Working!!Please Try Again."
+                : (this.result ?? "Unable to validate your account. Please Try Again.");
                 Toast.MakeText(context, message, ToastLength.Short).Show();
                 context.Finish();
             }
