@@ -118,9 +118,9 @@ namespace Shared.Sydero.Android
                         // throws first, so the next run retries instead of waiting out the window.
                         sqlite.InsertUpdateSingle_TraceEvent(eve_helper.Event_Mail_Refresh_Background_Gmail, dbpath);
                         updateStatus($"Synced mails from {email}");
-                        // This overrides the -1 case above. After creating the database, count is
-                        // still -1, so firstgmail ends up false and those mails do notify.
-                        this.firstgmail = (count == 0) ? true : false;
+                        // This keeps the -1 case above. After creating the database, count is
+                        // still -1, so firstgmail stays true and those mails do not notify.
+                        this.firstgmail = (count == 0 || count == -1) ? true : false;
 
                         if (this.mails_gmail != null && this.mails_gmail.Count > 0)
                         {
@@ -176,9 +176,9 @@ namespace Shared.Sydero.Android
                         this.mails_outlook = task.GetOtherIMails(filters, count, userlogin, dbpath, Folder.Folder_Inline_File, "Inbox");
                         sqlite.InsertUpdateSingle_TraceEvent(eve_helper.Event_Mail_Refresh_Background_Outlook, dbpath);
                         updateStatus($"Synced mails from {email}");
-                        // As with Gmail, a freshly created database (count -1) still notifies.
-                        // Only a previously empty inbox stays silent.
-                        this.firstoutlook = (count == 0) ? true : false;
+                        // As with Gmail, a freshly created database (count -1) does not notify.
+                        // A previously empty inbox also stays silent.
+                        this.firstoutlook = (count == 0 || count == -1) ? true : false;
 
                         if (this.mails_outlook != null && this.mails_outlook.Count > 0)
                         {
