@@ -905,9 +905,8 @@ namespace Shared.Sydero.Android
             view_wa.Visibility = appInstalledOrNot(package_whatsapp) ? ViewStates.Visible : ViewStates.Gone;
             lbl_title.Text = LanguageConstants.Dialogue_ReferID_Title.ToUpper();
             lbl_msg.Text = LanguageConstants.Dialogue_ReferID_Desc.ToUpper();
-            // Mail.CurrentUser must be set before this dialog opens. The address is read here
-            // without the null check used in the analytics calls below.
-            lbl_id.Text = Mail.CurrentUser.Address;            
+            // With no current user the address label is left empty.
+            lbl_id.Text = Mail.CurrentUser != null ? Mail.CurrentUser.Address : "";            
             diag_btn_tv.Text = LanguageConstants.Action_Close;
             diag_sms_tv.Text = LanguageConstants.Tell_SMS;
             diag_whatsapp_tv.Text = LanguageConstants.Tell_Whatsapp;
