@@ -17,6 +17,8 @@ namespace Shared.Sydero.Android
         private Typeface tfawesome;
         private Dialog builder;
         private View popup;
+        private EventHandler lastconfirm;
+        private EventHandler lastcancel;
 
         public SendSmsDialog(Activity context)
         {
@@ -41,8 +43,10 @@ namespace Shared.Sydero.Android
             textview_description.TextFormatted = Utility.GetFormatted(description);
             textivew_right.Text = confirm;
             textview_left.Text = cancel;
-            // Handlers are appended with += each call, so reusing an instance stacks earlier
-            // handlers.
+            // Handlers from an earlier call are detached before the new ones are attached.
+            if (lastconfirm != null)
+                textivew_right.Click -= lastconfirm;
+            lastconfirm = click_confirm;
             textivew_right.Click += click_confirm;
             TextViewCompat.SetTextAppearance(textview_title, Resource.Style.TextView);
             TextViewCompat.SetTextAppearance(textview_description, Resource.Style.TextView);
@@ -50,6 +54,9 @@ namespace Shared.Sydero.Android
             TextViewCompat.SetTextAppearance(textview_left, Resource.Style.TextView);
             textview_title.SetTextColor(Color.ParseColor(ColorHelper.Color_Purple));
             textview_description.SetTextColor(Color.ParseColor("#333333"));
+            if (lastcancel != null)
+                textview_left.Click -= lastcancel;
+            lastcancel = click_cancel;
             textview_left.Click += click_cancel;
             builder.SetContentView(popup);
             // Not cancelable, so Back and outside taps cannot close it; only the supplied actions
