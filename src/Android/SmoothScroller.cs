@@ -37,6 +37,8 @@ namespace Shared.Sydero.Android
         {
             // A step of dx pixels gets its share of the total, e.g. 200 of 800 px at 1000 ms gives
             // 250 ms.
+            if (distanceInPixels == 0)
+                return base.CalculateTimeForScrolling(dx);
             float proportion = (float)dx / distanceInPixels;
             return (int)(duration * proportion);
         }
