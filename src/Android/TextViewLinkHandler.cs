@@ -21,6 +21,11 @@ namespace Shared.Sydero.Android
             this.handler = handler;
         }
 
+        public override bool OnTouchEvent(TextView widget, ISpannable buffer, global::Android.Views.MotionEvent e)
+        {
+            return onTouchEvent(widget, buffer, e);
+        }
+
         /// <summary>
         /// Converts the touch into a text offset by removing padding and adding scroll, then
         /// reports the first URLSpan at that offset. It always consumes the event. With the
