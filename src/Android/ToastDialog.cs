@@ -23,6 +23,9 @@ namespace Shared.Sydero.Android
         Typeface tfawesome;
         Dialog builder;
         View popup;
+        EventHandler action_handler;
+        EventHandler cancel_handler;
+        int show_count;
         /// <summary>
         /// The popup is inflated once with no parent. Later calls only rebind its text, colors and
         /// handlers.
@@ -52,13 +55,12 @@ namespace Shared.Sydero.Android
             textview_icon.Typeface = tfawesome;
             textview_icon.Text = icon;
             textview_action.Text = action;
-            // Handlers are added with += on the same views each call, so earlier handlers stay
-            // attached for later shows.
-            textview_action.Click += click_action;
+            // Handlers from earlier shows are detached before the new ones are added to the same
+            // views.
             textview_action_cancel.Text = LanguageConstants.SendMail_Toast_Action_Cancel;
             // The cancel action always dismisses the shared dialog, whatever the primary action
             // does.
-            textview_action_cancel.Click += (ob, se) => { DismissToast(); };
+            BindShow(textview_action, textview_action_cancel, click_action, (ob, se) => { DismissToast(); });
             TextViewCompat.SetTextAppearance(textview_title, Resource.Style.TextView);
             TextViewCompat.SetTextAppearance(textview_action, Resource.Style.TextView);
             TextViewCompat.SetTextAppearance(textview_action_cancel, Resource.Style.TextView);
@@ -91,9 +93,8 @@ namespace Shared.Sydero.Android
             textview_icon.Typeface = tfawesome;
             textview_icon.Text = icon;
             textview_action.Text = action_confirm;
-            textview_action.Click += confirm_action;
             textview_action_cancel.Text = action_cancel;
-            textview_action_cancel.Click += cancel_action;
+            BindShow(textview_action, textview_action_cancel, confirm_action, cancel_action);
             TextViewCompat.SetTextAppearance(textview_title, Resource.Style.TextView);
             TextViewCompat.SetTextAppearance(textview_action, Resource.Style.TextView);
             TextViewCompat.SetTextAppearance(textview_action_cancel, Resource.Style.TextView);
@@ -117,12 +118,25 @@ namespace Shared.Sydero.Android
         {
             ShowStickyToast(icon, iconcolor, title, action, actioncolor, click_action);
             Handler handler = new Handler();
-            // The delayed dismiss is never cancelled, so it also closes a later toast shown
-            // through the same instance.
+            // The delayed dismiss only applies if no later toast was shown through the same
+            // instance.
+            int shown = show_count;
             handler.PostDelayed(() =>
             {
-                DismissToast();
+                if (shown == show_count)
+                    DismissToast();
             }, time);
+        }
+
+        private void BindShow(TextView action_view, TextView cancel_view, EventHandler on_action, EventHandler on_cancel)
+        {
+            show_count++;
+            if (action_handler != null) action_view.Click -= action_handler;
+            if (cancel_handler != null) cancel_view.Click -= cancel_handler;
+            action_handler = on_action;
+            cancel_handler = on_cancel;
+            action_view.Click += on_action;
+            cancel_view.Click += on_cancel;
         }
 
         public void DismissToast()
