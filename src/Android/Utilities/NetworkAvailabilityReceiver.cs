@@ -90,7 +90,10 @@ namespace Shared.Sydero.Android.Utilities
         public override void OnLost(global::Android.Net.Network network)
         {
             base.OnLost(network);
-            context.SendBroadcast(NetworkAvailabilityConstants.getNetworkAvailabilityIntent(false));
+            if (!NetworkAvailability.isAvailable(context))
+            {
+                context.SendBroadcast(NetworkAvailabilityConstants.getNetworkAvailabilityIntent(false));
+            }
         }
     }
 
