@@ -37,10 +37,9 @@ namespace Shared.Sydero.Android.Utilities
 
             var action = _event.Action;
 
-            if (action == MotionEventActions.Up || action == MotionEventActions.Down)
+            if (action == MotionEventActions.Up)
             {
-                string text = widget.Text;
-                var buffer = new SpannableString(text);
+                var buffer = new SpannableString(widget.TextFormatted);
 
                 int x = (int)_event.GetX();
                 int y = (int)_event.GetY();
