@@ -19,7 +19,7 @@ namespace Shared.Sydero
         /// 1,250.50" gives "1,250.50". The lookbehind keeps the currency word out of the match, and
         /// at most four decimal places are kept.
         /// </summary>
-        public const string BalanceRegex = @"(?:(?<=rs|inr|mrp)\.?\s?)(\d+(:?\,\d+)?(\,\d+)?(\.\d{1,4})?)";
+        public const string BalanceRegex = @"(?<=(?:rs|inr|mrp)\.?\s?)(\d+(:?\,\d+)?(\,\d+)?(\.\d{1,4})?)";
 
         public static List<TempData> PrimaryCheckFilter(this List<BusinessSMS> str, List<SpecialFilterJSON> FilterJson)
         {
@@ -439,10 +439,9 @@ namespace Shared.Sydero
 
                         if (!string.IsNullOrEmpty(SelectedItem))
                         {
-                            // The whole match, ending included, is compared with the bare
-                            // keywords, so a match like "bills" finds no organisation and Key is
-                            // null.
-                            var matchkeyitem = kwOrgids.FirstOrDefault(x => x.Value.Any(y => y.ToLower() == SelectedItem.ToLower())).Key;
+                            // The whole match is compared with each keyword plus an optional
+                            // ending, so a match like "bills" finds the organisation of "bill".
+                            var matchkeyitem = kwOrgids.FirstOrDefault(x => x.Value.Any(y => Regex.IsMatch(SelectedItem, "^" + Regex.Escape(y) + "(s|es||d|ed)$", RegexOptions.IgnoreCase))).Key;
                             keywordOrgId = matchkeyitem;
                         }
                     }
@@ -467,8 +466,11 @@ namespace Shared.Sydero
 
                         if (!string.IsNullOrEmpty(SelectedItem))
                         {
-                            var matchkeyitem = kwOrgids.FirstOrDefault(x => x.Value.Any(y => y.ToLower() == SelectedItem.ToLower())).Key;
-                            return matchkeyitem;
+                            var matchkeyitem = kwOrgids.FirstOrDefault(x => x.Value.Any(y => Regex.IsMatch(SelectedItem, "^" + Regex.Escape(y) + "(s|es||d|ed)$", RegexOptions.IgnoreCase))).Key;
+                            if (!string.IsNullOrEmpty(matchkeyitem))
+                            {
+                                return matchkeyitem;
+                            }
                         }
                     }
                 }
@@ -484,11 +486,11 @@ namespace Shared.Sydero
 
                         if (combineditem != null)
                         {
-                            // Where never returns null, so the check below always passes and the
-                            // org id is returned whether or not any body word matched.
+                            // The org id is returned only when at least one title word appears
+                            // in the body.
                             var bodymatches = combineditem.Title.Split(',').Where(y => body.ToLower().Contains(y));
 
-                            if (bodymatches != null)
+                            if (bodymatches.Any())
                             {
                                 return combineditem.OrgId;
                             }

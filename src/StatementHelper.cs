@@ -111,8 +111,7 @@ namespace Shared.Sydero
         {
             if (string.IsNullOrEmpty(text))
                 return null;
-            // The match keeps the dot of "Rs.1,250.00"; the amount is what follows it.
-            var amount = ExtensionKeywordsFilter.GetRegexFiltered(text.ToLower(), ExtensionKeywordsFilter.BalanceRegex).TrimIfNotNull()?.TrimStart('.', ' ');
+            var amount = ExtensionKeywordsFilter.GetRegexFiltered(text.ToLower(), ExtensionKeywordsFilter.BalanceRegex).TrimIfNotNull();
             if (amount == null && Regex.IsMatch(text.Trim(), @"^\d[\d,]*(\.\d+)?$"))
                 amount = text.Trim();
             return amount;
