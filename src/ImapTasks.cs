@@ -439,8 +439,9 @@ namespace Shared.Sydero
                     // The paging ends one below the oldest stored UID, so that message is
                     // excluded. For example, uid "500" gives an end of 499, and GetUidsRev then
                     // returns the 25 highest UIDs in 1..499, in ascending order.
-                    var endrange = new UniqueId(OpUids(lastuid.Id, 1, 0));
-                    var _ids = GetUidsRev(mailFolder, UniqueId.MinValue, endrange, DefaultPageSize);
+                    var endid = OpUids(lastuid.Id, 1, 0);
+                    var endrange = endid > 0 ? new UniqueId(endid) : UniqueId.Invalid;
+                    var _ids = endrange.IsValid ? GetUidsRev(mailFolder, UniqueId.MinValue, endrange, DefaultPageSize) : new List<UniqueId>();
                     tracer = string.Format("Type : Range , Value : {0}", String.Join<UniqueId>(",", _ids));
                     if (_ids != null && _ids.Count > 0)
                     {
