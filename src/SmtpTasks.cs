@@ -163,7 +163,7 @@ namespace Shared.Sydero
 			try
 			{
 				var reply = new MimeMessage();
-				reply.From.AddRange(message.From);
+				reply.From.Add(from);
 				if (message.ReplyTo.Count > 0)
 				{
 					reply.To.AddRange(message.ReplyTo);
