@@ -199,6 +199,10 @@ namespace Tests
             Assert.Contains("Fragment_BusinessDetail", back);
             Assert.Contains("#mGTitle \"Practo\"", back);
             Assert.Contains("tab=\"Dashboard\" [selected]", back);
+            // The menu rebuilt on return shows Call again; Practo has no number, so it does nothing.
+            var call = device.Run("menu menu_call");
+            Assert.False(call.StartsWith("!"), call);
+            Assert.Contains("[option] menu_call", call);
         }
 
         /// <summary>The SMS, OFFERS and FILES tabs of a business show their list or their empty notice.</summary>

@@ -33,7 +33,6 @@ namespace Shared.Sydero.Android
         LockScreenHelper lockScreenHelper;
         SmsNotificationReceiver smsReceiver;
         MailStatusReceiver mailStatusReceiver;
-        bool menuVisible = true;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -357,7 +356,7 @@ namespace Shared.Sydero.Android
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
             var current = SupportFragmentManager.FindFragmentById(Resource.Id.frame_container);
-            if (menuVisible && current != null)
+            if (current != null && current.IsMenuVisible)
                 current.OnCreateOptionsMenu(menu, MenuInflater);
             return true;
         }
@@ -429,7 +428,7 @@ namespace Shared.Sydero.Android
 
         public void DisplayMenu(BaseFragment fragment, bool show)
         {
-            menuVisible = show;
+            fragment.SetMenuVisibility(show);
             InvalidateOptionsMenu();
         }
 

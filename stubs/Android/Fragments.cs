@@ -72,7 +72,8 @@ namespace Android.Support.V4.App
         public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater) { }
         public virtual bool OnOptionsItemSelected(IMenuItem item) { return false; }
         public virtual void OnPrepareOptionsMenu(IMenu menu) { }
-        public virtual void SetMenuVisibility(bool menuVisible) { }
+        public bool IsMenuVisible { get; private set; } = true;
+        public virtual void SetMenuVisibility(bool menuVisible) { IsMenuVisible = menuVisible; }
         public virtual void OnSaveInstanceState(Bundle outState) { }
         public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
         public virtual void OnLowMemory() { }
