@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// SMS insights and the business dashboard (issue 7), on a signed-in phone whose inbox holds
+    /// SMS insights and the business dashboard on a signed-in phone whose inbox holds
     /// the sample SMS of Accounts.SampleInbox and whose contacts hold the friend.
     /// </summary>
     public class BusinessTests
@@ -35,7 +35,7 @@ namespace Tests
             return device;
         }
 
-        /// <summary>S1: the insights tabs show the cards with what was parsed from the SMS.</summary>
+        /// <summary>The insights tabs show the cards with what was parsed from the SMS.</summary>
         [Fact]
         public void SmsInsightsTabsShowTheParsedCards()
         {
@@ -68,7 +68,7 @@ namespace Tests
             Assert.Contains("Cashback of upto Rs 100", offers);
         }
 
-        /// <summary>S4: an SMS that arrives is sorted at once and its card is there when the insights open again.</summary>
+        /// <summary>An SMS that arrives is sorted at once and its card is there when the insights open again.</summary>
         [Fact]
         public void IncomingSmsAddsItsCard()
         {
@@ -83,7 +83,7 @@ namespace Tests
             Assert.Contains("#Account \"XX5555\"", accounts);
         }
 
-        /// <summary>S2: the bank statement opens only after the device lock when the bank lock is on.</summary>
+        /// <summary>The bank statement opens only after the device lock when the bank lock is on.</summary>
         [Fact]
         public void BankStatementOpensBehindTheDeviceLock()
         {
@@ -100,7 +100,7 @@ namespace Tests
             Assert.Contains("#amount \"Rs. 5,000.00\"", statement);
         }
 
-        /// <summary>S2: with the bank lock off in the settings, the statement opens at once.</summary>
+        /// <summary>With the bank lock off in the settings, the statement opens at once.</summary>
         [Fact]
         public void BankStatementOpensAtOnceWhenTheBankLockIsOff()
         {
@@ -116,7 +116,7 @@ namespace Tests
             Assert.Contains("#txtBalance \"Rs. 28,400.00\"", statement);
         }
 
-        /// <summary>S3: the personal card opens the thread, and a reply goes out as an SMS.</summary>
+        /// <summary>The personal card opens the thread, and a reply goes out as an SMS.</summary>
         [Fact]
         public void PersonalThreadRepliesBySms()
         {
@@ -133,7 +133,7 @@ namespace Tests
             Assert.Contains("9845012345", sent);
         }
 
-        /// <summary>B1: the dashboard lists the directory's businesses that have SMS, by category.</summary>
+        /// <summary>The dashboard lists the directory's businesses that have SMS, by category.</summary>
         [Fact]
         public void DashboardListsBusinessesByCategory()
         {
@@ -152,7 +152,7 @@ namespace Tests
             Assert.DoesNotContain("#txtname \"Amazon\"", finance);
         }
 
-        /// <summary>B2 and B4: a business's detail, from the downloaded directory, with its tabs and actions.</summary>
+        /// <summary>A business's detail, from the downloaded directory, with its tabs and actions.</summary>
         [Fact]
         public void BusinessDetailTabsAndActions()
         {

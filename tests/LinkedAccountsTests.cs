@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Linked Gmail and Outlook accounts, the accounts screen, and their mail (issue 6).</summary>
+    /// <summary>Linked Gmail and Outlook accounts, the accounts screen, and their mail.</summary>
     public class LinkedAccountsTests
     {
         const string Accounts_Screen = "open https://inboxapp.example/accounts";

@@ -44,7 +44,7 @@ namespace Tests
             return device.Run("tap item_layout " + Accounts.Row(inbox, subject));
         }
 
-        /// <summary>M1: newest 25 first, scrolling to the end loads the older ones, a pull puts new mail on top.</summary>
+        /// <summary>Newest 25 first, scrolling to the end loads the older ones, a pull puts new mail on top.</summary>
         [Fact]
         public void InboxListsNewestFirstScrollLoadsOlderPullLoadsNewer()
         {
@@ -67,7 +67,7 @@ namespace Tests
             Assert.DoesNotContain("[refreshing]", pulled);
         }
 
-        /// <summary>M1: Sent Items lists the mails in the server's Sent folder, by recipient.</summary>
+        /// <summary>Sent Items lists the mails in the server's Sent folder, by recipient.</summary>
         [Fact]
         public void SentItemsListsTheServersSentFolder()
         {
@@ -80,7 +80,7 @@ namespace Tests
             Assert.Contains("#txtname \"Ravi\"", sent);
         }
 
-        /// <summary>M2: the opened mail shows its subject, sender and body.</summary>
+        /// <summary>The opened mail shows its subject, sender and body.</summary>
         [Fact]
         public void OpenedMailShowsSubjectSenderAndBody()
         {
@@ -95,7 +95,7 @@ namespace Tests
             Assert.Contains($"Plain body {n}\"", mail);
         }
 
-        /// <summary>M4: the inline image is saved under the inline folder and the page shows it.</summary>
+        /// <summary>The inline image is saved under the inline folder and the page shows it.</summary>
         [Fact]
         public void InlineImageIsSavedAndShown()
         {
@@ -107,7 +107,7 @@ namespace Tests
             Assert.Contains("img=file://" + file + " [shown]", mail);
         }
 
-        /// <summary>M3: Download writes the file, notifies, and the notification opens it in a viewer.</summary>
+        /// <summary>Download writes the file, notifies, and the notification opens it in a viewer.</summary>
         [Fact]
         public void AttachmentDownloadsNotifiesAndOpens()
         {
@@ -127,7 +127,7 @@ namespace Tests
             Assert.Contains($"report.pdf {file} ({ReadMailFixture.Pdf.Length} bytes)", opened);
         }
 
-        /// <summary>M8: delete from the mail and by swipe, each after the confirm; gone from the server after a refresh.</summary>
+        /// <summary>Delete from the mail and by swipe, each after the confirm; gone from the server after a refresh.</summary>
         [Fact]
         public void DeletedMailsLeaveTheListAtOnceAndTheServerAfterRefresh()
         {
@@ -164,7 +164,7 @@ namespace Tests
             Assert.DoesNotContain(b, server);
         }
 
-        /// <summary>M10: search by sender and by subject; no match shows the empty view.</summary>
+        /// <summary>Search by sender and by subject; no match shows the empty view.</summary>
         [Fact]
         public void SearchFindsBySenderAndSubject()
         {
@@ -193,7 +193,7 @@ namespace Tests
             Assert.Equal(stored, Accounts.Rows(device.Run("type search_text ")));
         }
 
-        /// <summary>M12: home shows the Inbox summary and its newest mails.</summary>
+        /// <summary>Home shows the Inbox summary and its newest mails.</summary>
         [Fact]
         public void HomeShowsTheMailSummary()
         {
@@ -204,7 +204,7 @@ namespace Tests
             Assert.Equal(Accounts.Subjects(mailbox.Login).Take(5), Accounts.Rows(home));
         }
 
-        /// <summary>M11: the outbox is empty at first, then lists queued and sent mails with their status.</summary>
+        /// <summary>The outbox is empty at first, then lists queued and sent mails with their status.</summary>
         [Fact]
         public void OutboxListsQueuedAndSentMailsWithStatus()
         {
@@ -231,7 +231,7 @@ namespace Tests
             Assert.Contains("#status_tv \"Email sent.\"", device.Run("tap item_layout 2"));
         }
 
-        /// <summary>M13: a mail from the app's own sender offers like and dislike instead of the reply row.</summary>
+        /// <summary>A mail from the app's own sender offers like and dislike instead of the reply row.</summary>
         [Fact]
         public void AppSendersMailOffersLikeAndDislike()
         {
