@@ -403,7 +403,7 @@ namespace Shared.Sydero.Android
             var width = (int)(context.Resources.DisplayMetrics.WidthPixels * 0.90);
 
             var max_height = (int)(context.Resources.DisplayMetrics.HeightPixels * 0.90);
-            var wrap_height = (int)LinearLayout.LayoutParams.WrapContent;
+            var wrap_height = LinearLayout.LayoutParams.WrapContent;
             // WrapContent is -2, so any positive max_height is larger and the result is always
             // WrapContent. For example, a 1920 px screen gives max_height 1728 and height -2, so
             // the window takes its content height.
@@ -539,7 +539,7 @@ namespace Shared.Sydero.Android
             builder.SetCancelable(true);
             var width = (int)(context.Resources.DisplayMetrics.WidthPixels * 0.90);
             var max_height = (int)(context.Resources.DisplayMetrics.HeightPixels * 0.90);
-            var wrap_height = (int)LinearLayout.LayoutParams.WrapContent;
+            var wrap_height = LinearLayout.LayoutParams.WrapContent;
             // Same as in the image dialog: WrapContent is -2, so height always ends up WrapContent
             // for a positive screen height.
             var height = max_height > wrap_height ? wrap_height : max_height;
@@ -657,7 +657,7 @@ namespace Shared.Sydero.Android
             // 90% of the screen width, e.g. 972 px on a 1080 px screen. The height follows the
             // content.
             var width = (int)(context.Resources.DisplayMetrics.WidthPixels * 0.90);
-            var wrap_height = (int)LinearLayout.LayoutParams.WrapContent;
+            var wrap_height = LinearLayout.LayoutParams.WrapContent;
             builder.Window.SetLayout(width, wrap_height);
             builder.Window.Attributes.WindowAnimations = Resource.Style.DialogAnimation;
             builder.Show();
@@ -948,7 +948,7 @@ namespace Shared.Sydero.Android
             builder.SetContentView(popup);
             builder.SetCancelable(true);
             var width = (int)(context.Resources.DisplayMetrics.WidthPixels * 0.90);
-            var wrap_height = (int)LinearLayout.LayoutParams.WrapContent;
+            var wrap_height = LinearLayout.LayoutParams.WrapContent;
             builder.Window.SetLayout(width, wrap_height);
             builder.Window.Attributes.WindowAnimations = Resource.Style.DialogAnimation;
             builder.Show();
