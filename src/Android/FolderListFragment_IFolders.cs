@@ -90,7 +90,7 @@ namespace Shared.Sydero.Android
             // Nested scrolling is turned off so the scroll listener's top and bottom checks see
             // only the list's own scrolling.
             ViewCompat.SetNestedScrollingEnabled(listview, false);
-            manager = new ScrollingLinearLayoutManager(CompatActivity, 1, false, 1000);
+            manager = new ScrollingLinearLayoutManager(CompatActivity, LinearLayoutManager.Vertical, false, 1000);
             string storedTitle = GetBundleString("Title");
             string from = GetBundleString("From");
             string storedemail = GetBundleString("email");

@@ -125,7 +125,7 @@ namespace Shared.Sydero.Android
 
                     // Orientation 0 is horizontal, so the call-to-action chips scroll sideways.
                     // The divider below is horizontal to match.
-                    ctarec.SetLayoutManager(new LinearLayoutManager(Activity, 0, false));
+                    ctarec.SetLayoutManager(new LinearLayoutManager(Activity, LinearLayoutManager.Horizontal, false));
                     DividerItemDecoration itemDecor = new DividerItemDecoration(this.Activity,
                               DividerItemDecoration.Horizontal);
                     itemDecor.SetDrawable(ContextCompat.GetDrawable(this.Activity, Resource.Drawable.bluedivider));

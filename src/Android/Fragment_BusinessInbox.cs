@@ -175,7 +175,7 @@ namespace Shared.Sydero.Android
                 // displayed rows.
                 adapter = new BusinessMailAdapter(CompatActivity, items.Select(x => x).ToList());
 
-                var linearLayoutManager = new LinearLayoutManager(CompatActivity, 1, false);
+                var linearLayoutManager = new LinearLayoutManager(CompatActivity, LinearLayoutManager.Vertical, false);
 
                 recyclerView.SetLayoutManager(linearLayoutManager);
                 recyclerView.SetAdapter(adapter);
