@@ -19,7 +19,7 @@ namespace Shared.Sydero.Android
         private Typeface tfawesome;
         private Dialog builder;
         private View popup;
-        private bool cancelBound;
+        private EventHandler cancelHandler;
         private EventHandler confirmHandler;
 
         public ContactInfoDialog(Activity context)
@@ -69,19 +69,13 @@ namespace Shared.Sydero.Android
             text_cancel.SetBackgroundColor(Color.ParseColor(ColorHelper.Color_Purple));
             text_confirm.SetBackgroundColor(Color.ParseColor(ColorHelper.Color_Pink));
 
-            // The cancel handler is added once, and click_confirm replaces the previous confirm
-            // handler on every call.
-            if (!cancelBound) {
-                text_cancel.Click += (object ob , EventArgs se) => {
-                    DismissDialog();
-                };
-                cancelBound = true;
-            }
+            // The cancel and confirm handlers replace those of the previous call.
+            Utility.Rebind(text_cancel, ref cancelHandler, (object ob , EventArgs se) => {
+                DismissDialog();
+            });
 
             // Confirm does not dismiss the dialog. The caller's handler must close it if needed.
-            if (confirmHandler != null) text_confirm.Click -= confirmHandler;
-            confirmHandler = click_confirm;
-            text_confirm.Click += click_confirm;
+            Utility.Rebind(text_confirm, ref confirmHandler, click_confirm);
 
             builder.SetContentView(popup);
             builder.SetCancelable(true);

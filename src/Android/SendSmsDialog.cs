@@ -44,20 +44,14 @@ namespace Shared.Sydero.Android
             textivew_right.Text = confirm;
             textview_left.Text = cancel;
             // Handlers from an earlier call are detached before the new ones are attached.
-            if (lastconfirm != null)
-                textivew_right.Click -= lastconfirm;
-            lastconfirm = click_confirm;
-            textivew_right.Click += click_confirm;
+            Utility.Rebind(textivew_right, ref lastconfirm, click_confirm);
             TextViewCompat.SetTextAppearance(textview_title, Resource.Style.TextView);
             TextViewCompat.SetTextAppearance(textview_description, Resource.Style.TextView);
             TextViewCompat.SetTextAppearance(textivew_right, Resource.Style.TextView);
             TextViewCompat.SetTextAppearance(textview_left, Resource.Style.TextView);
             textview_title.SetTextColor(Color.ParseColor(ColorHelper.Color_Purple));
             textview_description.SetTextColor(Color.ParseColor("#333333"));
-            if (lastcancel != null)
-                textview_left.Click -= lastcancel;
-            lastcancel = click_cancel;
-            textview_left.Click += click_cancel;
+            Utility.Rebind(textview_left, ref lastcancel, click_cancel);
             builder.SetContentView(popup);
             // Not cancelable, so Back and outside taps cannot close it; only the supplied actions
             // can.

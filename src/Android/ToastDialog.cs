@@ -55,11 +55,9 @@ namespace Shared.Sydero.Android
             textview_icon.Typeface = tfawesome;
             textview_icon.Text = icon;
             textview_action.Text = action;
-            // Handlers from earlier shows are detached before the new ones are added to the same
-            // views.
             textview_action_cancel.Text = LanguageConstants.SendMail_Toast_Action_Cancel;
             // The cancel action always dismisses the shared dialog, whatever the primary action
-            // does.
+            // does. Handlers of earlier shows are detached from the same views.
             BindShow(textview_action, textview_action_cancel, click_action, (ob, se) => { DismissToast(); });
             TextViewCompat.SetTextAppearance(textview_title, Resource.Style.TextView);
             TextViewCompat.SetTextAppearance(textview_action, Resource.Style.TextView);
@@ -131,12 +129,8 @@ namespace Shared.Sydero.Android
         private void BindShow(TextView action_view, TextView cancel_view, EventHandler on_action, EventHandler on_cancel)
         {
             show_count++;
-            if (action_handler != null) action_view.Click -= action_handler;
-            if (cancel_handler != null) cancel_view.Click -= cancel_handler;
-            action_handler = on_action;
-            cancel_handler = on_cancel;
-            action_view.Click += on_action;
-            cancel_view.Click += on_cancel;
+            Utility.Rebind(action_view, ref action_handler, on_action);
+            Utility.Rebind(cancel_view, ref cancel_handler, on_cancel);
         }
 
         public void DismissToast()

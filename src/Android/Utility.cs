@@ -39,6 +39,17 @@ namespace Shared.Sydero.Android
         }
 
         /// <summary>
+        /// A reused popup's view drops the click handler it got last time (kept in bound) and takes
+        /// the new one, so handlers of earlier shows do not fire again.
+        /// </summary>
+        public static void Rebind(global::Android.Views.View view, ref EventHandler bound, EventHandler handler)
+        {
+            view.Click -= bound;
+            bound = handler;
+            view.Click += handler;
+        }
+
+        /// <summary>
         /// Sends the event to HockeyApp; with firebase set it also goes to Firebase analytics.
         /// Firebase's own errors pass false, so reporting them cannot loop.
         /// </summary>
