@@ -8,7 +8,7 @@ namespace Shared.Sydero
         {
             long dt = DateTime.Now.ToFileTime() - dateTime.ToFileTime();
             int daysRemaining = new TimeSpan(dt).Days;
-            if (daysRemaining < 1)
+            if (dateTime.Date == DateTime.Now.Date)
             {
                 return string.Format("{0:HH:mm}", dateTime);
             }
@@ -26,7 +26,7 @@ namespace Shared.Sydero
         {
             long dt = DateTime.Now.ToFileTime() - dateTime.ToFileTime();
             int daysRemaining = new TimeSpan(dt).Days;
-            if (daysRemaining == 0)
+            if (dateTime.Date == DateTime.Now.Date)
             {
                 return "Today";
             }

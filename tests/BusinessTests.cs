@@ -116,15 +116,24 @@ namespace Tests
             Assert.Contains("#txtBalance \"Rs. 28,400.00\"", statement);
         }
 
-        /// <summary>The personal card opens the thread, and a reply goes out as an SMS.</summary>
+        /// <summary>The personal card opens the thread, where an SMS of yesterday is not dated Today, and a reply goes out as an SMS.</summary>
         [Fact]
         public void PersonalThreadRepliesBySms()
         {
-            using var device = SignedInWithSms();
+            // The first SMS came at 23:59:59 yesterday, less than a day ago.
+            var dir = Accounts.DataDirWithSms(Accounts.Register("Asha Rao"));
+            var inbox = Path.Combine(dir, "data", "sms", "inbox.json");
+            var rows = Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(inbox));
+            var yesterday = DateTime.Today.AddSeconds(-1);
+            rows.First(r => (string)r["address"] == Accounts.FriendNumber)["date"] = new DateTimeOffset(yesterday).ToUnixTimeMilliseconds();
+            File.WriteAllText(inbox, rows.ToString());
+            using var device = new DeviceSession(dir);
+            device.Run("wait");
             Until(device, "tap MySMS", "tab=\"PERSONAL\"");
             device.Run("tap PERSONAL");
             var thread = Until(device, "tap contact_name 1", "Fragment_Personal");
             Assert.Contains("#sms_body \"Hi! Are we still meeting for lunch tomorrow?\"", thread);
+            Assert.Contains("#sms_date \"" + yesterday.ToString("dddd, dd MMMM") + ", 23:59\"", thread);
             Assert.Contains("#sms_body \"See you at 1 pm at the usual place\"", thread);
             device.Run("type editText_Reply Sure, see you");
             Assert.Contains("[toast] \"SMS sent to " + Accounts.FriendName, device.Run("tap header_add"));

@@ -70,9 +70,10 @@ namespace Tests
         }
 
         /// <summary>Puts a mail into the account's Sent Items, as a sent copy.</summary>
-        public static void AppendSent(UserLogin login, string to, string subject)
+        public static void AppendSent(UserLogin login, string to, string subject, DateTimeOffset? date = null)
         {
             var message = new MimeMessage();
+            if (date != null) message.Date = date.Value;
             message.From.Add(MailboxAddress.Parse(login.Email));
             message.To.Add(MailboxAddress.Parse(to));
             message.Subject = subject;
