@@ -2297,6 +2297,7 @@ HtmlUtilities.RemoveWhitespace(foldername).ToLower());
                         DateTime = mail.DateTime,
                         FolderName = mail.FolderName,
                         From = mail.From,
+                        Inline_Count = mail.Inline_Count,
                         IsFirst = mail.IsFirst,
                         IsLast = true,
                         IsRead = mail.IsRead,

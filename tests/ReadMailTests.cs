@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using MailKit;
 using Shared.Sydero;
 using Shared.Sydero.Android;
 using Shared.Sydero.Android.Utilities;
@@ -67,17 +68,21 @@ namespace Tests
             Assert.DoesNotContain("[refreshing]", pulled);
         }
 
-        /// <summary>Sent Items lists the mails in the server's Sent folder, by recipient.</summary>
+        /// <summary>Sent Items lists the mails in the server's Sent folder, by recipient, each dated by its day.</summary>
         [Fact]
         public void SentItemsListsTheServersSentFolder()
         {
             var subject = "Sent copy " + Guid.NewGuid().ToString("N").Substring(0, 6);
             Accounts.AppendSent(mailbox.Login, "Ravi <ravi@gmail.com>", subject);
+            // A mail of 23:59:59 yesterday, less than a day ago, shows its day, not a time.
+            var yesterday = DateTime.Today.AddSeconds(-1);
+            Accounts.AppendSent(mailbox.Login, "Ravi <ravi@gmail.com>", "Late " + subject, yesterday);
             using var device = SignedIn();
             var sent = device.Run("tap home_sent");
             Assert.Contains("\"Sent Mails\" fragments: Fragment_IFolders", sent);
             Assert.Contains(subject, Accounts.Rows(sent));
             Assert.Contains("#txtname \"Ravi\"", sent);
+            Assert.Contains("#txtdate \"" + yesterday.ToString("dd MMM") + "\"", sent);
         }
 
         /// <summary>The opened mail shows its subject, sender and body.</summary>
@@ -105,6 +110,18 @@ namespace Tests
             var file = Path.Combine(device.DataDir, "sdcard/Wondermail/inline/pic.png");
             Assert.Equal(Accounts.Png, File.ReadAllBytes(file));
             Assert.Contains("img=file://" + file + " [shown]", mail);
+
+            // The oldest mail, once a load-more finds nothing older on the server, still shows its image.
+            var login = Accounts.Register("Pia Sen");
+            Accounts.DeliverFrom("Old <old@mailapp.example>", login.Email, "Gone mail", "gone");
+            Accounts.WaitFor(login, "Gone mail");
+            Accounts.DeliverFrom("Photo Club <photos@mailapp.example>", login.Email, "Picture mail", "see html", "<p>Html body with picture</p><img src=\"cid:pic1\">", Accounts.Png);
+            Accounts.WaitFor(login, "Picture mail");
+            Accounts.OnFolder(login, "INBOX", f => { f.AddFlags(new UniqueId(1), MessageFlags.Deleted, true); f.Expunge(); return 0; });
+            using var oldest = new DeviceSession(Accounts.DataDirWith(login));
+            var inbox = oldest.Run("tap home_inbox");
+            oldest.Run("scroll listview");
+            Assert.Contains("[shown]", Open(oldest, inbox, "Picture mail"));
         }
 
         /// <summary>Download writes the file, notifies, and the notification opens it in a viewer.</summary>
