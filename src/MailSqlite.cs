@@ -2561,6 +2561,7 @@ HtmlUtilities.RemoveWhitespace(foldername).ToLower());
         {
             try
             {
+                folder = folder.ToLower();
                 using (SQLiteConnectionWithLock conn = new SQLiteConnectionWithLock(GetConnectionString(path), SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create))
                 {
                     var query = "select  COUNT(*) from MailTable where [foldername] = ? AND [from] like ?;";
