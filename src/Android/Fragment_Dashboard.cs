@@ -221,6 +221,7 @@ namespace Shared.Sydero.Android
 		{
 			sqlite = new MailSqlite();
 
+			pager = View.FindViewById<ViewPager>(Resource.Id.pager);
 			InitSnackbar();
 
 			if (TaskHelper.Is_Business_TaskRunning)
@@ -233,7 +234,6 @@ namespace Shared.Sydero.Android
 
 
 			ContentView = View.FindViewById<LinearLayout>(Resource.Id.layoutContent);
-			pager = View.FindViewById<ViewPager>(Resource.Id.pager);
 			tabLayout = View.FindViewById<TabLayout>(Resource.Id.tabLayout);
 
 			SetLabels();

@@ -170,6 +170,7 @@ namespace Shared.Sydero.Android
 
 			//MY SMS
 
+			pager = View.FindViewById<ViewPager>(Resource.Id.pager);
 			InitSnackbar();
 
 			if (TaskHelper.Is_Business_TaskRunning)
@@ -179,7 +180,6 @@ namespace Shared.Sydero.Android
 
 
 			ContentView = View.FindViewById<LinearLayout>(Resource.Id.layoutContent);
-			pager = View.FindViewById<ViewPager>(Resource.Id.pager);
 			tabLayout = View.FindViewById<TabLayout>(Resource.Id.tabLayout);
 
 			SetLabels();
