@@ -40,7 +40,7 @@ namespace Shared.Sydero
                         {FontAwesomeIcon.Folder , "\uF07B"},
                         {FontAwesomeIcon.Remove , "\uF00D"},
                         {FontAwesomeIcon.Download , "\uF019"},
-                        {FontAwesomeIcon.Spinner , "\uF110;"},
+                        {FontAwesomeIcon.Spinner , "\uF110"},
                         {FontAwesomeIcon.Envelope , "\uF0E0"},
                         {FontAwesomeIcon.Reply, "\uF112"},
                         {FontAwesomeIcon.Forward, "\uF064"},
