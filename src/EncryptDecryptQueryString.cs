@@ -27,7 +27,7 @@ namespace Shared.Sydero
             }
             catch (Exception e)
             {
-                return e.Message;
+                return null;
             }
         }
         public string Encrypt(string stringToEncrypt, string SEncryptionKey)
@@ -45,7 +45,7 @@ namespace Shared.Sydero
             }
             catch (Exception ex)
             {
-                return ex.Message;
+                return null;
             }
         }
         public static string EncryptQueryString(string strQueryString)
